@@ -1,0 +1,158 @@
+// Stand-in for the Unity packages the game uses: Spine, Cinemachine, Easy Text Effects, Anti-Cheat Toolkit
+// and Tilemaps. They hold their values; nothing is animated or drawn.
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace Spine
+{
+    public class Skeleton
+    {
+    }
+}
+
+namespace Spine.Unity
+{
+    public class SkeletonAnimation : MonoBehaviour
+    {
+    }
+
+    public class SkeletonMecanim : MonoBehaviour
+    {
+    }
+}
+
+namespace Cinemachine
+{
+    public class CinemachineVirtualCamera : MonoBehaviour
+    {
+        public Transform Follow;
+    }
+
+    [System.AttributeUsage(System.AttributeTargets.Class)]
+    public sealed class DocumentationSortingAttribute : System.Attribute
+    {
+        public enum Level
+        {
+            Undoc = 0,
+            API = 1,
+            UserRef = 2,
+        }
+
+        public float SortOrder { get; private set; }
+        public Level Category { get; private set; }
+
+        public DocumentationSortingAttribute(float sortOrder, Level category)
+        {
+            SortOrder = sortOrder;
+            Category = category;
+        }
+    }
+}
+
+namespace Cinemachine.Utility
+{
+    public static class UnityVectorExtensions
+    {
+        public const float Epsilon = 0.0001f;
+
+        public static bool AlmostZero(this Vector3 v)
+        {
+            return v.magnitude * v.magnitude < Epsilon * Epsilon;
+        }
+
+        // The part of vector that lies in the plane whose normal is planeNormal.
+        public static Vector3 ProjectOntoPlane(this Vector3 vector, Vector3 planeNormal)
+        {
+            Vector3 n = planeNormal.normalized;
+            return vector - n * Vector3.Dot(vector, n);
+        }
+
+        // The angle in degrees from v1 to v2, signed by the side of the plane whose normal is up.
+        public static float SignedAngle(this Vector3 v1, Vector3 v2, Vector3 up)
+        {
+            Vector3 a = v1.normalized, b = v2.normalized;
+            float angle = (float)System.Math.Acos(Mathf.Clamp(Vector3.Dot(a, b), -1f, 1f)) * Mathf.Rad2Deg;
+            return Vector3.Dot(Vector3.Cross(a, b), up) < 0f ? -angle : angle;
+        }
+    }
+}
+
+namespace EasyTextEffects
+{
+    public class TextEffectEntry
+    {
+        public enum TriggerWhen
+        {
+            OnStart = 0,
+            Manual = 1,
+        }
+    }
+
+    public class GlobalTextEffectEntry : TextEffectEntry
+    {
+        public Effects.Effect_Color effect;
+        public TriggerWhen triggerWhen;
+    }
+
+    public class TextEffect : MonoBehaviour
+    {
+        public List<GlobalTextEffectEntry> globalEffects = new List<GlobalTextEffectEntry>();
+
+        public void Refresh()
+        {
+        }
+
+        public void StartManualEffects()
+        {
+        }
+    }
+}
+
+namespace EasyTextEffects.Effects
+{
+    public class Effect_Color : ScriptableObject
+    {
+        public Gradient gradient;
+    }
+}
+
+namespace CodeStage.AntiCheat.ObscuredTypes
+{
+    public struct ObscuredInt
+    {
+    }
+}
+
+namespace UnityEngine.SceneManagement
+{
+    public static class SceneManager
+    {
+    }
+}
+
+namespace UnityEngine.Tilemaps
+{
+    public class TileBase : ScriptableObject
+    {
+    }
+
+    // A grid of one-unit cells; no tiles are painted in the stand-in.
+    public class Tilemap : Behaviour
+    {
+        public BoundsInt cellBounds;
+
+        public TileBase GetTile(Vector3Int position)
+        {
+            return null;
+        }
+
+        public Vector3 CellToWorld(Vector3Int position)
+        {
+            return transform.position + new Vector3(position.x, position.y, position.z);
+        }
+    }
+
+    public class TilemapCollider2D : Collider2D
+    {
+    }
+}
