@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using log4net.Repository.Hierarchy;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;

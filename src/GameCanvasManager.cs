@@ -2,22 +2,8 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using ActionUI;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using Server.Handle.Request;
-using Server.Handle.Response;
-using Server.Handler;
-using Server.Handler.Action;
-using Server.Model;
-using Server.Model.CommonObject;
-using Server.Model.NPCManage;
-using Server.Model.QuestManage;
-using Server.Model.QuestManage.Action;
-using Server.Model.ShopManage;
-using Server.Request;
-using Server.Request.Socket;
-using Server.Response.Socket;
 using TMPro;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -509,14 +495,14 @@ public class GameCanvasManager : MonoBehaviour
                     // this fixed order: shop, trade, strengthen, fusion, hole, mosaic, disciple.
                     // Only the first open panel counts. When none is open, the item goes to
                     // storage.
-                    if (Inventory.Panel_Shop.OpenCloseAnimation.OpenStage == OpenCloseAnimation.OpenCloseState.Opened)
+                    if (Inventory.Panel_Shop.OpenCloseAnimation.OpenStage == OpenStageEnum.OPEN)
                     {
                         DlgPopup.Buttons.Add(DlgPopup.CreateButton("Bán", EnumIActionListener.SHOP_SELL_ITEM, parent));
                         DlgPopup.Buttons.Add(
                             DlgPopup.CreateButton("Đóng", EnumIActionListener.CLOSE_MSG_BOX, parent));
                     }
                     else if (Inventory.Panel_Trade.OpenCloseAnimation.OpenStage ==
-                             OpenCloseAnimation.OpenCloseState.Opened)
+                             OpenStageEnum.OPEN)
                     {
                         // Bound items cannot be consigned, so they get only a close button.
                         if (CharItem.IsBind)
@@ -534,21 +520,21 @@ public class GameCanvasManager : MonoBehaviour
                         }
                     }
                     else if (Inventory.Panel_Strengthen.OpenCloseAnimation.OpenStage ==
-                             OpenCloseAnimation.OpenCloseState.Opened)
+                             OpenStageEnum.OPEN)
                     {
                         StrengthenManager.Instance.Item = CharItem;
                         DlgPopup.Buttons.Add(DlgPopup.CreateButton("Cường hóa", EnumIActionListener.STRENGTHEN_ADD_ITEM,
                             parent));
                     }
                     else if (Inventory.Panel_Fusion.OpenCloseAnimation.OpenStage ==
-                             OpenCloseAnimation.OpenCloseState.Opened)
+                             OpenStageEnum.OPEN)
                     {
                         FusionManager.Instance.Item = CharItem;
                         DlgPopup.Buttons.Add(DlgPopup.CreateButton("Dung luyện", EnumIActionListener.FUSION_ADD_ITEM,
                             parent));
                     }
                     else if (Inventory.Panel_Hole.OpenCloseAnimation.OpenStage ==
-                             OpenCloseAnimation.OpenCloseState.Opened)
+                             OpenStageEnum.OPEN)
                     {
                         // Only template types below 5 can be holed.
                         if (CharItem.Template.type < 5)
@@ -564,7 +550,7 @@ public class GameCanvasManager : MonoBehaviour
                         }
                     }
                     else if (Inventory.Panel_MosaicBag.OpenCloseAnimation.OpenStage ==
-                             OpenCloseAnimation.OpenCloseState.Opened)
+                             OpenStageEnum.OPEN)
                     {
                         // Mosaic is allowed for template type 36 or for any item that already has
                         // holes.
@@ -581,7 +567,7 @@ public class GameCanvasManager : MonoBehaviour
                         }
                     }
                     else if (Inventory.Panel_Disciple.OpenCloseAnimation.OpenStage ==
-                             OpenCloseAnimation.OpenCloseState.Opened)
+                             OpenStageEnum.OPEN)
                     {
                         // Only equipment in a place above 6 can be put on the disciple.
                         if (CharItem.Place > 6 && CharItem.IsEquip)
@@ -901,6 +887,14 @@ public class GameCanvasManager : MonoBehaviour
         }
     }
 
+    public void OpenDynamicNotice(string title, string text)
+    {
+        lock (ListSysNoticeMes)
+        {
+            ListSysNoticeMes.Add(title + ": " + text);
+        }
+    }
+
     public void OpenGuildNotice()
     {
         lock (ListGuildMes)
@@ -1010,7 +1004,7 @@ public class GameCanvasManager : MonoBehaviour
                     if (ThanLinh != null) ThanLinh.ObjectNPC.GetComponent<NpcObjManage>().Canvas.SetActive(false);
                     //show tip den ganh than rung
                     var GanhThanRung = ZoneManager.Instance.FindParentNPC();
-                    if (GanhThanRung != null) GanhThanRung.ObjectNPC.GetComponent<NpcObjManage>().SetEffectQuest();
+                    if (GanhThanRung != null) GanhThanRung.ObjectNPC.GetComponent<NpcObjManage>().SetEffectQuest(true);
                 }
             }
             else
@@ -1098,7 +1092,7 @@ public class GameCanvasManager : MonoBehaviour
         // pass.
         ZoneManager.NPCs.ForEach(n =>
         {
-            if (n.Id == NpcId) n.ObjectNPC.GetComponent<NpcObjManage>().SetEffectQuest();
+            if (n.Id == NpcId) n.ObjectNPC.GetComponent<NpcObjManage>().SetEffectQuest(true);
             else n.ObjectNPC.GetComponent<NpcObjManage>().SetEffectQuest(false);
         });
     }

@@ -1,4 +1,3 @@
-using Packet;
 using UnityEngine;
 using UnityEngine.UI;
 

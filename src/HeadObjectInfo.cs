@@ -14,7 +14,9 @@ public class HeadObjectInfo : MonoBehaviour
         BOSS,
         NPC,
         MOB,
-        DROP_ITEM
+        DROP_ITEM,
+        ENEMY,
+        PET
 
     } // end enum
 
@@ -130,7 +132,7 @@ public class HeadObjectInfo : MonoBehaviour
                 if (m_lastHpMob != MobInfo.Hp)
                 {
                     m_lastHpMob = MobInfo.Hp;
-                    HP.MyMaxValue = MobInfo.HpMax;
+                    HP.MyMaxValue = MobInfo.HpFull;
                     HP.MyCurrentValue = MobInfo.Hp;
                 }
 

@@ -103,6 +103,12 @@ public class LoadGame : MonoBehaviour
     }
 
 
+    public void CreateOtherCharacterObj(Model_CharInfo charInfo, int order)
+    {
+        CreateSpawnCharacterObj(charInfo);
+        LoadSpine.LoadingCharSpine(charInfo.ObjectPlayer, charInfo.Head, charInfo.Body, charInfo.Foot, order);
+    }
+
     public void CreateDiscipleObj(Model_CharInfo charInfo)
     {
         var obj = Instantiate(Instance.MainCharacter.transform.gameObject,

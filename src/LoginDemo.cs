@@ -2,7 +2,6 @@ using System;
 using Model;
 using System.Threading;
 using System.IO;
-using simple;
 
 using TMPro;
 

@@ -1,4 +1,3 @@
-using Assets.Scripts.LoadLocalBundle;
 using TMPro;
 using UnityEngine;
 using UnityEngine.EventSystems;

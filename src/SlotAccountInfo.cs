@@ -21,10 +21,10 @@ public class SlotAccountInfo : MonoBehaviour, IPointerClickHandler
         switch (ButtonType)
         {
             case SlotSystemFunctionButtonType.MESSAGE:
-                InventoryManager.Instance.OpenChatList();
+                InventoryManager.Instance.OpenChatList(true);
                 break;
             case SlotSystemFunctionButtonType.FRIEND:
-                InventoryManager.Instance.OpenFriendList();
+                InventoryManager.Instance.OpenFriendList(true);
                 break;
             case SlotSystemFunctionButtonType.CHANGE_PASSWORD:
                 // Password changes are not done in the client; this only shows a notice.

@@ -1,4 +1,3 @@
-using Service;
 using TMPro;
 using UnityEngine;
 using UnityEngine.EventSystems;

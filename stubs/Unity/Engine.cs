@@ -61,6 +61,17 @@ namespace UnityEngine
 
         public static int targetFrameRate { get; set; }
 
+        // The host ends the player when this is raised.
+        public static event Action quitting;
+
+        public static void Quit()
+        {
+            if (quitting != null)
+            {
+                quitting();
+            }
+        }
+
         public static string persistentDataPath
         {
             get
@@ -161,12 +172,29 @@ namespace UnityEngine
     public class Sprite : Object
     {
         public Vector4 border;
+        public Texture2D texture { get; private set; }
+
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
+        {
+            return new Sprite { texture = texture };
+        }
     }
 
+    // Image bytes are not decoded; the size stays as made.
     public class Texture2D : Object
     {
+        public int width { get; private set; }
+        public int height { get; private set; }
+
         public Texture2D(int width, int height)
         {
+            this.width = width;
+            this.height = height;
+        }
+
+        public bool LoadImage(byte[] data)
+        {
+            return data.Length > 0;
         }
     }
 
@@ -181,9 +209,21 @@ namespace UnityEngine
         }
     }
 
+    public class AnimatorControllerParameter
+    {
+        public string name;
+    }
+
+    // There are no animator controllers, so an animator has no parameters of its own.
     public class Animator : Behaviour
     {
         public float speed = 1f;
+
+        public AnimatorControllerParameter[] parameters
+        {
+            get { return new AnimatorControllerParameter[0]; }
+        }
+
         private readonly Dictionary<string, object> m_parameters = new Dictionary<string, object>();
 
         public void SetTrigger(string name)

@@ -12,11 +12,27 @@ namespace Spine
 
 namespace Spine.Unity
 {
-    public class SkeletonAnimation : MonoBehaviour
+    public class SkeletonDataAsset : ScriptableObject
     {
     }
 
-    public class SkeletonMecanim : MonoBehaviour
+    // Holds the skeleton data it was given; nothing is drawn.
+    public class SkeletonRenderer : MonoBehaviour
+    {
+        public SkeletonDataAsset skeletonDataAsset;
+        public bool valid;
+
+        public void Initialize(bool overwrite)
+        {
+            valid = skeletonDataAsset != null;
+        }
+    }
+
+    public class SkeletonAnimation : SkeletonRenderer
+    {
+    }
+
+    public class SkeletonMecanim : SkeletonRenderer
     {
     }
 }

@@ -1,0 +1,118 @@
+using System.Collections.Generic;
+using TMPro;
+using UnityEngine;
+
+/// <summary>
+/// The message box: a text, one button for each action it is given, and a close button.
+/// </summary>
+public class DialogMsg : MonoBehaviour, IActionListener
+{
+    private static DialogMsg m_instance;
+
+    public static DialogMsg Instance
+    {
+        get { return m_instance ?? (m_instance = FindObjectOfType<DialogMsg>()); }
+    }
+
+    public GameObject DialogPanel;
+    [SerializeField] private TextMeshProUGUI MessageText;
+    [SerializeField] private GameObject ButtonArea;
+    [SerializeField] private GameObject CloseButton;
+    [SerializeField] private GameObject Background;
+
+    public List<GameObject> Buttons = new List<GameObject>();
+
+    private int m_selectedIndex;
+
+    public void ShowMessageBox(string msg, bool isShowClose, TextAlignmentOptions alignment = TextAlignmentOptions.Center)
+    {
+        ShowMessageBox(msg, new List<ActionListenerInfo>(), isShowClose, true, alignment);
+    }
+
+    public void ShowMessageBox(string msg, List<ActionListenerInfo> buttons, bool isShowClose, bool isShowBackground,
+        TextAlignmentOptions alignment = TextAlignmentOptions.Center)
+    {
+        ClearButton();
+        MessageText.text = msg;
+        MessageText.alignment = alignment;
+        CloseButton.SetActive(isShowClose);
+        Background.SetActive(isShowBackground);
+        foreach (ActionListenerInfo info in buttons)
+        {
+            CanvasButton button = Instantiate(GameObjectManager.Instance.PerfabButton, ButtonArea.transform).GetComponent<CanvasButton>();
+            button.Text.text = info.label ?? "OK";
+            ActionListenerCMD cmd = button.GetComponent<ActionListenerCMD>();
+            cmd.ActionListenerType = info.action;
+            cmd.ActionListener = this;
+            cmd.Param = info.param;
+            Buttons.Add(button.gameObject);
+        }
+        m_selectedIndex = 0;
+        DialogPanel.SetActive(true);
+    }
+
+    public void CallButton(string msg, List<ActionListenerInfo> buttons)
+    {
+        ShowMessageBox(msg, buttons, true, true);
+    }
+
+    public void ClearButton()
+    {
+        Buttons.ForEach(Destroy);
+        Buttons.Clear();
+    }
+
+    public void CloseMessageBox()
+    {
+        ClearButton();
+        DialogPanel.SetActive(false);
+    }
+
+    /// <summary>
+    /// Left and right choose a button; Enter runs it.
+    /// </summary>
+    public void CheckKey()
+    {
+        if (Input.GetKeyDown(KeyCode.LeftArrow) && m_selectedIndex > 0)
+        {
+            m_selectedIndex--;
+        }
+        else if (Input.GetKeyDown(KeyCode.RightArrow) && m_selectedIndex < Buttons.Count - 1)
+        {
+            m_selectedIndex++;
+        }
+        else if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
+        {
+            EnterKey();
+        }
+    }
+
+    public void EnterKey()
+    {
+        if (Buttons.Count == 0)
+        {
+            CloseMessageBox();
+            return;
+        }
+        ActionListenerCMD cmd = Buttons[m_selectedIndex].GetComponent<ActionListenerCMD>();
+        doAction(cmd.ActionListenerType, cmd.Param);
+    }
+
+    public void doAction(EnumIActionListener action, object param = null)
+    {
+        switch (action)
+        {
+            case EnumIActionListener.DOWNLOAD_RESOURCE_COMFIRM:
+                CloseMessageBox();
+                LoadSceneManager.Instance.SceneDownload();
+                break;
+            case EnumIActionListener.NEW_VERSION_UPDATE:
+            case EnumIActionListener.CLOSE_GAME:
+                Application.Quit();
+                break;
+            default:
+                CloseMessageBox();
+                break;
+        }
+    }
+}

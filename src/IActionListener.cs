@@ -1,0 +1,7 @@
+/// <summary>
+/// Receives the action of a clicked dialog button.
+/// </summary>
+public interface IActionListener
+{
+    void doAction(EnumIActionListener action, object param = null);
+}

@@ -1,0 +1,52 @@
+using UnityEngine;
+using UnityEngine.Tilemaps;
+
+/// <summary>
+/// Builds the current map from the map text of GET_MAPINFO and clears it again. The text is one line
+/// for each row of tiles, top row first; a '0' or a space is an empty cell, anything else a tile.
+/// The map object is tagged MapGrid, which tells the characters that the map is loaded.
+/// </summary>
+public class LoadMap : MonoBehaviour
+{
+    private static LoadMap m_instance;
+
+    public static LoadMap Instance
+    {
+        get { return m_instance ?? (m_instance = FindObjectOfType<LoadMap>()); }
+    }
+
+    private GameObject m_map;
+
+    public void Loading(string mapData)
+    {
+        ClearMap();
+        string[] rows = mapData.Replace("\r", "").Split('\n');
+        int width = 0;
+        int lowest = 0;
+        for (int y = 0; y < rows.Length; y++)
+        {
+            width = Mathf.Max(width, rows[y].Length);
+            if (rows[y].Trim(' ', '0').Length > 0)
+            {
+                lowest = y;
+            }
+        }
+        m_map = new GameObject(TileMap.MapName);
+        m_map.tag = "MapGrid";
+        m_map.transform.SetParent(transform, false);
+        Tilemap tilemap = m_map.AddComponent<Tilemap>();
+        tilemap.cellBounds = new BoundsInt(new Vector3Int(0, -rows.Length + 1, 0), new Vector3Int(width, rows.Length, 1));
+        TileMap.minY = -lowest;
+    }
+
+    public void ClearMap()
+    {
+        if (m_map != null)
+        {
+            // Inactive at once, so nothing finds the old map before it is destroyed at the frame's end.
+            m_map.SetActive(false);
+            Destroy(m_map);
+            m_map = null;
+        }
+    }
+}

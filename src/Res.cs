@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// Logging and string helpers.
+/// </summary>
+public static class Res
+{
+    public static void outz(string text)
+    {
+        Debug.Log(text);
+    }
+
+    public static string[] split(string original, string separator, int count)
+    {
+        return ReceivePacketHandler.split(original, separator, count);
+    }
+}

@@ -1,0 +1,32 @@
+using System.Collections.Generic;
+using System.Linq;
+
+/// <summary>
+/// The server's settings, which come with the template data.
+/// </summary>
+public class ServerConfigManager
+{
+    private static ServerConfigManager m_instance;
+
+    public static ServerConfigManager Instance
+    {
+        get
+        {
+            if (m_instance == null)
+            {
+                m_instance = new ServerConfigManager();
+            }
+            return m_instance;
+        }
+    }
+
+    public ServerConfig FindServerConfig(string key)
+    {
+        return ModelManager.Instance.AllItemTemplate.ServerConfigs.FirstOrDefault(c => c.Key == key);
+    }
+
+    public List<double> FindDisciple_Skill_RequestPower()
+    {
+        return null;
+    }
+}

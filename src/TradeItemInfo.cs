@@ -1,0 +1,6 @@
+/// <summary>
+/// An item listed on the consignment market.
+/// </summary>
+public class TradeItemInfo
+{
+}

@@ -1,0 +1,138 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using Newtonsoft.Json;
+using UnityEngine;
+
+/// <summary>
+/// Number and time formatting, versions, and sprites from downloaded files.
+/// </summary>
+public static class Utils
+{
+    /// <summary>
+    /// A short number: 1234 is "1,2K", 1234567 "1,2Tr", 1234567890 "1,2Tỷ".
+    /// </summary>
+    public static string DocSo(float number)
+    {
+        double n = number;
+        if (Math.Abs(n) >= 1e9)
+        {
+            return (n / 1e9).ToString("0.#", Vietnamese) + "Tỷ";
+        }
+        if (Math.Abs(n) >= 1e6)
+        {
+            return (n / 1e6).ToString("0.#", Vietnamese) + "Tr";
+        }
+        if (Math.Abs(n) >= 1e3)
+        {
+            return (n / 1e3).ToString("0.#", Vietnamese) + "K";
+        }
+        return n.ToString("0.#", Vietnamese);
+    }
+
+    /// <summary>
+    /// A whole number with its thousands marked: 1234567 is "1.234.567".
+    /// </summary>
+    public static string DocSoGold(this double number)
+    {
+        return Math.Round(number).ToString("#,0", Vietnamese);
+    }
+
+    public static string DocSoGold(this long number)
+    {
+        return number.ToString("#,0", Vietnamese);
+    }
+
+    private static readonly NumberFormatInfo Vietnamese = new NumberFormatInfo { NumberGroupSeparator = ".", NumberDecimalSeparator = "," };
+
+    /// <summary>
+    /// The time left from now to end: "1d 02:03:04", or "02:03:04" under a day.
+    /// </summary>
+    public static string TimeToText(DateTime end, DateTime now)
+    {
+        return SpanToText(end - now);
+    }
+
+    public static string TimeToText2(DateTime now, DateTime end)
+    {
+        return SpanToText(end - now);
+    }
+
+    public static string MilitimeTimeToText(double milliseconds)
+    {
+        return SpanToText(TimeSpan.FromMilliseconds(milliseconds));
+    }
+
+    public static string secondtimeTimeToText(this int seconds)
+    {
+        return SpanToText(TimeSpan.FromSeconds(seconds));
+    }
+
+    private static string SpanToText(TimeSpan span)
+    {
+        if (span < TimeSpan.Zero)
+        {
+            span = TimeSpan.Zero;
+        }
+        string time = string.Format("{0:00}:{1:00}:{2:00}", span.Hours, span.Minutes, span.Seconds);
+        return span.Days > 0 ? span.Days + "d " + time : time;
+    }
+
+    public static string GetStattusDisciple(int stattus)
+    {
+        return stattus.ToString();
+    }
+
+    public static Sprite LoadImage(string path)
+    {
+        if (!File.Exists(path))
+        {
+            return null;
+        }
+        Texture2D texture = new Texture2D(2, 2);
+        texture.LoadImage(File.ReadAllBytes(path));
+        Sprite sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
+        sprite.name = Path.GetFileName(path);
+        return sprite;
+    }
+
+    public static bool HasParameter(Animator animator, string name)
+    {
+        return animator.parameters.Any(p => p.name == name);
+    }
+
+    /// <summary>
+    /// False when the client's version is older than the newest one: "1.2.9" against "1.3" is false.
+    /// </summary>
+    public static bool Checkversion(string current, string max)
+    {
+        int[] a = current.Split('.').Select(int.Parse).ToArray();
+        int[] b = max.Split('.').Select(int.Parse).ToArray();
+        for (int i = 0; i < Math.Max(a.Length, b.Length); i++)
+        {
+            int x = i < a.Length ? a[i] : 0;
+            int y = i < b.Length ? b[i] : 0;
+            if (x != y)
+            {
+                return x > y;
+            }
+        }
+        return true;
+    }
+
+    /// <summary>
+    /// Keeps the server's file list as the local one, so the next start downloads only what changed.
+    /// </summary>
+    public static void CreateFileVersion()
+    {
+        LoadSceneManager.Instance.FileList_Local = LoadSceneManager.Instance.FileList_Server;
+        Rms.saveRMSString(LoadSceneManager.FileVersionKey, JsonConvert.SerializeObject(LoadSceneManager.Instance.FileList_Local));
+    }
+
+    public static SkillAnimation GetSkill(int skillId, int point)
+    {
+        return null;
+    }
+}
