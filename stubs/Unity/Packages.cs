@@ -1,6 +1,7 @@
 // Stand-in for the Unity packages the game uses: Spine, Cinemachine, Easy Text Effects, Anti-Cheat Toolkit
 // and Tilemaps. They hold their values; nothing is animated or drawn.
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 namespace Spine
@@ -141,8 +142,20 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 
 namespace UnityEngine.SceneManagement
 {
+    public struct Scene
+    {
+        public GameObject[] GetRootGameObjects()
+        {
+            return EngineLoop.SceneObjects().Where(go => go.transform.parent == null).ToArray();
+        }
+    }
+
     public static class SceneManager
     {
+        public static Scene GetActiveScene()
+        {
+            return new Scene();
+        }
     }
 }
 

@@ -1,0 +1,151 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using TMPro;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+/// <summary>
+/// The player's commands: click PATH, type PATH TEXT, key KEYCODE[+KEYCODE], wait N, show [PATH], quit.
+/// A path names an object by its names in the hierarchy, '/' between them, "[n]" for the n-th of
+/// siblings with one name.
+/// </summary>
+public class HostConsole
+{
+    public int WaitFrames;
+    public bool Quit;
+
+    // Runs one command; what it prints goes to the returned lines.
+    public List<string> Run(string line)
+    {
+        List<string> output = new List<string>();
+        string[] words = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+        if (words.Length == 0)
+        {
+            return output;
+        }
+        switch (words[0])
+        {
+            case "click":
+                Click(Find(words[1]));
+                break;
+            case "type":
+                Type(Find(words[1]), words.Length > 2 ? words[2] : "");
+                break;
+            case "key":
+                foreach (string key in words[1].Split('+'))
+                {
+                    Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), key));
+                }
+                WaitFrames = 1;
+                break;
+            case "wait":
+                WaitFrames = int.Parse(words[1]);
+                break;
+            case "show":
+                output.AddRange(Show(words.Length > 1 ? line.Trim().Substring(5).Trim() : null));
+                break;
+            case "quit":
+                Quit = true;
+                break;
+            default:
+                output.Add("unknown command: " + words[0]);
+                break;
+        }
+        return output;
+    }
+
+    public static GameObject Find(string path)
+    {
+        GameObject found = null;
+        IEnumerable<GameObject> level = SceneManager.GetActiveScene().GetRootGameObjects();
+        foreach (string part in path.Split('/'))
+        {
+            string name = part;
+            int index = 0;
+            if (part.EndsWith("]"))
+            {
+                name = part.Substring(0, part.IndexOf('['));
+                index = int.Parse(part.Substring(part.IndexOf('[') + 1).TrimEnd(']'));
+            }
+            found = level.Where(go => go.name == name).ElementAtOrDefault(index);
+            if (found == null)
+            {
+                throw new ArgumentException("no object at " + path);
+            }
+            level = Enumerable.Range(0, found.transform.childCount).Select(i => found.transform.GetChild(i).gameObject);
+        }
+        return found;
+    }
+
+    // A pointer click: down, up and click on the object's handlers; a selectable becomes selected.
+    public static void Click(GameObject target)
+    {
+        PointerEventData data = new PointerEventData(EventSystem.current) { position = target.transform.position };
+        ExecuteEvents.Execute(target, data, ExecuteEvents.pointerDownHandler);
+        ExecuteEvents.Execute(target, data, ExecuteEvents.pointerUpHandler);
+        if (target.GetComponent<Selectable>() != null)
+        {
+            EventSystem.current.SetSelectedGameObject(target);
+        }
+        ExecuteEvents.Execute(target, data, ExecuteEvents.pointerClickHandler);
+    }
+
+    public static void Type(GameObject target, string text)
+    {
+        EventSystem.current.SetSelectedGameObject(target);
+        target.GetComponent<TMP_InputField>().text = text;
+    }
+
+    /// <summary>
+    /// The screen: the path and text of each active text and input field (texts only when not empty),
+    /// under path if given.
+    /// </summary>
+    public static List<string> Show(string path)
+    {
+        List<string> lines = new List<string>();
+        IEnumerable<GameObject> roots = path == null ? SceneManager.GetActiveScene().GetRootGameObjects() : new[] { Find(path) };
+        foreach (GameObject root in roots)
+        {
+            string parent = path == null ? "" : path.Substring(0, Math.Max(0, path.LastIndexOf('/') + 1));
+            Show(root, parent + Name(root), lines);
+        }
+        return lines;
+    }
+
+    private static void Show(GameObject go, string path, List<string> lines)
+    {
+        if (!go.activeInHierarchy)
+        {
+            return;
+        }
+        TMP_InputField input = go.GetComponent<TMP_InputField>();
+        TMP_Text text = go.GetComponent<TMP_Text>();
+        if (input != null)
+        {
+            lines.Add(path + ": [" + input.text + "]");
+        }
+        else if (text != null && text.enabled && text.text.Length > 0)
+        {
+            lines.Add(path + ": " + text.text);
+        }
+        for (int i = 0; i < go.transform.childCount; i++)
+        {
+            GameObject child = go.transform.GetChild(i).gameObject;
+            Show(child, path + "/" + Name(child), lines);
+        }
+    }
+
+    // A name with its index among same-named siblings, when it has any.
+    private static string Name(GameObject go)
+    {
+        Transform parent = go.transform.parent;
+        IEnumerable<GameObject> siblings = parent == null
+            ? SceneManager.GetActiveScene().GetRootGameObjects()
+            : Enumerable.Range(0, parent.childCount).Select(i => parent.GetChild(i).gameObject);
+        List<GameObject> same = siblings.Where(s => s.name == go.name).ToList();
+        return same.Count > 1 ? go.name + "[" + same.IndexOf(go) + "]" : go.name;
+    }
+}
