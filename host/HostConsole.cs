@@ -100,8 +100,8 @@ public class HostConsole
     }
 
     /// <summary>
-    /// The screen: the path and text of each active text and input field (texts only when not empty),
-    /// under path if given.
+    /// The screen: the path and text of each active text and input field (texts only when not empty;
+    /// the selected field is marked), under path if given.
     /// </summary>
     public static List<string> Show(string path)
     {
@@ -125,7 +125,7 @@ public class HostConsole
         TMP_Text text = go.GetComponent<TMP_Text>();
         if (input != null)
         {
-            lines.Add(path + ": [" + input.text + "]");
+            lines.Add(path + ": [" + input.text + "]" + (EventSystem.current.currentSelectedGameObject == go ? " (selected)" : ""));
         }
         else if (text != null && text.enabled && text.text.Length > 0)
         {

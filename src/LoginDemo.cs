@@ -119,7 +119,6 @@ public class LoginDemo : MonoBehaviour
     {
         try
         {
-            FolderName = FolderName.Replace("/", "\\");
             DirectoryInfo dir = new DirectoryInfo(FolderName);
             foreach (FileInfo fi in dir.GetFiles())
             {

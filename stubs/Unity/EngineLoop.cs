@@ -22,13 +22,13 @@ namespace UnityEngine
             return go;
         }
 
-        // Empties the scene, so that a new one can be built in the same process.
+        // Unloads the scene (its objects are disabled and destroyed), so that a new one can be built in
+        // the same process.
         public static void Reset()
         {
-            foreach (GameObject go in s_objects.ToArray())
+            foreach (GameObject go in s_objects.Where(o => !o.m_destroyed && o.transform.parent == null).ToArray())
             {
-                go.m_destroyed = true;
-                go.m_components.ForEach(c => c.m_destroyed = true);
+                DestroyNow(go);
             }
             s_objects.Clear();
             s_coroutines.Clear();

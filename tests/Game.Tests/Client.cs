@@ -137,9 +137,16 @@ public sealed class Client : IDisposable
         m_server.Write(frame, 0, frame.Length);
     }
 
+    // An object field: the JSON text as a length and its bytes.
+    public static byte[] Json(string json)
+    {
+        return System.Text.Encoding.UTF8.GetBytes(json);
+    }
+
     // The next frame the client sent.
     public GSPacketIn Received()
     {
+        Until(() => m_server.DataAvailable);
         return GSPacketIn.ReadFrom(m_server);
     }
 
