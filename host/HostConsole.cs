@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Spine.Unity;
 using TMPro;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -101,7 +102,7 @@ public class HostConsole
 
     /// <summary>
     /// The screen: the path and text of each active text and input field (texts only when not empty;
-    /// the selected field is marked), under path if given.
+    /// the selected field is marked), and the world's drawn skeletons and sprites, under path if given.
     /// </summary>
     public static List<string> Show(string path)
     {
@@ -130,6 +131,16 @@ public class HostConsole
         else if (text != null && text.enabled && text.text.Length > 0)
         {
             lines.Add(path + ": " + text.text);
+        }
+        SkeletonRenderer skeleton = go.GetComponent<SkeletonRenderer>();
+        SpriteRenderer sprite = go.GetComponent<SpriteRenderer>();
+        if (skeleton != null)
+        {
+            lines.Add(path + ": (skeleton" + (skeleton.skeletonDataAsset == null ? "" : " " + skeleton.skeletonDataAsset.name) + ")");
+        }
+        else if (sprite != null && sprite.sprite != null)
+        {
+            lines.Add(path + ": (sprite " + sprite.sprite.name + ")");
         }
         for (int i = 0; i < go.transform.childCount; i++)
         {

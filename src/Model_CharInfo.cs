@@ -59,7 +59,7 @@ public class Model_CharInfo
     public long UpSkillPoint_Crit { get; set; }
     public int SKillSpecial_ID { get; set; }
     public int SKillSpecial_Value { get; set; }
-    public List<Skill_Special> ListSkillSpecial { get; set; }
+    public List<Skill_Special> ListSkillSpecial { get; set; } = new List<Skill_Special>();
     public int CSkill { get; set; }
     public int CurrentTachItemCount { get; set; }
 

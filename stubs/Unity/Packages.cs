@@ -1,5 +1,5 @@
-// Stand-in for the Unity packages the game uses: Spine, Cinemachine, Easy Text Effects, Anti-Cheat Toolkit
-// and Tilemaps. They hold their values; nothing is animated or drawn.
+// Stand-in for the Unity packages the game uses (Spine, Cinemachine, Easy Text Effects, Anti-Cheat Toolkit)
+// and for Unity's Tilemaps and SceneManagement. They hold their values; nothing is animated or drawn.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;

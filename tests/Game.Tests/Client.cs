@@ -48,19 +48,22 @@ public sealed class Client : IDisposable
         }
     }
 
-    // The game keeps its singletons and lists in statics; a new scene starts them afresh.
+    // The game keeps its singletons, lists and the current map in statics; a new scene starts them afresh.
     private static void ResetStatics()
     {
         foreach (Type type in typeof(GameCanvasManager).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters))
         {
             foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
             {
-                if (!f.IsLiteral && !f.IsInitOnly)
+                if (f.GetValue(null) is System.Collections.IList list)
+                {
+                    list.Clear();
+                }
+                else if (!f.IsLiteral && !f.IsInitOnly)
                 {
                     f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
                 }
             }
-            type.TypeInitializer?.Invoke(null, null);
         }
     }
 

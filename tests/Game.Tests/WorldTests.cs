@@ -1,0 +1,113 @@
+using System.IO;
+using System.Linq;
+using Game.Base.Packets;
+using UnityEngine;
+using Xunit;
+
+public class WorldTests
+{
+    private const string Templates = "{\"Templates\":[{\"TemplateID\":2,\"name\":\"Đậu thần\",\"iconID\":2}],"
+        + "\"NPCs\":[{\"ID\":1,\"Name\":\"Ông Gohan\",\"Avatar\":\"Gohan\"},{\"ID\":3,\"Name\":\"Bunma\",\"Avatar\":\"Bunma\"}],"
+        + "\"Monsters\":[{\"ID\":1,\"Name\":\"Khủng long\",\"Icon\":\"Mob\",\"Avatar\":\"KhungLong\",\"HP\":200}],"
+        + "\"ServerConfigs\":[{\"Key\":\"CLIENT_VERSION_PC\",\"Value\":\"1.0\"}]}";
+
+    private static string CharInfo(string name, float x)
+    {
+        return "{\"Id\":1,\"Name\":\"" + name + "\",\"Level\":3,\"Exp\":1200,\"TiemNang\":500,\"X\":" + x + ",\"Y\":1,"
+            + "\"HP\":100,\"HPFull\":100,\"MP\":50,\"MpFull\":50,\"Gold\":1500000,\"Gem\":20,\"GemLock\":5,\"ProcessQuest\":1,"
+            + "\"Head\":\"Head-7\",\"Skills\":\"[]\"}";
+    }
+
+    // A client past login, with the templates and the character.
+    private static Client InWorld()
+    {
+        Client client = new Client(prepareDataDir: dir => File.WriteAllText(Path.Combine(dir, "item_2"), "icon"));
+        client.Message(101, Client.Json(Templates));
+        Assert.Equal((int)ePacketType.CLIENT_READY, client.Received().Code);
+        client.Message(102, Client.Json(CharInfo("hero", 2.5f)));
+        GSPacketIn done = client.Received();
+        Assert.Equal(new[] { 0, 12 }, new[] { done.Code, done.ReadByte() });
+        return client;
+    }
+
+    private static void Map(Client client, string name)
+    {
+        client.Message(103, 1, 0, 0, "{\"WayPoints\":[]}", 0, name, 1, System.Text.Encoding.UTF8.GetBytes("0000\n1111"));
+    }
+
+    private static void MapInfo(Client client, int npcTemplate)
+    {
+        client.Message(24, (sbyte)1, 11, 4f, 1f, npcTemplate, "", "0", 1,
+            (sbyte)1, true, false, false, false, false, 1, 21, (sbyte)0, 200L, 200L, 1, 10L, 10L, 10f, 1f, 2, 0, true, 3,
+            1, 31, -1, 2, 6f, 1f);
+    }
+
+    [Fact]
+    public void TheCharacterIsCreatedUnderCharactersAndAnUpdateReplacesItsInfo()
+    {
+        using (Client client = InWorld())
+        {
+            client.Until(() => client.Shows("World/Characters/hero/Spine: (skeleton)"));
+            Assert.Equal("Head-7", HostConsole.Find("World/Characters/hero/Spine/Skeleton/Parts").transform.GetChild(1).name);
+
+            client.Message(106, Client.Json(CharInfo("hero2", 6f)));
+            GSPacketIn done = client.Received();
+            Assert.Equal(new[] { 0, 12 }, new[] { done.Code, done.ReadByte() });
+            Assert.Equal(6f, HostConsole.Find("World/Characters/hero").transform.position.x);
+            client.Message(20, 90);
+            client.Until(() => client.Shows("Game/Status/Info1_NickName: hero2"));
+        }
+    }
+
+    [Fact]
+    public void TheMapBuildsItsNpcsMonstersAndItemsAndAClearReplacesThem()
+    {
+        using (Client client = InWorld())
+        {
+            Map(client, "Làng Aru");
+            client.Until(() => client.Shows("GameCanvas/Loading/Text: Đang tải..."));
+            GSPacketIn loaded = client.Received();
+            Assert.Equal(new[] { 7, 10 }, new[] { loaded.Code, loaded.ReadByte() });
+            MapInfo(client, 1);
+            client.Until(() => client.Shows("World/Npcs/Ông Gohan/Name: Ông Gohan"));
+            Assert.Contains("World/Mobs/Khủng long/Body/Name: Khủng long", client.Show());
+            Assert.Contains("World/Mobs/ItemMap(Clone)/Name: Đậu thần", client.Show());
+            Assert.DoesNotContain("GameCanvas/Loading/Text: Đang tải...", client.Show());
+
+            client.Message(0);
+            client.Until(() => client.Shows("GameCanvas/Loading/Text: Đang tải..."));
+            Map(client, "Rừng Karin");
+            MapInfo(client, 3);
+            client.Until(() => client.Shows("World/Npcs/Bunma/Name: Bunma"));
+            Assert.DoesNotContain(client.Show(), line => line.StartsWith("World/Npcs/Ông Gohan"));
+            Assert.Single(client.Show(), line => line.StartsWith("World/Mobs/ItemMap(Clone)/Name"));
+            loaded = client.Received();
+            Assert.Equal(new[] { 7, 10 }, new[] { loaded.Code, loaded.ReadByte() });
+            Assert.Equal("Rừng Karin", TileMap.MapName);
+        }
+    }
+
+    [Fact]
+    public void StatsFramesChangeTheSheetAndTheBars()
+    {
+        using (Client client = InWorld())
+        {
+            client.Message(22, 1, 90, 120, 40, 60, 12, 3, 1);
+            client.Until(() => client.Shows("GameCanvas/HPBar/statValue: 90/120"));
+            Assert.Contains("GameCanvas/MPBar/statValue: 40/60", client.Show());
+            Assert.Contains("Game/Status/Info2_HP: HP: 90/120", client.Show());
+
+            client.Message(30, 2000000, 30, 80, 30, 6);
+            client.Message(21, 35);
+            client.Until(() => client.Shows("Game/Status/Info2_KI: MP: 35/60"));
+            Assert.Contains("Game/Status/Info2_HP: HP: 80/120", client.Show());
+            Assert.Contains("Game/Status/PlayerCurrency_MainBagLeft/Text_Gold: 2.000.000", client.Show());
+
+            client.Message(42, 0, 100, true);
+            client.Until(() => client.Shows("World/Characters/hero/Spine/TextEffect(Clone)/Text: 100"));
+            Assert.Contains("Game/Status/Info1_SucManh: Sức mạnh: 1,3K", client.Show());
+            client.Message(42, 1, 50, true);
+            client.Until(() => client.Shows("Game/Status/Info3_Diem: 550"));
+        }
+    }
+}
