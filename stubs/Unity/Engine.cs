@@ -172,11 +172,10 @@ namespace UnityEngine
     public class Sprite : Object
     {
         public Vector4 border;
-        public Texture2D texture { get; private set; }
 
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
         {
-            return new Sprite { texture = texture };
+            return new Sprite();
         }
     }
 

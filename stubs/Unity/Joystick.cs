@@ -5,9 +5,7 @@ using UnityEngine.EventSystems;
 
 public class Joystick : MonoBehaviour, IPointerDownHandler, IDragHandler, IPointerUpHandler
 {
-    [SerializeField] private float handleRange = 1f;
     [SerializeField] protected RectTransform background = null;
-    [SerializeField] private RectTransform handle = null;
 
     private Vector2 input = Vector2.zero;
 
@@ -19,11 +17,6 @@ public class Joystick : MonoBehaviour, IPointerDownHandler, IDragHandler, IPoint
     public float Vertical
     {
         get { return input.y; }
-    }
-
-    public Vector2 Direction
-    {
-        get { return new Vector2(Horizontal, Vertical); }
     }
 
     protected virtual void Start()
@@ -40,10 +33,6 @@ public class Joystick : MonoBehaviour, IPointerDownHandler, IDragHandler, IPoint
         Vector2 radius = background.sizeDelta / 2;
         input = (eventData.position - (Vector2)background.position) / radius;
         HandleInput(input.magnitude, input.normalized, radius, null);
-        if (handle != null)
-        {
-            handle.anchoredPosition = input * radius * handleRange;
-        }
     }
 
     protected virtual void HandleInput(float magnitude, Vector2 normalised, Vector2 radius, Camera cam)
@@ -57,10 +46,6 @@ public class Joystick : MonoBehaviour, IPointerDownHandler, IDragHandler, IPoint
     public virtual void OnPointerUp(PointerEventData eventData)
     {
         input = Vector2.zero;
-        if (handle != null)
-        {
-            handle.anchoredPosition = Vector2.zero;
-        }
     }
 
     protected Vector2 ScreenPointToAnchoredPosition(Vector2 screenPosition)

@@ -91,11 +91,6 @@ namespace UnityEngine
             return (T)Cloner.Clone(original, parent, true, position, rotation);
         }
 
-        public static Object Instantiate(Object original)
-        {
-            return Cloner.Clone(original, null, false, null, null);
-        }
-
         public static void Destroy(Object obj)
         {
             Destroy(obj, 0f);

@@ -21,11 +21,9 @@ namespace Spine.Unity
     public class SkeletonRenderer : MonoBehaviour
     {
         public SkeletonDataAsset skeletonDataAsset;
-        public bool valid;
 
         public void Initialize(bool overwrite)
         {
-            valid = skeletonDataAsset != null;
         }
     }
 
@@ -55,13 +53,8 @@ namespace Cinemachine
             UserRef = 2,
         }
 
-        public float SortOrder { get; private set; }
-        public Level Category { get; private set; }
-
         public DocumentationSortingAttribute(float sortOrder, Level category)
         {
-            SortOrder = sortOrder;
-            Category = category;
         }
     }
 }

@@ -1,5 +1,4 @@
 // Stand-in for TextMesh Pro (TMPro): texts and input fields that hold their values.
-using System;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -51,27 +50,12 @@ namespace TMPro
 
     public class TMP_InputField : Selectable, IPointerClickHandler
     {
-        [Serializable]
-        public class SubmitEvent : UnityEngine.Events.UnityEvent<string>
-        {
-        }
-
         [SerializeField] private string m_text = "";
-
-        public SubmitEvent onValueChanged = new SubmitEvent();
 
         public string text
         {
             get { return m_text; }
-            set
-            {
-                value = value ?? "";
-                if (m_text != value)
-                {
-                    m_text = value;
-                    onValueChanged.Invoke(value);
-                }
-            }
+            set { m_text = value ?? ""; }
         }
 
         public virtual void OnPointerClick(PointerEventData eventData)

@@ -16,11 +16,6 @@ namespace UnityEngine.Events
     {
         protected readonly List<Delegate> m_listeners = new List<Delegate>();
 
-        public void RemoveAllListeners()
-        {
-            m_listeners.Clear();
-        }
-
         // A copy whose listeners on copied objects call the copies, as a prefab's bound events do.
         internal UnityEventBase CopyWith(Func<object, object> map)
         {
@@ -142,7 +137,6 @@ namespace UnityEngine.EventSystems
         public static EventFunction<IPointerClickHandler> pointerClickHandler = (h, e) => h.OnPointerClick((PointerEventData)e);
         public static EventFunction<IPointerDownHandler> pointerDownHandler = (h, e) => h.OnPointerDown((PointerEventData)e);
         public static EventFunction<IPointerUpHandler> pointerUpHandler = (h, e) => h.OnPointerUp((PointerEventData)e);
-        public static EventFunction<IDragHandler> dragHandler = (h, e) => h.OnDrag((PointerEventData)e);
 
         // Sends the event to every active handler on the object; true when one took it.
         public static bool Execute<T>(GameObject target, BaseEventData eventData, EventFunction<T> functor) where T : IEventSystemHandler
@@ -174,7 +168,6 @@ namespace UnityEngine.UI
     public abstract class Graphic : UIBehaviour
     {
         public Color color = Color.white;
-        public bool raycastTarget = true;
 
         public RectTransform rectTransform
         {
