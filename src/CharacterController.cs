@@ -10,7 +10,6 @@ public class CharacterController : MonoBehaviour
     public bool CheckChangMap;
     public MonsterBase mobFocus;
     public GameObject temhit;
-    public bool IsAuto;
 
     void Awake()
     {
@@ -29,7 +28,6 @@ public class CharacterController : MonoBehaviour
 
     public void SetAuto(bool auto)
     {
-        IsAuto = auto;
     }
 
     public void clearFocus()

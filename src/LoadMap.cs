@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.Tilemaps;
 
 /// <summary>
 /// Builds the current map from the map text of GET_MAPINFO and clears it again. The text is one line
@@ -21,11 +20,9 @@ public class LoadMap : MonoBehaviour
     {
         ClearMap();
         string[] rows = mapData.Replace("\r", "").Split('\n');
-        int width = 0;
         int lowest = 0;
         for (int y = 0; y < rows.Length; y++)
         {
-            width = Mathf.Max(width, rows[y].Length);
             if (rows[y].Trim(' ', '0').Length > 0)
             {
                 lowest = y;
@@ -34,8 +31,6 @@ public class LoadMap : MonoBehaviour
         m_map = new GameObject(TileMap.MapName);
         m_map.tag = "MapGrid";
         m_map.transform.SetParent(transform, false);
-        Tilemap tilemap = m_map.AddComponent<Tilemap>();
-        tilemap.cellBounds = new BoundsInt(new Vector3Int(0, -rows.Length + 1, 0), new Vector3Int(width, rows.Length, 1));
         TileMap.minY = -lowest;
     }
 
