@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Spine.Unity;
 using TMPro;
@@ -102,7 +103,7 @@ public class HostConsole
 
     /// <summary>
     /// The screen: the path and text of each active text and input field (texts only when not empty;
-    /// the selected field is marked), and the world's drawn skeletons and sprites, under path if given.
+    /// the selected field is marked), and the world's drawn skeletons and sprites with their positions, under path if given.
     /// </summary>
     public static List<string> Show(string path)
     {
@@ -134,13 +135,15 @@ public class HostConsole
         }
         SkeletonRenderer skeleton = go.GetComponent<SkeletonRenderer>();
         SpriteRenderer sprite = go.GetComponent<SpriteRenderer>();
-        if (skeleton != null)
+        string at = " at " + go.transform.position.x.ToString("0.##", CultureInfo.InvariantCulture) + ","
+            + go.transform.position.y.ToString("0.##", CultureInfo.InvariantCulture);
+        if (skeleton != null && skeleton.enabled)
         {
-            lines.Add(path + ": (skeleton" + (skeleton.skeletonDataAsset == null ? "" : " " + skeleton.skeletonDataAsset.name) + ")");
+            lines.Add(path + ": (skeleton" + (skeleton.skeletonDataAsset == null ? "" : " " + skeleton.skeletonDataAsset.name) + ")" + at);
         }
-        else if (sprite != null && sprite.sprite != null)
+        else if (sprite != null && sprite.enabled && sprite.sprite != null)
         {
-            lines.Add(path + ": (sprite " + sprite.sprite.name + ")");
+            lines.Add(path + ": (sprite " + sprite.sprite.name + ")" + at);
         }
         for (int i = 0; i < go.transform.childCount; i++)
         {

@@ -7,14 +7,21 @@ using UnityEngine;
 public static class LoadSpine
 {
     /// <summary>
-    /// A character's skeleton holds its parts under its first child's first child: body, head, foot.
+    /// A character's skeleton holds its parts under its first child's first child: body, head, foot,
+    /// each named and drawn after what it wears.
     /// </summary>
     public static void LoadingCharSpine(GameObject obj, string head, string body, string foot, int order)
     {
         Transform parts = obj.transform.GetChild(0).GetChild(0);
-        parts.GetChild(0).name = body;
-        parts.GetChild(1).name = head;
-        parts.GetChild(2).name = foot;
+        Wear(parts.GetChild(0), body);
+        Wear(parts.GetChild(1), head);
+        Wear(parts.GetChild(2), foot);
+    }
+
+    private static void Wear(Transform part, string name)
+    {
+        part.name = name;
+        part.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>(name);
     }
 
     public static void LoadingNPCMob(GameObject obj, string folder, string avatar)

@@ -60,6 +60,8 @@ public class Model_CharInfo
     public int SKillSpecial_ID { get; set; }
     public int SKillSpecial_Value { get; set; }
     public List<Skill_Special> ListSkillSpecial { get; set; } = new List<Skill_Special>();
+    // The skill ids of the shortcut bar's slots, -1 for an empty one.
+    public List<int> ListSkillShortcut { get; set; } = new List<int>();
     public int CSkill { get; set; }
     public int CurrentTachItemCount { get; set; }
 

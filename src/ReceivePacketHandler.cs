@@ -1504,6 +1504,8 @@ public class ReceivePacketHandler : IMessageHandler
                     break;
                 }
                 _char9.ObjectPlayer.GetComponent<CharacterBase>().rigi2D.transform.position=new Vector2(X9, Y9);
+                _char9.X = X9;
+                _char9.Y = Y9;
                 break;
             #endregion
 

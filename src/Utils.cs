@@ -131,8 +131,12 @@ public static class Utils
         Rms.saveRMSString(LoadSceneManager.FileVersionKey, JsonConvert.SerializeObject(LoadSceneManager.Instance.FileList_Local));
     }
 
+    /// <summary>
+    /// How a skill looks at a level, from the skill's template.
+    /// </summary>
     public static SkillAnimation GetSkill(int skillId, int point)
     {
-        return null;
+        SkillTemplateFull skill = ModelManager.Instance.AllItemTemplate.Skills.FirstOrDefault(s => s.Template.id == skillId);
+        return skill == null ? null : skill.Animations.FirstOrDefault(a => a.Point == point);
     }
 }

@@ -1,5 +1,6 @@
 // Stand-in for the Unity packages the game uses (Spine, Cinemachine, Easy Text Effects, Anti-Cheat Toolkit)
-// and for Unity's Tilemaps and SceneManagement. They hold their values; nothing is animated or drawn.
+// and for Unity's Tilemaps and SceneManagement. They hold their values; nothing is animated or drawn, and
+// the virtual camera follows its target.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -38,9 +39,18 @@ namespace Spine.Unity
 
 namespace Cinemachine
 {
+    // Stands on the target it follows, at its own depth; the camera on the same object looks from there.
     public class CinemachineVirtualCamera : MonoBehaviour
     {
         public Transform Follow;
+
+        void LateUpdate()
+        {
+            if (Follow != null)
+            {
+                transform.position = new Vector3(Follow.position.x, Follow.position.y, transform.position.z);
+            }
+        }
     }
 
     [System.AttributeUsage(System.AttributeTargets.Class)]

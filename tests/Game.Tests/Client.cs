@@ -153,6 +153,19 @@ public sealed class Client : IDisposable
         return GSPacketIn.ReadFrom(m_server);
     }
 
+    // The next frame the client sent with this code and first byte, past any others.
+    public GSPacketIn Next(int code, int type)
+    {
+        while (true)
+        {
+            GSPacketIn packet = Received();
+            if (packet.Code == code && packet.ReadByte() == type)
+            {
+                return packet;
+            }
+        }
+    }
+
     public void Dispose()
     {
         m_server?.Close();

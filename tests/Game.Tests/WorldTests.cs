@@ -9,17 +9,21 @@ public class WorldTests
     private const string Templates = "{\"Templates\":[{\"TemplateID\":2,\"name\":\"Đậu thần\",\"iconID\":2}],"
         + "\"NPCs\":[{\"ID\":1,\"Name\":\"Ông Gohan\",\"Avatar\":\"Gohan\"},{\"ID\":3,\"Name\":\"Bunma\",\"Avatar\":\"Bunma\"}],"
         + "\"Monsters\":[{\"ID\":1,\"Name\":\"Khủng long\",\"Icon\":\"Mob\",\"Avatar\":\"KhungLong\",\"HP\":200}],"
+        + "\"Skills\":[{\"Template\":{\"id\":1,\"name\":\"Đấm\",\"iconId\":1,\"type\":1},"
+        + "\"SkillDetails\":[{\"skillId\":1,\"point\":1,\"dx\":60,\"coolDown\":60000}],"
+        + "\"Animations\":[{\"Point\":1,\"Nameskill\":\"Attack\",\"Time\":400,\"BallType\":\"Shoot-fly-1\",\"ExType\":\"Shoot-dame-1\"}]}],"
         + "\"ServerConfigs\":[{\"Key\":\"CLIENT_VERSION_PC\",\"Value\":\"1.0\"}]}";
 
     private static string CharInfo(string name, float x)
     {
         return "{\"Id\":1,\"Name\":\"" + name + "\",\"Level\":3,\"Exp\":1200,\"TiemNang\":500,\"X\":" + x + ",\"Y\":1,"
             + "\"HP\":100,\"HPFull\":100,\"MP\":50,\"MpFull\":50,\"Gold\":1500000,\"Gem\":20,\"GemLock\":5,\"ProcessQuest\":1,"
-            + "\"Head\":\"Head-7\",\"Skills\":\"[]\"}";
+            + "\"Head\":\"Head-7\",\"Body\":\"Body-7\",\"Foot\":\"Foot-7\",\"Speed\":5,\"ListSkillShortcut\":[1,-1],"
+            + "\"Skills\":\"[{\\\"Id\\\":7,\\\"SkillId\\\":1,\\\"Point\\\":1,\\\"Template\\\":{\\\"id\\\":1,\\\"iconId\\\":1,\\\"type\\\":1}}]\"}";
     }
 
     // A client past login, with the templates and the character.
-    private static Client InWorld()
+    internal static Client InWorld()
     {
         Client client = new Client(prepareDataDir: dir => File.WriteAllText(Path.Combine(dir, "item_2"), "icon"));
         client.Message(101, Client.Json(Templates));
@@ -30,12 +34,12 @@ public class WorldTests
         return client;
     }
 
-    private static void Map(Client client, string name)
+    internal static void Map(Client client, string name)
     {
         client.Message(103, 1, 0, 0, "{\"WayPoints\":[]}", 0, name, 1, System.Text.Encoding.UTF8.GetBytes("0000\n1111"));
     }
 
-    private static void MapInfo(Client client, int npcTemplate)
+    internal static void MapInfo(Client client, int npcTemplate)
     {
         client.Message(24, (sbyte)1, 11, 4f, 1f, npcTemplate, "", "0", 1,
             (sbyte)1, true, false, false, false, false, 1, 21, (sbyte)0, 200L, 200L, 1, 10L, 10L, 10f, 1f, 2, 0, true, 3,
@@ -47,12 +51,11 @@ public class WorldTests
     {
         using (Client client = InWorld())
         {
-            client.Until(() => client.Shows("World/Characters/hero/Spine: (skeleton)"));
+            client.Until(() => client.Shows("World/Characters/hero/Spine: (skeleton) at 2.5,1"));
             Assert.Equal("Head-7", HostConsole.Find("World/Characters/hero/Spine/Skeleton/Parts").transform.GetChild(1).name);
 
             client.Message(106, Client.Json(CharInfo("hero2", 6f)));
-            GSPacketIn done = client.Received();
-            Assert.Equal(new[] { 0, 12 }, new[] { done.Code, done.ReadByte() });
+            client.Next(0, 12);
             Assert.Equal(6f, HostConsole.Find("World/Characters/hero").transform.position.x);
             client.Message(20, 90);
             client.Until(() => client.Shows("Game/Status/Info1_NickName: hero2"));
@@ -66,8 +69,7 @@ public class WorldTests
         {
             Map(client, "Làng Aru");
             client.Until(() => client.Shows("GameCanvas/Loading/Text: Đang tải..."));
-            GSPacketIn loaded = client.Received();
-            Assert.Equal(new[] { 7, 10 }, new[] { loaded.Code, loaded.ReadByte() });
+            client.Next(7, 10);
             MapInfo(client, 1);
             client.Until(() => client.Shows("World/Npcs/Ông Gohan/Name: Ông Gohan"));
             Assert.Contains("World/Mobs/Khủng long/Body/Name: Khủng long", client.Show());
@@ -81,8 +83,7 @@ public class WorldTests
             client.Until(() => client.Shows("World/Npcs/Bunma/Name: Bunma"));
             Assert.DoesNotContain(client.Show(), line => line.StartsWith("World/Npcs/Ông Gohan"));
             Assert.Single(client.Show(), line => line.StartsWith("World/Mobs/ItemMap(Clone)/Name"));
-            loaded = client.Received();
-            Assert.Equal(new[] { 7, 10 }, new[] { loaded.Code, loaded.ReadByte() });
+            client.Next(7, 10);
             Assert.Equal("Rừng Karin", TileMap.MapName);
         }
     }
