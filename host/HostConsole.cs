@@ -103,7 +103,8 @@ public class HostConsole
 
     /// <summary>
     /// The screen: the path and text of each active text and input field (texts only when not empty;
-    /// the selected field is marked), and the world's drawn skeletons and sprites with their positions, under path if given.
+    /// the selected field is marked), and the world's drawn skeletons and sprites where they stand,
+    /// under path if given.
     /// </summary>
     public static List<string> Show(string path)
     {

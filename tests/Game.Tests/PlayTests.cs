@@ -4,8 +4,6 @@ using Xunit;
 
 public class PlayTests
 {
-    private const string Bulma = "{\"Id\":2,\"Name\":\"Bulma\",\"X\":2.5,\"Y\":1,\"Head\":\"Head-3\",\"Body\":\"Body-3\",\"Foot\":\"Foot-3\",\"HP\":150}";
-
     [Fact]
     public void AttacksShowTheirDamageBallsAndEffectsAndTheFocusIsNamed()
     {
@@ -90,7 +88,7 @@ public class PlayTests
     {
         using (Client client = ZoneTests.InMap())
         {
-            client.Message(107, Client.Json(Bulma));
+            client.Message(107, Client.Json(ZoneTests.Bulma));
             client.Run("key Tab");
             client.Until(() => client.Shows("GameCanvas/NameText: Bulma"));
             client.Run("key Alpha1");
@@ -99,7 +97,7 @@ public class PlayTests
         }
         using (Client client = ZoneTests.InMap())
         {
-            client.Message(107, Client.Json(Bulma));
+            client.Message(107, Client.Json(ZoneTests.Bulma));
             client.Run("key Tab");
             client.Until(() => client.Shows("GameCanvas/NameText: Bulma"));
             client.Message(46, true);

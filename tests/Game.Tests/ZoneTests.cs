@@ -3,7 +3,7 @@ using Xunit;
 
 public class ZoneTests
 {
-    private const string Bulma = "{\"Id\":2,\"Name\":\"Bulma\",\"X\":5,\"Y\":1,\"Head\":\"Head-3\",\"Body\":\"Body-3\",\"Foot\":\"Foot-3\",\"HP\":150,\"HPFull\":150}";
+    internal const string Bulma = "{\"Id\":2,\"Name\":\"Bulma\",\"X\":5,\"Y\":1,\"Head\":\"Head-3\",\"Body\":\"Body-3\",\"Foot\":\"Foot-3\",\"HP\":150,\"HPFull\":150}";
 
     // A client in the map of WorldTests: an NPC at 4,1, the monster 21 at 10,1 and the item 31 at 6,1.
     internal static Client InMap()
