@@ -103,19 +103,32 @@ public class HostConsole
 
     /// <summary>
     /// The screen: the path and text of each active text and input field (texts only when not empty;
-    /// the selected field is marked), and the world's drawn skeletons and sprites where they stand,
-    /// under path if given.
+    /// the selected field is marked), the world's drawn skeletons and sprites where they stand, and the
+    /// images with a sprite not filled to nothing, under path if given; a mask (RectMask2D) hides the children outside it.
     /// </summary>
     public static List<string> Show(string path)
     {
         List<string> lines = new List<string>();
         IEnumerable<GameObject> roots = path == null ? SceneManager.GetActiveScene().GetRootGameObjects() : new[] { Find(path) };
-        foreach (GameObject root in roots)
+        foreach (GameObject root in roots.Where(r => !Clipped(r)))
         {
             string parent = path == null ? "" : path.Substring(0, Math.Max(0, path.LastIndexOf('/') + 1));
             Show(root, parent + Name(root), lines);
         }
         return lines;
+    }
+
+    // Whether a mask above the object hides the branch it stands in.
+    private static bool Clipped(GameObject go)
+    {
+        for (Transform child = go.transform; child.parent != null; child = child.parent)
+        {
+            if (child.parent.GetComponent<RectMask2D>() != null && !Overlaps((RectTransform)child.parent, (RectTransform)child))
+            {
+                return true;
+            }
+        }
+        return false;
     }
 
     private static void Show(GameObject go, string path, List<string> lines)
@@ -136,6 +149,7 @@ public class HostConsole
         }
         SkeletonRenderer skeleton = go.GetComponent<SkeletonRenderer>();
         SpriteRenderer sprite = go.GetComponent<SpriteRenderer>();
+        Image image = go.GetComponent<Image>();
         string at = " at " + go.transform.position.x.ToString("0.##", CultureInfo.InvariantCulture) + ","
             + go.transform.position.y.ToString("0.##", CultureInfo.InvariantCulture);
         if (skeleton != null && skeleton.enabled)
@@ -146,11 +160,28 @@ public class HostConsole
         {
             lines.Add(path + ": (sprite " + sprite.sprite.name + ")" + at);
         }
+        else if (image != null && image.enabled && image.sprite != null && image.fillAmount > 0)
+        {
+            lines.Add(path + ": (image " + image.sprite.name + ")");
+        }
+        RectMask2D mask = go.GetComponent<RectMask2D>();
         for (int i = 0; i < go.transform.childCount; i++)
         {
             GameObject child = go.transform.GetChild(i).gameObject;
-            Show(child, path + "/" + Name(child), lines);
+            if (mask == null || Overlaps((RectTransform)go.transform, (RectTransform)child.transform))
+            {
+                Show(child, path + "/" + Name(child), lines);
+            }
         }
+    }
+
+    // Whether a child of a mask shows through it: its rect, where it stands, overlaps the mask's.
+    private static bool Overlaps(RectTransform mask, RectTransform child)
+    {
+        Rect area = mask.rect;
+        Rect rect = child.rect;
+        Vector3 at = child.localPosition;
+        return at.x + rect.xMax > area.xMin && at.x + rect.xMin < area.xMax && at.y + rect.yMax > area.yMin && at.y + rect.yMin < area.yMax;
     }
 
     // A name with its index among same-named siblings, when it has any.

@@ -14,7 +14,10 @@ public class CharItem
     public int Place { get; set; }
     public int TabIndex { get; set; }
     public bool IsBind { get; set; }
-    public bool IsEquip { get; set; }
+    public bool IsEquip
+    {
+        get { return Template != null && Template.type.HasValue && ModelManager.Instance.IsEquip(Template.type.Value); }
+    }
     public double SellGold { get; set; }
     public double SellGem { get; set; }
     public int StrengthenLevel { get; set; }

@@ -4,7 +4,8 @@
 public enum CharacretBagType
 {
     MAINBAG = 0,
-    MAINBAG_LEFT,
+    // The main bag as the inventory's left panel shows it.
+    MAINBAG_LEFT = MAINBAG,
     MAINBAG_RIGHT,
     STORAGEBAG,
     EXCHANGE_LEFT_LIST,

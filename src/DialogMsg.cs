@@ -110,6 +110,14 @@ public class DialogMsg : MonoBehaviour, IActionListener
             case EnumIActionListener.CLOSE_GAME:
                 Application.Quit();
                 break;
+            case EnumIActionListener.ITEM_USE_BIND:
+                CloseMessageBox();
+                SenderPacket.Instance.ItemUse();
+                break;
+            case EnumIActionListener.ITEM_DROP_CONFIRM:
+                CloseMessageBox();
+                SenderPacket.Instance.ItemDrop();
+                break;
             default:
                 CloseMessageBox();
                 break;

@@ -363,6 +363,8 @@ namespace UnityEngine
 
         public float xMin => x;
         public float yMin => y;
+        public float xMax => x + width;
+        public float yMax => y + height;
     }
 
     public struct Color

@@ -55,6 +55,11 @@ namespace UnityEngine
             EngineLoop.RefreshActivation(gameObject);
         }
 
+        public int GetSiblingIndex()
+        {
+            return m_parent == null ? 0 : m_parent.m_children.IndexOf(this);
+        }
+
         public void SetAsFirstSibling()
         {
             if (m_parent != null)

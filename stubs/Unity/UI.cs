@@ -362,6 +362,8 @@ namespace UnityEngine.UI
         public bool inertia = true;
         public RectTransform viewport;
         public RectTransform content;
+        // 1 shows the top of the content, 0 its bottom.
+        public float verticalNormalizedPosition = 1f;
     }
 
     public class RectMask2D : UIBehaviour

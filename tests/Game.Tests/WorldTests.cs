@@ -6,13 +6,14 @@ using Xunit;
 
 public class WorldTests
 {
-    private const string Templates = "{\"Templates\":[{\"TemplateID\":2,\"name\":\"Đậu thần\",\"iconID\":2}],"
+    private const string Templates = "{\"Templates\":[{\"TemplateID\":1,\"type\":0,\"Plan\":0,\"name\":\"Áo vải\",\"description\":\"Áo thô\",\"iconID\":1},"
+        + "{\"TemplateID\":2,\"type\":20,\"name\":\"Đậu thần\",\"description\":\"Hồi HP\",\"iconID\":2}],\"Options\":[{\"ID\":1,\"name\":\"HP +#\"}],"
         + "\"NPCs\":[{\"ID\":1,\"Name\":\"Ông Gohan\",\"Avatar\":\"Gohan\"},{\"ID\":3,\"Name\":\"Bunma\",\"Avatar\":\"Bunma\"}],"
         + "\"Monsters\":[{\"ID\":1,\"Name\":\"Khủng long\",\"Icon\":\"Mob\",\"Avatar\":\"KhungLong\",\"HP\":200}],"
         + "\"Skills\":[{\"Template\":{\"id\":1,\"name\":\"Đấm\",\"iconId\":1,\"type\":1},"
         + "\"SkillDetails\":[{\"skillId\":1,\"point\":1,\"dx\":60,\"coolDown\":60000}],"
         + "\"Animations\":[{\"Point\":1,\"Nameskill\":\"Attack\",\"Time\":400,\"BallType\":\"Shoot-fly-1\",\"ExType\":\"Shoot-dame-1\"}]}],"
-        + "\"ServerConfigs\":[{\"Key\":\"CLIENT_VERSION_PC\",\"Value\":\"1.0\"}]}";
+        + "\"ServerConfigs\":[{\"Key\":\"CLIENT_VERSION_PC\",\"Value\":\"1.0\"},{\"Key\":\"TEMPLATE_SPLIT_TYPES\",\"Value\":\"20\"}]}";
 
     private static string CharInfo(string name, float x)
     {
@@ -25,7 +26,7 @@ public class WorldTests
     // A client past login, with the templates and the character.
     internal static Client InWorld()
     {
-        Client client = new Client(prepareDataDir: dir => File.WriteAllText(Path.Combine(dir, "item_2"), "icon"));
+        Client client = new Client(prepareDataDir: dir => { File.WriteAllText(Path.Combine(dir, "item_1"), "icon"); File.WriteAllText(Path.Combine(dir, "item_2"), "icon"); });
         client.Message(101, Client.Json(Templates));
         Assert.Equal((int)ePacketType.CLIENT_READY, client.Received().Code);
         client.Message(102, Client.Json(CharInfo("hero", 2.5f)));
@@ -58,7 +59,7 @@ public class WorldTests
             client.Next(0, 12);
             Assert.Equal(6f, HostConsole.Find("World/Characters/hero").transform.position.x);
             client.Message(20, 90);
-            client.Until(() => client.Shows("Game/Status/Info1_NickName: hero2"));
+            client.Until(() => client.Shows("Game/Status/Info1/Info1_NickName: hero2"));
         }
     }
 
@@ -96,19 +97,19 @@ public class WorldTests
             client.Message(22, 1, 90, 120, 40, 60, 12, 3, 1);
             client.Until(() => client.Shows("GameCanvas/HPBar/statValue: 90/120"));
             Assert.Contains("GameCanvas/MPBar/statValue: 40/60", client.Show());
-            Assert.Contains("Game/Status/Info2_HP: HP: 90/120", client.Show());
+            Assert.Contains("Game/Status/Info2/Info2_HP: HP: 90/120", client.Show());
 
             client.Message(30, 2000000, 30, 80, 30, 6);
             client.Message(21, 35);
-            client.Until(() => client.Shows("Game/Status/Info2_KI: MP: 35/60"));
-            Assert.Contains("Game/Status/Info2_HP: HP: 80/120", client.Show());
+            client.Until(() => client.Shows("Game/Status/Info2/Info2_KI: MP: 35/60"));
+            Assert.Contains("Game/Status/Info2/Info2_HP: HP: 80/120", client.Show());
             Assert.Contains("Game/Status/PlayerCurrency_MainBagLeft/Text_Gold: 2.000.000", client.Show());
 
             client.Message(42, 0, 100, true);
             client.Until(() => client.Shows("World/Characters/hero/Spine/TextEffect(Clone)/Text: 100"));
-            Assert.Contains("Game/Status/Info1_SucManh: Sức mạnh: 1,3K", client.Show());
+            Assert.Contains("Game/Status/Info1/Info1_SucManh: Sức mạnh: 1,3K", client.Show());
             client.Message(42, 1, 50, true);
-            client.Until(() => client.Shows("Game/Status/Info3_Diem: 550"));
+            client.Until(() => client.Shows("Game/Status/Info3/Info3_Diem: 550"));
         }
     }
 }
