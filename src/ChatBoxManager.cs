@@ -1,3 +1,4 @@
+using System.Globalization;
 using TMPro;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -10,7 +11,8 @@ public class ChatBoxManager : MonoBehaviour
 {
     private enum InputType
     {
-        TACH_ITEM
+        TACH_ITEM,
+        KYGUI
     }
 
     private static ChatBoxManager m_instance;
@@ -41,6 +43,7 @@ public class ChatBoxManager : MonoBehaviour
 
     public void OpenInputKygui()
     {
+        Show(InputType.KYGUI, "Giá ký gửi (Ngọc)");
     }
 
     public void OpenInputGiftCode()
@@ -65,6 +68,13 @@ public class ChatBoxManager : MonoBehaviour
                 {
                     Character.Instance.Info.CurrentTachItemCount = count;
                     SenderPacket.Instance.ItemSplit();
+                    CloseAllChat();
+                }
+                break;
+            case InputType.KYGUI:
+                if (float.TryParse(Input.text.Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out float price))
+                {
+                    SenderPacket.Instance.SendTradeAddItem(price);
                     CloseAllChat();
                 }
                 break;

@@ -118,6 +118,13 @@ public class DialogMsg : MonoBehaviour, IActionListener
                 CloseMessageBox();
                 SenderPacket.Instance.ItemDrop();
                 break;
+            case EnumIActionListener.SHOP_SELL_ITEM_CONFIRM:
+                CloseMessageBox();
+                if (Character.Instance.ItemSelect != null)
+                {
+                    SenderPacket.Instance.SendShopSellItem(Character.Instance.ItemSelect.Id);
+                }
+                break;
             default:
                 CloseMessageBox();
                 break;
