@@ -55,7 +55,7 @@ public class InventoryTests
     }
 
     // A click on a slot, and the labels of the popup's buttons under the panel.
-    private static List<string> Buttons(Client client, string slot, string panel = Bag)
+    internal static List<string> Buttons(Client client, string slot, string panel = Bag)
     {
         client.Run("click " + slot);
         client.Frames(1);
