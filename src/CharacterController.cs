@@ -164,6 +164,7 @@ public class CharacterController : MonoBehaviour
         {
             Character.Instance.SelectedCharId = spawn.info.Id;
             Character.Instance.SelectedTargetHeadObject = spawn.characterBase.HeadObject;
+            InventoryManager.Instance.Panel_CharacterInterract.GetComponent<CharInteractInfo>().Select(spawn.info.Id, spawn.info.Name);
         });
     }
 

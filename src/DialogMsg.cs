@@ -118,6 +118,17 @@ public class DialogMsg : MonoBehaviour, IActionListener
                 CloseMessageBox();
                 SenderPacket.Instance.ItemDrop();
                 break;
+            case EnumIActionListener.ALERT_ACCEPT:
+                CloseMessageBox();
+                if ((OpenAlertType)param == OpenAlertType.PVP)
+                {
+                    SenderPacket.Instance.SendPVPAccept();
+                }
+                else
+                {
+                    SenderPacket.Instance.SendExchangeAccept();
+                }
+                break;
             case EnumIActionListener.SHOP_SELL_ITEM_CONFIRM:
                 CloseMessageBox();
                 if (Character.Instance.ItemSelect != null)

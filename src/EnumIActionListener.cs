@@ -44,5 +44,7 @@ public enum EnumIActionListener
     SKILL_SHORTCUT_SET,
     GIFTCODE_INPUT,
     GIFTCODE_SEND,
-    EVENT_LOTTERY_BUY_COMFIRM
+    EVENT_LOTTERY_BUY_COMFIRM,
+    // Accepts another player's invitation; its param is the OpenAlertType.
+    ALERT_ACCEPT
 }

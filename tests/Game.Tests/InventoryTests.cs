@@ -10,7 +10,7 @@ public class InventoryTests
 
     // A bag frame (CHAR_ITEM): its type, size and items, each as id, template, count, place, bound,
     // strength and one option (id, value) or none.
-    private static void Items(Client client, sbyte bagType, int size, params int[][] items)
+    internal static void Items(Client client, sbyte bagType, int size, params int[][] items)
     {
         List<object> fields = new List<object> { bagType, size, items.Length };
         foreach (int[] item in items)
@@ -22,7 +22,7 @@ public class InventoryTests
         client.Message(105, fields.ToArray());
     }
 
-    private static void Reply(Client client, byte type)
+    internal static void Reply(Client client, byte type)
     {
         GSPacketIn packet = new GSPacketIn((int)ePacketType.CHARACTER);
         packet.WriteByte(type);
