@@ -4,13 +4,18 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 
 /// <summary>
-/// The chat box and the text inputs (private chat, consignment price, gift code, split count): one
-/// input line that the send button, or Return outside the inventory, hands to what it was opened for.
+/// The chat box and the text inputs (normal, world, private and guild chat, consignment price, gift
+/// code, split count): one input line that the send button, or Return outside the inventory, hands to
+/// what it was opened for.
 /// </summary>
 public class ChatBoxManager : MonoBehaviour
 {
     private enum InputType
     {
+        CHAT,
+        WORLD_CHAT,
+        PRIVATE_CHAT,
+        GUILD_CHAT,
         TACH_ITEM,
         KYGUI
     }
@@ -28,17 +33,27 @@ public class ChatBoxManager : MonoBehaviour
     public TMP_InputField Input;
 
     private InputType m_inputType;
+    private int m_privateCharId;
 
     public void Open()
     {
+        Show(InputType.CHAT, "Chat");
     }
 
     public void OpenWorldChat()
     {
+        Show(InputType.WORLD_CHAT, "Thế giới");
+    }
+
+    public void OpenGuildChat()
+    {
+        Show(InputType.GUILD_CHAT, "Bang hội");
     }
 
     public void OpenPrivateChat(int charId, string nickName)
     {
+        m_privateCharId = charId;
+        Show(InputType.PRIVATE_CHAT, "Chat riêng: " + nickName);
     }
 
     public void OpenInputKygui()
@@ -61,10 +76,21 @@ public class ChatBoxManager : MonoBehaviour
     /// </summary>
     public void CheckKey()
     {
+        string line = Input.text.Trim();
         switch (m_inputType)
         {
+            case InputType.CHAT:
+            case InputType.WORLD_CHAT:
+            case InputType.PRIVATE_CHAT:
+            case InputType.GUILD_CHAT:
+                if (line.Length > 0)
+                {
+                    SendChat(line);
+                    CloseAllChat();
+                }
+                break;
             case InputType.TACH_ITEM:
-                if (int.TryParse(Input.text.Trim(), out int count))
+                if (int.TryParse(line, out int count))
                 {
                     Character.Instance.Info.CurrentTachItemCount = count;
                     SenderPacket.Instance.ItemSplit();
@@ -72,7 +98,7 @@ public class ChatBoxManager : MonoBehaviour
                 }
                 break;
             case InputType.KYGUI:
-                if (float.TryParse(Input.text.Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out float price))
+                if (float.TryParse(line, NumberStyles.Float, CultureInfo.InvariantCulture, out float price))
                 {
                     SenderPacket.Instance.SendTradeAddItem(price);
                     CloseAllChat();
@@ -88,6 +114,25 @@ public class ChatBoxManager : MonoBehaviour
         if (EventSystem.current.currentSelectedGameObject == Input.gameObject)
         {
             EventSystem.current.SetSelectedGameObject(null);
+        }
+    }
+
+    private void SendChat(string line)
+    {
+        switch (m_inputType)
+        {
+            case InputType.CHAT:
+                SenderPacket.Instance.SendPlayerChat(line);
+                break;
+            case InputType.WORLD_CHAT:
+                SenderPacket.Instance.SendWorldChat(line);
+                break;
+            case InputType.PRIVATE_CHAT:
+                SenderPacket.Instance.SendPrivateChat(m_privateCharId, line);
+                break;
+            case InputType.GUILD_CHAT:
+                SenderPacket.Instance.SendChatGuild(line);
+                break;
         }
     }
 

@@ -36,7 +36,7 @@ public class FriendPopub : BasePopup
             Content.Add("<color=#532905>" + currentCharInfo.NickName + "</color>" + "\r\n");
             Content.Add("<color=#FE7D7D>" + _name + "</color>" + "\r\n");
             CreateLine();
-            Content.Add("<color=#637DFE>Sức mạnh" + currentCharInfo.FightPower + "</color>");
+            Content.Add("<color=#637DFE>Sức mạnh: " + currentCharInfo.FightPower + "</color>");
             GameCanvasManager.Instance.DlgPopup.Content.text = string.Join("\n", Content);
             // A blank private-chat entry is made from the friend's data so the chat button can
             // open a conversation with them.

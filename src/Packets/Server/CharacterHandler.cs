@@ -1,4 +1,5 @@
 using Game.Base.Packets;
+using Newtonsoft.Json;
 
 namespace Packets.Server
 {
@@ -6,18 +7,33 @@ namespace Packets.Server
     /// The CHARACTER group's replies, by their first byte. No enum names them: a reply to a request
     /// takes the request's number, and one that no request asks for the next free number after them.
     /// 0: open the inventory (the answer to 0/0).
+    /// 4, 5, 7: a line said in the zone, said privately, said to the world (a WorldChat, JSON), as
+    /// 0/4, 0/5 and 0/7 send them.
     /// 26: another player invites the character to a PvP match (id, name), as 0/26 asks.
     /// 40: open the storage beside the bag.
+    /// 41, 42: a system notice, a guild notice (text) to scroll.
+    /// 43: a pet tip (text, parts split by '|').
     /// </summary>
     [PacketHandler((int)ePacketType.CHARACTER, "Character")]
     public class CharacterHandler : IPacketHandler
     {
         public int HandlePacket(GSPacketIn packet)
         {
-            switch (packet.ReadByte())
+            byte type = packet.ReadByte();
+            switch (type)
             {
                 case 0:
                     InventoryManager.Instance.OpenInventory(true);
+                    break;
+                case 4:
+                case 5:
+                case 7:
+                    WorldChatManager.WorldChat chat = JsonConvert.DeserializeObject<WorldChatManager.WorldChat>(packet.ReadObject());
+                    WorldChatManager.Instance.AddChat(chat);
+                    if (type == 4)
+                    {
+                        WorldChatManager.Instance.ShowBubble(chat);
+                    }
                     break;
                 case 26:
                     InventoryManager.Instance.Panel_CharacterInterract.GetComponent<CharInteractInfo>()
@@ -25,6 +41,21 @@ namespace Packets.Server
                     break;
                 case 40:
                     InventoryManager.Instance.OpenStogare(true);
+                    break;
+                case 41:
+                    lock (GameCanvasManager.Instance.ListSysNoticeMes)
+                    {
+                        GameCanvasManager.Instance.ListSysNoticeMes.Add(packet.ReadString());
+                    }
+                    break;
+                case 42:
+                    lock (GameCanvasManager.Instance.ListGuildMes)
+                    {
+                        GameCanvasManager.Instance.ListGuildMes.Add(packet.ReadString());
+                    }
+                    break;
+                case 43:
+                    GameCanvasManager.Instance.PetTips.Show(packet.ReadString());
                     break;
             }
             return 0;
