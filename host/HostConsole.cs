@@ -139,6 +139,7 @@ public class HostConsole
         }
         TMP_InputField input = go.GetComponent<TMP_InputField>();
         TMP_Text text = go.GetComponent<TMP_Text>();
+        Text legacy = go.GetComponent<Text>();
         if (input != null)
         {
             lines.Add(path + ": [" + input.text + "]" + (EventSystem.current.currentSelectedGameObject == go ? " (selected)" : ""));
@@ -146,6 +147,10 @@ public class HostConsole
         else if (text != null && text.enabled && text.text.Length > 0)
         {
             lines.Add(path + ": " + text.text);
+        }
+        else if (legacy != null && legacy.enabled && legacy.text.Length > 0)
+        {
+            lines.Add(path + ": " + legacy.text);
         }
         SkeletonRenderer skeleton = go.GetComponent<SkeletonRenderer>();
         SpriteRenderer sprite = go.GetComponent<SpriteRenderer>();

@@ -30,7 +30,8 @@ public class CharInteractInfo : MonoBehaviour
     public void Invite(OpenAlertType type, int id, string nickName)
     {
         Select(id, nickName);
-        DialogMsg.Instance.ShowMessageBox(nickName + (type == OpenAlertType.PVP ? " mời bạn thách đấu" : " muốn giao dịch với bạn"),
+        string[] texts = { "", " muốn giao dịch với bạn", " mời bạn vào bang", " mời bạn thách đấu" };
+        DialogMsg.Instance.ShowMessageBox(nickName + texts[(int)type],
             new List<ActionListenerInfo>()
             {
                 new ActionListenerInfo() { label = "Đồng ý", action = EnumIActionListener.ALERT_ACCEPT, param = type },

@@ -120,13 +120,17 @@ public class DialogMsg : MonoBehaviour, IActionListener
                 break;
             case EnumIActionListener.ALERT_ACCEPT:
                 CloseMessageBox();
-                if ((OpenAlertType)param == OpenAlertType.PVP)
+                switch ((OpenAlertType)param)
                 {
-                    SenderPacket.Instance.SendPVPAccept();
-                }
-                else
-                {
-                    SenderPacket.Instance.SendExchangeAccept();
+                    case OpenAlertType.EXCHANGE:
+                        SenderPacket.Instance.SendExchangeAccept();
+                        break;
+                    case OpenAlertType.GUILD_INVITE:
+                        SenderPacket.Instance.SendInviteGuildAccept();
+                        break;
+                    case OpenAlertType.PVP:
+                        SenderPacket.Instance.SendPVPAccept();
+                        break;
                 }
                 break;
             case EnumIActionListener.SHOP_SELL_ITEM_CONFIRM:

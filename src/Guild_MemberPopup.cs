@@ -33,7 +33,7 @@ public class Guild_MemberPopup : BasePopup {
 				Content.Add(string.Format("<color=#2090FE>Đóng góp: {0} tài sản</color>", Utils.DocSo((float) (currentCharInfo.Donate))));
 				CreateLine();
 
-				Content.Add(string.Format("<color=#637DFE>Sức mạnh{0}</color>", currentCharInfo.Power));
+				Content.Add(string.Format("<color=#637DFE>Sức mạnh: {0}</color>", currentCharInfo.Power));
 				Content.Add(string.Format("<color=#A7D668>Điểm cống hiến: {0}</color>", currentCharInfo.Donate));
 				CreateLine();
 				Content.Add(string.Format("<color=#000000>Ngày gia nhập: {0}</color>", currentCharInfo.JoinTime.ToString("dd/MM/yyy")));

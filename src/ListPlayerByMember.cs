@@ -23,7 +23,11 @@ public class ListPlayerByMember : MonoBehaviour
         public DateTime JoinTime { get; set; }
     }
 
+    /// <summary>
+    /// Closes the popup of the member clicked.
+    /// </summary>
     public void ClosewinPopub()
     {
+        GameCanvasManager.Instance.CloseDialogPopup();
     }
 }

@@ -13,6 +13,7 @@ public class WorldTests
         + "\"Skills\":[{\"Template\":{\"id\":1,\"name\":\"Đấm\",\"iconId\":1,\"type\":1},"
         + "\"SkillDetails\":[{\"skillId\":1,\"point\":1,\"dx\":60,\"coolDown\":60000}],"
         + "\"Animations\":[{\"Point\":1,\"Nameskill\":\"Attack\",\"Time\":400,\"BallType\":\"Shoot-fly-1\",\"ExType\":\"Shoot-dame-1\"}]}],"
+        + "\"GuildLevelList\":[{\"Lv\":1,\"MaxPlayer\":10}],"
         + "\"ServerConfigs\":[{\"Key\":\"CLIENT_VERSION_PC\",\"Value\":\"1.0\"},{\"Key\":\"TEMPLATE_SPLIT_TYPES\",\"Value\":\"20\"},"
         + "{\"Key\":\"GOLD_SELL_ITEM\",\"Value\":\"100\"}]}";
 
