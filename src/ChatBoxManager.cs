@@ -16,6 +16,7 @@ public class ChatBoxManager : MonoBehaviour
         WORLD_CHAT,
         PRIVATE_CHAT,
         GUILD_CHAT,
+        GIFTCODE,
         TACH_ITEM,
         KYGUI
     }
@@ -63,6 +64,7 @@ public class ChatBoxManager : MonoBehaviour
 
     public void OpenInputGiftCode()
     {
+        Show(InputType.GIFTCODE, "Nhập code");
     }
 
     public void OpenInputTachItem()
@@ -86,6 +88,13 @@ public class ChatBoxManager : MonoBehaviour
                 if (line.Length > 0)
                 {
                     SendChat(line);
+                    CloseAllChat();
+                }
+                break;
+            case InputType.GIFTCODE:
+                if (line.Length > 0)
+                {
+                    SenderPacket.Instance.SendGiftCode(line);
                     CloseAllChat();
                 }
                 break;

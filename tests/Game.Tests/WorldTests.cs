@@ -6,14 +6,17 @@ using Xunit;
 
 public class WorldTests
 {
-    private const string Templates = "{\"Templates\":[{\"TemplateID\":1,\"type\":0,\"Plan\":0,\"name\":\"Áo vải\",\"description\":\"Áo thô\",\"iconID\":1},"
-        + "{\"TemplateID\":2,\"type\":20,\"name\":\"Đậu thần\",\"description\":\"Hồi HP\",\"iconID\":2}],\"Options\":[{\"ID\":1,\"name\":\"HP +#\"}],"
+    private const string Templates = "{\"Templates\":[{\"TemplateID\":1,\"type\":0,\"Plan\":0,\"name\":\"Áo vải\",\"description\":\"Áo thô\",\"iconID\":1,\"options\":\"[]\"},"
+        + "{\"TemplateID\":2,\"type\":20,\"name\":\"Đậu thần\",\"description\":\"Hồi HP\",\"iconID\":2,\"options\":\"[]\"}],\"Options\":[{\"ID\":1,\"name\":\"HP +#\"}],"
         + "\"NPCs\":[{\"ID\":1,\"Name\":\"Ông Gohan\",\"Avatar\":\"Gohan\"},{\"ID\":3,\"Name\":\"Bunma\",\"Avatar\":\"Bunma\"}],"
         + "\"Monsters\":[{\"ID\":1,\"Name\":\"Khủng long\",\"Icon\":\"Mob\",\"Avatar\":\"KhungLong\",\"HP\":200}],"
         + "\"Skills\":[{\"Template\":{\"id\":1,\"name\":\"Đấm\",\"iconId\":1,\"type\":1},"
         + "\"SkillDetails\":[{\"skillId\":1,\"point\":1,\"dx\":60,\"coolDown\":60000}],"
         + "\"Animations\":[{\"Point\":1,\"Nameskill\":\"Attack\",\"Time\":400,\"BallType\":\"Shoot-fly-1\",\"ExType\":\"Shoot-dame-1\"}]}],"
         + "\"GuildLevelList\":[{\"Lv\":1,\"MaxPlayer\":10}],"
+        + "\"GiftCodes\":[{\"Info\":{\"ID\":1,\"Name\":\"Quà tân thủ\",\"EndTime\":\"2027-01-31T00:00:00\"},"
+        + "\"Items\":[{\"Planet\":-1,\"TemplateID\":2,\"Count\":10,\"Options\":\"[]\"}]},"
+        + "{\"Info\":{\"ID\":2,\"Name\":\"Code sự kiện\",\"HaveCode\":true},\"Items\":[]}],"
         + "\"ServerConfigs\":[{\"Key\":\"CLIENT_VERSION_PC\",\"Value\":\"1.0\"},{\"Key\":\"TEMPLATE_SPLIT_TYPES\",\"Value\":\"20\"},"
         + "{\"Key\":\"GOLD_SELL_ITEM\",\"Value\":\"100\"}]}";
 
