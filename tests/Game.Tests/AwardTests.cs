@@ -1,4 +1,3 @@
-using System.Text;
 using Game.Base.Packets;
 using Xunit;
 
@@ -65,13 +64,8 @@ public class AwardTests
         using (Client client = ZoneTests.InMap())
         {
             InventoryTests.Items(client, 0, 20, new[] { 102, 2, 5, 11, 0, 0 });
-            GSPacketIn open = new GSPacketIn((int)ePacketType.NPC_INTERACT);
-            open.WriteByte((byte)NpcInteractPacketType.AWARD_GET_OPEN);
-            open.WriteInt(1);
-            byte[] rows = Encoding.UTF8.GetBytes("[{\"TemplateID\":2,\"Count\":3},{\"TemplateID\":1,\"Count\":2}]");
-            open.WriteInt(rows.Length);
-            System.Array.ForEach(rows, open.WriteByte);
-            client.Send(open);
+            client.Reply(ePacketType.NPC_INTERACT, (byte)NpcInteractPacketType.AWARD_GET_OPEN, 1,
+                Client.Json("[{\"TemplateID\":2,\"Count\":3},{\"TemplateID\":1,\"Count\":2}]"));
             client.Until(() => client.Shows("GameCanvas/Active/Window/Rows/ActiveRow(Clone)[1]/Text: Áo vải 0/2"));
             Assert.Contains("GameCanvas/Active/Window/Rows/ActiveRow(Clone)[0]/Text: Đậu thần 5/3", client.Show());
 

@@ -8,23 +8,6 @@ public class ChatTests
     private const string ChatList = "GameCanvas/Inventory/Left/ChatList/";
     private const string FriendList = "GameCanvas/Inventory/Left/FriendList/";
 
-    private static void Reply(Client client, byte type, string text = null, string json = null)
-    {
-        GSPacketIn packet = new GSPacketIn((int)ePacketType.CHARACTER);
-        packet.WriteByte(type);
-        if (text != null)
-        {
-            packet.WriteString(text);
-        }
-        if (json != null)
-        {
-            byte[] bytes = Client.Json(json);
-            packet.WriteInt(bytes.Length);
-            System.Array.ForEach(bytes, packet.WriteByte);
-        }
-        client.Send(packet);
-    }
-
     private static void Say(Client client, string command, string line)
     {
         client.Run("type " + Box + "Input " + line);
@@ -54,8 +37,8 @@ public class ChatTests
             Say(client, "click " + Box + "Send", "họp bang");
             Assert.Equal("họp bang", client.Next(6, 3).ReadString());
 
-            Reply(client, 4, json: "{\"CharId\":2,\"NickName\":\"Bulma\",\"Content\":\"Chào Hero!\"}");
-            Reply(client, 7, json: "{\"CharId\":7,\"NickName\":\"Yamcha\",\"Content\":\"Săn rồng không?\"}");
+            client.Reply(ePacketType.CHARACTER, 4, Client.Json("{\"CharId\":2,\"NickName\":\"Bulma\",\"Content\":\"Chào Hero!\"}"));
+            client.Reply(ePacketType.CHARACTER, 7, Client.Json("{\"CharId\":7,\"NickName\":\"Yamcha\",\"Content\":\"Săn rồng không?\"}"));
             client.Until(() => client.Shows("World/Characters/Bulma/Spine/ChatBox/Bubble/Text: Chào Hero!"));
             InventoryManager.Instance.OpenChatList(true);
             client.Until(() => client.Shows(ChatList + "Rows/ChatRow(Clone)[1]/Text: Săn rồng không?"));
@@ -75,13 +58,8 @@ public class ChatTests
     {
         using (Client client = ZoneTests.InMap())
         {
-            GSPacketIn list = new GSPacketIn((int)ePacketType.FRIEND);
-            list.WriteByte(2);
-            byte[] friends = Client.Json("[{\"CharId\":2,\"NickName\":\"Bulma\",\"IsOnline\":true,\"FightPower\":15400},"
-                + "{\"CharId\":7,\"NickName\":\"Yamcha\",\"FightPower\":8200}]");
-            list.WriteInt(friends.Length);
-            System.Array.ForEach(friends, list.WriteByte);
-            client.Send(list);
+            client.Reply(ePacketType.FRIEND, 2, Client.Json("[{\"CharId\":2,\"NickName\":\"Bulma\",\"IsOnline\":true,\"FightPower\":15400},"
+                + "{\"CharId\":7,\"NickName\":\"Yamcha\",\"FightPower\":8200}]"));
 
             client.Run("click GameCanvas/AccountButton");
             client.Until(() => client.Shows("GameCanvas/Inventory/Left/AccountInfo/FRIEND/Text: Bạn bè"));
@@ -108,14 +86,14 @@ public class ChatTests
     {
         using (Client client = ZoneTests.InMap())
         {
-            Reply(client, 41, "Bảo trì lúc 22h");
-            Reply(client, 41, "Săn rồng bắt đầu");
-            Reply(client, 42, "Bang họp lúc 20h");
+            client.Reply(ePacketType.CHARACTER, 41, "Bảo trì lúc 22h");
+            client.Reply(ePacketType.CHARACTER, 41, "Săn rồng bắt đầu");
+            client.Reply(ePacketType.CHARACTER, 42, "Bang họp lúc 20h");
             client.Until(() => client.Shows("GameCanvas/SystemNotice/Bg/Text: Bảo trì lúc 22h"));
             client.Until(() => client.Shows("GameCanvas/GuildNotice/Bg/Text: Bang họp lúc 20h"));
             client.Until(() => client.Shows("GameCanvas/SystemNotice/Bg/Text: Săn rồng bắt đầu"));
 
-            Reply(client, 43, "Chủ nhân ơi|Đói quá!");
+            client.Reply(ePacketType.CHARACTER, 43, "Chủ nhân ơi|Đói quá!");
             client.Until(() => client.Shows("GameCanvas/PetTips/Bubble/Text: Chủ nhân ơi"));
             client.Until(() => client.Shows("GameCanvas/PetTips/Bubble/Text: Đói quá!"));
         }

@@ -104,14 +104,20 @@ public sealed class Client : IDisposable
         Frames(Math.Max(1, console.WaitFrames));
     }
 
-    /// <summary>
-    /// Sends a server message: the MESSAGE group, the command, then the fields as the client reads
-    /// them (sbyte, bool, short, int, long, float, double, string, or a byte[] as length and bytes).
-    /// </summary>
+    // A server message: the MESSAGE group with the command as its first byte.
     public void Message(sbyte command, params object[] fields)
     {
-        GSPacketIn packet = new GSPacketIn((int)ePacketType.MESSAGE);
-        packet.WriteByte((byte)command);
+        Reply(ePacketType.MESSAGE, (byte)command, fields);
+    }
+
+    /// <summary>
+    /// Sends a reply of a group: its first byte, then the fields as the client reads them (sbyte,
+    /// bool, short, int, long, float, double, string, Guid, or a byte[] as length and bytes).
+    /// </summary>
+    public void Reply(ePacketType group, byte type, params object[] fields)
+    {
+        GSPacketIn packet = new GSPacketIn((int)group);
+        packet.WriteByte(type);
         foreach (object field in fields)
         {
             switch (field)
@@ -124,6 +130,7 @@ public sealed class Client : IDisposable
                 case float f: packet.WriteFloat(f); break;
                 case double d: packet.WriteDouble(d); break;
                 case string s: packet.WriteString(s); break;
+                case Guid g: packet.WriteGuid(g); break;
                 case byte[] bytes:
                     packet.WriteInt(bytes.Length);
                     Array.ForEach(bytes, packet.WriteByte);

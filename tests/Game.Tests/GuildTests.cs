@@ -1,4 +1,3 @@
-using System.Text;
 using Game.Base.Packets;
 using Xunit;
 
@@ -12,12 +11,7 @@ public class GuildTests
     // A GUILD reply: its type and a JSON object.
     private static void Guild(Client client, byte type, string json)
     {
-        GSPacketIn packet = new GSPacketIn((int)ePacketType.GUILD);
-        packet.WriteByte(type);
-        byte[] bytes = Encoding.UTF8.GetBytes(json);
-        packet.WriteInt(bytes.Length);
-        System.Array.ForEach(bytes, packet.WriteByte);
-        client.Send(packet);
+        client.Reply(ePacketType.GUILD, type, Client.Json(json));
     }
 
     // In the map with the bag open on its guild tab.
@@ -140,12 +134,7 @@ public class GuildTests
     {
         using (Client client = InTab())
         {
-            GSPacketIn invite = new GSPacketIn((int)ePacketType.GUILD);
-            invite.WriteByte(4);
-            invite.WriteInt(3);
-            invite.WriteInt(2);
-            invite.WriteString("Bulma");
-            client.Send(invite);
+            client.Reply(ePacketType.GUILD, 4, 3, 2, "Bulma");
             client.Until(() => client.Shows("Dialog/Panel/Message: Bulma mời bạn vào bang"));
             client.Run("click Dialog/Panel/Buttons/Button(Clone)[0]");
             Assert.Equal(3, client.Next(6, 5).ReadInt());

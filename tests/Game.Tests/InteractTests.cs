@@ -19,15 +19,6 @@ public class InteractTests
         return client;
     }
 
-    // A frame of the EXCHANGE group: its reply type and fields.
-    private static void ExchangeReply(Client client, byte type, Action<GSPacketIn> fields)
-    {
-        GSPacketIn packet = new GSPacketIn((int)ePacketType.EXCHANGE);
-        packet.WriteByte(type);
-        fields(packet);
-        client.Send(packet);
-    }
-
     [Fact]
     public void ReachingTheOtherPlayerOffersTheInteractionPanelWithItsNameAndActions()
     {
@@ -57,7 +48,7 @@ public class InteractTests
         using (Client client = WithPartner())
         {
             InventoryManager.Instance.Panel_CharacterInterract.GetComponent<CharInteractInfo>().Select(2, "Bulma");
-            ExchangeReply(client, 1, p => p.WriteGuid(new Guid("00000000-0000-0001-0000-000000000002")));
+            client.Reply(ePacketType.EXCHANGE, 1, new Guid("00000000-0000-0001-0000-000000000002"));
             client.Until(() => client.Shows(List + "Scroll/Content/EXCHANGE_LEFT_LIST_11_11/TxtCount: 5"));
 
             InventoryTests.Buttons(client, List + "Scroll/Content/EXCHANGE_LEFT_LIST_11_11", List);
@@ -79,12 +70,7 @@ public class InteractTests
             Assert.Equal(new[] { 1000, 1, 102 }, new[] { locked.ReadInt(), locked.ReadInt(), locked.ReadInt() });
 
             byte[] offer = Client.Json("[{\"Id\":301,\"TemplateId\":1,\"Count\":1,\"StrengthenLevel\":1},{\"Id\":302,\"TemplateId\":2,\"Count\":4}]");
-            ExchangeReply(client, 3, p =>
-            {
-                p.WriteInt(500);
-                p.WriteInt(offer.Length);
-                Array.ForEach(offer, p.WriteByte);
-            });
+            client.Reply(ePacketType.EXCHANGE, 3, 500, offer);
             client.Run("click " + Exchange + "PartnerTab");
             client.Until(() => client.Shows(Exchange + "Partner/Rev_1/TxtCount: 4"));
             Assert.Contains(Exchange + "Partner/Rev_0/TxtName: Áo vải (+1)", client.Show());
@@ -101,18 +87,14 @@ public class InteractTests
     {
         using (Client client = WithPartner())
         {
-            ExchangeReply(client, 0, p =>
-            {
-                p.WriteInt(2);
-                p.WriteString("Bulma");
-            });
+            client.Reply(ePacketType.EXCHANGE, 0, 2, "Bulma");
             client.Until(() => client.Shows("Dialog/Panel/Message: Bulma muốn giao dịch với bạn"));
             client.Run("click Dialog/Panel/Buttons/Button(Clone)[0]");
             Assert.Equal(2, client.Next(10, 1).ReadInt());
 
             for (int i = 0; i < 2; i++)
             {
-                ExchangeReply(client, 1, p => p.WriteGuid(Guid.NewGuid()));
+                client.Reply(ePacketType.EXCHANGE, 1, Guid.NewGuid());
                 client.Until(() => client.Shows(Exchange + "Cancel/Text: Hủy"));
                 client.Frames(10);
                 client.Run(i == 0 ? "click " + Exchange + "Cancel" : "key Escape");
@@ -128,11 +110,7 @@ public class InteractTests
     {
         using (Client client = WithPartner())
         {
-            GSPacketIn invite = new GSPacketIn((int)ePacketType.CHARACTER);
-            invite.WriteByte(26);
-            invite.WriteInt(2);
-            invite.WriteString("Bulma");
-            client.Send(invite);
+            client.Reply(ePacketType.CHARACTER, 26, 2, "Bulma");
             client.Until(() => client.Shows("Dialog/Panel/Message: Bulma mời bạn thách đấu"));
             client.Run("click Dialog/Panel/Buttons/Button(Clone)[0]");
             Assert.Equal(2, client.Next(0, 27).ReadInt());

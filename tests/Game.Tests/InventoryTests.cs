@@ -24,9 +24,7 @@ public class InventoryTests
 
     internal static void Reply(Client client, byte type)
     {
-        GSPacketIn packet = new GSPacketIn((int)ePacketType.CHARACTER);
-        packet.WriteByte(type);
-        client.Send(packet);
+        client.Reply(ePacketType.CHARACTER, type);
     }
 
     private static void Key(Client client, string key)

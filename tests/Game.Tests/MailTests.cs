@@ -1,4 +1,3 @@
-using System.Text;
 using Game.Base.Packets;
 using Xunit;
 
@@ -7,18 +6,6 @@ public class MailTests
     private const string List = "GameCanvas/Inventory/Left/MailList/";
     private const string Detail = "GameCanvas/Inventory/Right/MailDetail/";
 
-    // A MAIL reply: its type, its ints, then a JSON object.
-    private static void Mail(Client client, MailPacketType type, string json, params int[] ints)
-    {
-        GSPacketIn packet = new GSPacketIn((int)ePacketType.MAIL);
-        packet.WriteByte((byte)type);
-        System.Array.ForEach(ints, packet.WriteInt);
-        byte[] bytes = Encoding.UTF8.GetBytes(json);
-        packet.WriteInt(bytes.Length);
-        System.Array.ForEach(bytes, packet.WriteByte);
-        client.Send(packet);
-    }
-
     [Fact]
     public void TheMailboxListsPagesOpensAMailAndSendsItsActions()
     {
@@ -26,8 +13,8 @@ public class MailTests
         {
             client.Run("click GameCanvas/MailButton");
             Assert.Equal(1, client.Next(12, 9).ReadInt());
-            Mail(client, MailPacketType.LIST, "[{\"Id\":1,\"Title\":\"Quà\",\"Sender\":\"Hệ thống\"},{\"Id\":2,\"Title\":\"Thưởng\",\"Sender\":\"Bang\"},"
-                + "{\"Id\":3,\"Title\":\"Chào\",\"Sender\":\"Hệ thống\"}]", 1, 2);
+            client.Reply(ePacketType.MAIL, (byte)MailPacketType.LIST, 1, 2, Client.Json("[{\"Id\":1,\"Title\":\"Quà\",\"Sender\":\"Hệ thống\"},{\"Id\":2,\"Title\":\"Thưởng\",\"Sender\":\"Bang\"},"
+                + "{\"Id\":3,\"Title\":\"Chào\",\"Sender\":\"Hệ thống\"}]"));
             client.Until(() => client.Shows(List + "Rows/MailRow(Clone)[2]/Title: Chào"));
             Assert.Contains(List + "Page: 1/2", client.Show());
 
@@ -40,8 +27,8 @@ public class MailTests
 
             client.Run("click " + List + "Rows/MailRow(Clone)[1]");
             Assert.Equal(2, client.Next(12, 1).ReadInt());
-            Mail(client, MailPacketType.DETAIL, "{\"Id\":2,\"Title\":\"Thưởng\",\"Content\":\"Thưởng tuần\",\"Gold\":5000,"
-                + "\"Attachments\":[{\"Id\":11,\"TemplateId\":1,\"Count\":1,\"Options\":[{\"Options\":{\"ID\":1},\"Value\":30}]},{\"Id\":12,\"TemplateId\":2,\"Count\":5}]}");
+            client.Reply(ePacketType.MAIL, (byte)MailPacketType.DETAIL, Client.Json("{\"Id\":2,\"Title\":\"Thưởng\",\"Content\":\"Thưởng tuần\",\"Gold\":5000,"
+                + "\"Attachments\":[{\"Id\":11,\"TemplateId\":1,\"Count\":1,\"Options\":[{\"Options\":{\"ID\":1},\"Value\":30}]},{\"Id\":12,\"TemplateId\":2,\"Count\":5}]}"));
             client.Until(() => client.Shows(Detail + "Content: Thưởng tuần"));
             Assert.Contains(Detail + "Gold: 5.000 vàng, 0 ngọc", client.Show());
             Assert.Contains(Detail + "Attachments/MailAttach(Clone)[1]/bgCount/Count: x5", client.Show());
@@ -66,7 +53,7 @@ public class MailTests
             GSPacketIn delete = client.Next(12, 8);
             Assert.Equal(new[] { 2, 1, 3 }, new[] { delete.ReadInt(), delete.ReadInt(), delete.ReadInt() });
 
-            Mail(client, MailPacketType.UPDATE_SLOT, "{\"Id\":3,\"Title\":\"Chào (đã nhận)\",\"Sender\":\"Hệ thống\"}");
+            client.Reply(ePacketType.MAIL, (byte)MailPacketType.UPDATE_SLOT, Client.Json("{\"Id\":3,\"Title\":\"Chào (đã nhận)\",\"Sender\":\"Hệ thống\"}"));
             client.Until(() => client.Shows(List + "Rows/MailRow(Clone)[2]/Title: Chào (đã nhận)"));
         }
     }
