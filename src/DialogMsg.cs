@@ -118,6 +118,14 @@ public class DialogMsg : MonoBehaviour, IActionListener
                 CloseMessageBox();
                 SenderPacket.Instance.ItemDrop();
                 break;
+            case EnumIActionListener.SKILL_SPECIAL_LEARN_CONFIRM:
+                CloseMessageBox();
+                SenderPacket.Instance.SendSkillSpecialLearn();
+                break;
+            case EnumIActionListener.SKILL_SHORTCUT_SET:
+                CloseMessageBox();
+                SenderPacket.Instance.SendSkillSetShortcut((SkillShortCutInfo)param);
+                break;
             case EnumIActionListener.ALERT_ACCEPT:
                 CloseMessageBox();
                 switch ((OpenAlertType)param)

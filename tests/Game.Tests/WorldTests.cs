@@ -10,28 +10,32 @@ public class WorldTests
         + "{\"TemplateID\":2,\"type\":20,\"name\":\"Đậu thần\",\"description\":\"Hồi HP\",\"iconID\":2,\"options\":\"[]\"}],\"Options\":[{\"ID\":1,\"name\":\"HP +#\"}],"
         + "\"NPCs\":[{\"ID\":1,\"Name\":\"Ông Gohan\",\"Avatar\":\"Gohan\"},{\"ID\":3,\"Name\":\"Bunma\",\"Avatar\":\"Bunma\"}],"
         + "\"Monsters\":[{\"ID\":1,\"Name\":\"Khủng long\",\"Icon\":\"Mob\",\"Avatar\":\"KhungLong\",\"HP\":200}],"
-        + "\"Skills\":[{\"Template\":{\"id\":1,\"name\":\"Đấm\",\"iconId\":1,\"type\":1},"
-        + "\"SkillDetails\":[{\"skillId\":1,\"point\":1,\"dx\":60,\"coolDown\":60000}],"
-        + "\"Animations\":[{\"Point\":1,\"Nameskill\":\"Attack\",\"Time\":400,\"BallType\":\"Shoot-fly-1\",\"ExType\":\"Shoot-dame-1\"}]}],"
+        + "\"Skills\":[{\"Template\":{\"id\":1,\"name\":\"Đấm\",\"description\":\"Đấm thường\",\"damInfo\":\"#% sức đánh\",\"iconId\":1,\"type\":1},"
+        + "\"SkillDetails\":[{\"skillId\":1,\"point\":1,\"dx\":60,\"coolDown\":60000,\"damage\":100},{\"skillId\":1,\"point\":2,\"powRequire\":1000,\"damage\":110}],"
+        + "\"Animations\":[{\"Point\":1,\"Nameskill\":\"Attack\",\"Time\":400,\"BallType\":\"Shoot-fly-1\",\"ExType\":\"Shoot-dame-1\"}]},"
+        + "{\"Template\":{\"id\":19,\"name\":\"Khiên\",\"iconId\":1,\"type\":3},\"SkillDetails\":[{\"skillId\":19,\"point\":1,\"coolDown\":30000}]}],"
+        + "\"SkillSpecials\":[{\"ID\":1,\"Info\":\"Tăng sức đánh\",\"InfoFormat\":\"Tăng #% sức đánh\"}],"
         + "\"GuildLevelList\":[{\"Lv\":1,\"MaxPlayer\":10}],"
         + "\"GiftCodes\":[{\"Info\":{\"ID\":1,\"Name\":\"Quà tân thủ\",\"EndTime\":\"2027-01-31T00:00:00\"},"
         + "\"Items\":[{\"Planet\":-1,\"TemplateID\":2,\"Count\":10,\"Options\":\"[]\"}]},"
         + "{\"Info\":{\"ID\":2,\"Name\":\"Code sự kiện\",\"HaveCode\":true},\"Items\":[]}],"
         + "\"ServerConfigs\":[{\"Key\":\"CLIENT_VERSION_PC\",\"Value\":\"1.0\"},{\"Key\":\"TEMPLATE_SPLIT_TYPES\",\"Value\":\"20\"},"
-        + "{\"Key\":\"GOLD_SELL_ITEM\",\"Value\":\"100\"}]}";
+        + "{\"Key\":\"GOLD_SELL_ITEM\",\"Value\":\"100\"},{\"Key\":\"OpenSkillNoiTai_Price\",\"Value\":\"50000\"}]}";
 
     private static string CharInfo(string name, float x)
     {
         return "{\"Id\":1,\"Name\":\"" + name + "\",\"Level\":3,\"Exp\":1200,\"TiemNang\":500,\"X\":" + x + ",\"Y\":1,"
             + "\"HP\":100,\"HPFull\":100,\"MP\":50,\"MpFull\":50,\"Gold\":1500000,\"Gem\":20,\"GemLock\":5,\"ProcessQuest\":1,"
-            + "\"Head\":\"Head-7\",\"Body\":\"Body-7\",\"Foot\":\"Foot-7\",\"Speed\":5,\"ListSkillShortcut\":[1,-1],"
-            + "\"Skills\":\"[{\\\"Id\\\":7,\\\"SkillId\\\":1,\\\"Point\\\":1,\\\"Template\\\":{\\\"id\\\":1,\\\"iconId\\\":1,\\\"type\\\":1}}]\"}";
+            + "\"Head\":\"Head-7\",\"Body\":\"Body-7\",\"Foot\":\"Foot-7\",\"Speed\":5,\"ListSkillShortcut\":[1,19,-1],"
+            + "\"ListSkillSpecial\":[{\"ID\":1,\"Info\":\"Tăng sức đánh\"}],"
+            + "\"Skills\":\"[{\\\"Id\\\":7,\\\"SkillId\\\":1,\\\"Point\\\":1,\\\"Template\\\":{\\\"id\\\":1,\\\"damInfo\\\":\\\"#% sức đánh\\\",\\\"iconId\\\":1,\\\"type\\\":1,\\\"manaUseType\\\":0}},"
+            + "{\\\"Id\\\":8,\\\"SkillId\\\":19,\\\"Point\\\":1,\\\"Template\\\":{\\\"id\\\":19,\\\"iconId\\\":1,\\\"type\\\":3}}]\"}";
     }
 
     // A client past login, with the templates and the character.
     internal static Client InWorld()
     {
-        Client client = new Client(prepareDataDir: dir => { File.WriteAllText(Path.Combine(dir, "item_1"), "icon"); File.WriteAllText(Path.Combine(dir, "item_2"), "icon"); });
+        Client client = new Client(prepareDataDir: dir => { File.WriteAllText(Path.Combine(dir, "item_1"), "icon"); File.WriteAllText(Path.Combine(dir, "item_2"), "icon"); File.WriteAllText(Path.Combine(dir, "skill_1"), "icon"); });
         client.Message(101, Client.Json(Templates));
         Assert.Equal((int)ePacketType.CLIENT_READY, client.Received().Code);
         client.Message(102, Client.Json(CharInfo("hero", 2.5f)));
