@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Server.Quest;
 using UnityEngine;
 
@@ -74,6 +75,17 @@ public class Character
             copy[i] = items[i] == null ? null : items[i].Clone();
         }
         return copy;
+    }
+
+    /// <summary>
+    /// Shows an item at its place in a bag's view again, or takes it out of the view while it stands
+    /// in another list (the exchange, the fusion or the strengthen slots).
+    /// </summary>
+    public void ShowInBag(CharacterBag bag, CharItem item, bool show)
+    {
+        CharItem[] items = Enumerable.Range(0, bag.ItemCount).Select(i => bag.GetSlot(i).CharItem).ToArray();
+        items[item.Place] = show ? item : null;
+        bag.Setup(items);
     }
 
     public void ChangeSeledted(GameObject target)

@@ -5,7 +5,7 @@ using UnityEngine.EventSystems;
 
 /// <summary>
 /// The chat box and the text inputs (normal, world, private and guild chat, consignment price, gift
-/// code, split count): one input line that the send button, or Return outside the inventory, hands to
+/// code, split count, the disciple's new name): one input line that the send button, or Return outside the inventory, hands to
 /// what it was opened for.
 /// </summary>
 public class ChatBoxManager : MonoBehaviour
@@ -18,7 +18,8 @@ public class ChatBoxManager : MonoBehaviour
         GUILD_CHAT,
         GIFTCODE,
         TACH_ITEM,
-        KYGUI
+        KYGUI,
+        DISCIPLE_NAME
     }
 
     private static ChatBoxManager m_instance;
@@ -35,6 +36,7 @@ public class ChatBoxManager : MonoBehaviour
 
     private InputType m_inputType;
     private int m_privateCharId;
+    private int m_itemPlace;
 
     public void Open()
     {
@@ -70,6 +72,13 @@ public class ChatBoxManager : MonoBehaviour
     public void OpenInputTachItem()
     {
         Show(InputType.TACH_ITEM, "Số lượng muốn tách");
+    }
+
+    // The new name for the disciple, which the rename item at this place of the bag gives.
+    public void OpenInputDiscipleName(int place)
+    {
+        m_itemPlace = place;
+        Show(InputType.DISCIPLE_NAME, "Tên mới của đệ tử");
     }
 
     /// <summary>
@@ -110,6 +119,13 @@ public class ChatBoxManager : MonoBehaviour
                 if (float.TryParse(line, NumberStyles.Float, CultureInfo.InvariantCulture, out float price))
                 {
                     SenderPacket.Instance.SendTradeAddItem(price);
+                    CloseAllChat();
+                }
+                break;
+            case InputType.DISCIPLE_NAME:
+                if (line.Length > 0)
+                {
+                    SenderPacket.Instance.SendChangeDiscipleName(m_itemPlace, line);
                     CloseAllChat();
                 }
                 break;

@@ -129,9 +129,7 @@ public class ExChangeMgr : MonoBehaviour
     // Moves an item between the bag list, where it stands at its place, and the give bag.
     private void Move(CharItem item, bool give)
     {
-        CharacterBag list = Character.Instance.ExchangeGiveBag;
-        CharItem[] items = Enumerable.Range(0, list.ItemCount).Select(i => list.GetSlot(i).CharItem).ToArray();
-        items[item.Place] = give ? null : item;
+        Character.Instance.ShowInBag(Character.Instance.ExchangeGiveBag, item, !give);
         if (give)
         {
             m_giving.Add(item);
@@ -140,7 +138,6 @@ public class ExChangeMgr : MonoBehaviour
         {
             m_giving.Remove(item);
         }
-        list.Setup(items);
         CharItem[] giving = new CharItem[GiveBagSlots.Count];
         m_giving.CopyTo(giving);
         m_giveBag.Setup(giving);

@@ -62,9 +62,12 @@ public class ModelManager
         return AllItemTemplate.Skills.Where(s => s.Template.Class == classId).ToList();
     }
 
+    /// <summary>
+    /// The templates of the skills the disciple has.
+    /// </summary>
     public List<SkillTemplateFull> GetListSkillByDisciple()
     {
-        return null;
+        return AllItemTemplate.Skills.Where(s => Character.Instance.DiscipleSKill.Any(d => d.SkillId == s.Template.id)).ToList();
     }
 
     /// <summary>

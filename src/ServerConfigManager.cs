@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 
 /// <summary>
@@ -25,8 +26,11 @@ public class ServerConfigManager
         return ModelManager.Instance.AllItemTemplate.ServerConfigs.FirstOrDefault(c => c.Key == key);
     }
 
+    /// <summary>
+    /// The power the disciple needs for each further skill slot (Disciple_Skill_RequestPower, split by ',').
+    /// </summary>
     public List<double> FindDisciple_Skill_RequestPower()
     {
-        return null;
+        return FindServerConfig("Disciple_Skill_RequestPower").Value.Split(',').Select(p => double.Parse(p, CultureInfo.InvariantCulture)).ToList();
     }
 }

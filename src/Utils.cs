@@ -80,9 +80,12 @@ public static class Utils
         return span.Days > 0 ? span.Days + "d " + time : time;
     }
 
+    // The disciple's status is the order it last took, by Disciple_ButtonAction_EnumType.
+    private static readonly string[] DiscipleStatuses = { "Đi theo", "Bảo vệ", "Tấn công", "Về nhà", "Hợp thể", "", "Tách ra" };
+
     public static string GetStattusDisciple(int stattus)
     {
-        return stattus.ToString();
+        return stattus >= 0 && stattus < DiscipleStatuses.Length ? DiscipleStatuses[stattus] : stattus.ToString();
     }
 
     public static Sprite LoadImage(string path)

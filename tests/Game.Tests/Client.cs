@@ -57,7 +57,11 @@ public sealed class Client : IDisposable
             {
                 if (f.GetValue(null) is System.Collections.IList list)
                 {
-                    list.Clear();
+                    // A fixed array (a table of the code's) stays as it is.
+                    if (!list.IsFixedSize)
+                    {
+                        list.Clear();
+                    }
                 }
                 else if (!f.IsLiteral && !f.IsInitOnly)
                 {

@@ -20,7 +20,8 @@ public class WorldTests
         + "\"Items\":[{\"Planet\":-1,\"TemplateID\":2,\"Count\":10,\"Options\":\"[]\"}]},"
         + "{\"Info\":{\"ID\":2,\"Name\":\"Code sự kiện\",\"HaveCode\":true},\"Items\":[]}],"
         + "\"ServerConfigs\":[{\"Key\":\"CLIENT_VERSION_PC\",\"Value\":\"1.0\"},{\"Key\":\"TEMPLATE_SPLIT_TYPES\",\"Value\":\"20\"},"
-        + "{\"Key\":\"GOLD_SELL_ITEM\",\"Value\":\"100\"},{\"Key\":\"OpenSkillNoiTai_Price\",\"Value\":\"50000\"}]}";
+        + "{\"Key\":\"GOLD_SELL_ITEM\",\"Value\":\"100\"},{\"Key\":\"OpenSkillNoiTai_Price\",\"Value\":\"50000\"},"
+        + "{\"Key\":\"Disciple_Skill_RequestPower\",\"Value\":\"1000000,10000000,100000000\"}]}";
 
     private static string CharInfo(string name, float x)
     {

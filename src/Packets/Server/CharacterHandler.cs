@@ -13,6 +13,10 @@ namespace Packets.Server
     /// 40: open the storage beside the bag.
     /// 41, 42: a system notice, a guild notice (text) to scroll.
     /// 43: a pet tip (text, parts split by '|').
+    /// 44: the disciple's rename input, for the rename item at this place of the bag (int), which 4/12
+    /// sends back with the name.
+    /// 45: open the strengthen, hole or mosaic panel (StrengThenBagOpenType, byte) beside the bag.
+    /// 46: open the fusion panel beside the bag, for this fusion (int), which 4/9 sends back.
     /// </summary>
     [PacketHandler((int)ePacketType.CHARACTER, "Character")]
     public class CharacterHandler : IPacketHandler
@@ -56,6 +60,16 @@ namespace Packets.Server
                     break;
                 case 43:
                     GameCanvasManager.Instance.PetTips.Show(packet.ReadString());
+                    break;
+                case 44:
+                    ChatBoxManager.Instance.OpenInputDiscipleName(packet.ReadInt());
+                    break;
+                case 45:
+                    StrengthenManager.Instance.Open((StrengthenManager.StrengThenBagOpenType)packet.ReadByte());
+                    break;
+                case 46:
+                    FusionManager.Instance.FusionID = packet.ReadInt();
+                    InventoryManager.Instance.OpenFusion(true);
                     break;
             }
             return 0;
