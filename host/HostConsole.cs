@@ -104,7 +104,8 @@ public class HostConsole
     /// <summary>
     /// The screen: the path and text of each active text and input field (texts only when not empty;
     /// the selected field is marked), the world's drawn skeletons and sprites where they stand, and the
-    /// images with a sprite not filled to nothing, under path if given; a mask (RectMask2D) hides the children outside it.
+    /// images with a sprite not filled to nothing, under path if given; a mask (RectMask2D) hides the children outside it,
+    /// and an object scaled to nothing is not shown.
     /// </summary>
     public static List<string> Show(string path)
     {
@@ -133,7 +134,7 @@ public class HostConsole
 
     private static void Show(GameObject go, string path, List<string> lines)
     {
-        if (!go.activeInHierarchy)
+        if (!go.activeInHierarchy || go.transform.localScale.x == 0)
         {
             return;
         }

@@ -5,7 +5,7 @@ using UnityEngine.EventSystems;
 
 /// <summary>
 /// The chat box and the text inputs (normal, world, private and guild chat, consignment price, gift
-/// code, split count, the disciple's new name): one input line that the send button, or Return outside the inventory, hands to
+/// code, split count, the disciple's new name, a map's code): one input line that the send button, or Return outside the inventory, hands to
 /// what it was opened for.
 /// </summary>
 public class ChatBoxManager : MonoBehaviour
@@ -19,7 +19,8 @@ public class ChatBoxManager : MonoBehaviour
         GIFTCODE,
         TACH_ITEM,
         KYGUI,
-        DISCIPLE_NAME
+        DISCIPLE_NAME,
+        MAP_CODE
     }
 
     private static ChatBoxManager m_instance;
@@ -81,6 +82,11 @@ public class ChatBoxManager : MonoBehaviour
         Show(InputType.DISCIPLE_NAME, "Tên mới của đệ tử");
     }
 
+    public void OpenInputMapCode()
+    {
+        Show(InputType.MAP_CODE, "Mã bản đồ");
+    }
+
     /// <summary>
     /// Sends the typed line as what the box was opened for; a line that is not what it needs sends
     /// nothing and the box stays.
@@ -104,6 +110,13 @@ public class ChatBoxManager : MonoBehaviour
                 if (line.Length > 0)
                 {
                     SenderPacket.Instance.SendGiftCode(line);
+                    CloseAllChat();
+                }
+                break;
+            case InputType.MAP_CODE:
+                if (line.Length > 0)
+                {
+                    SenderPacket.Instance.SendGoToMapCode(line);
                     CloseAllChat();
                 }
                 break;

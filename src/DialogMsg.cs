@@ -126,6 +126,18 @@ public class DialogMsg : MonoBehaviour, IActionListener
                 CloseMessageBox();
                 SenderPacket.Instance.SendSkillSetShortcut((SkillShortCutInfo)param);
                 break;
+            case EnumIActionListener.LEAVE_FROM_DEAD:
+                CloseMessageBox();
+                SenderPacket.Instance.SendLeaveFromDead();
+                break;
+            case EnumIActionListener.WISH_GOTO:
+                CloseMessageBox();
+                SenderPacket.Instance.SendWishGoto((int)param);
+                break;
+            case EnumIActionListener.BLIND_BAG_SELECT:
+                CloseMessageBox();
+                SenderPacket.Instance.SendSelectBlindBag((int)param);
+                break;
             case EnumIActionListener.ALERT_ACCEPT:
                 CloseMessageBox();
                 switch ((OpenAlertType)param)

@@ -46,5 +46,10 @@ public enum EnumIActionListener
     GIFTCODE_SEND,
     EVENT_LOTTERY_BUY_COMFIRM,
     // Accepts another player's invitation; its param is the OpenAlertType.
-    ALERT_ACCEPT
+    ALERT_ACCEPT,
+    // The revive choice after death.
+    LEAVE_FROM_DEAD,
+    // A wish of the wish list and a blind bag of the blind bag list; the param is its id or level.
+    WISH_GOTO,
+    BLIND_BAG_SELECT
 }

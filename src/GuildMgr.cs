@@ -52,7 +52,7 @@ public class GuildMgr : MonoBehaviour
 
     public void ShowGuilds(List<GuildInfo> guilds)
     {
-        Rows(AreaGuild, Perfab_Guild, guilds, (ListGuildSlot slot, GuildInfo guild) =>
+        Utils.Rows(AreaGuild, Perfab_Guild, guilds, (ListGuildSlot slot, GuildInfo guild) =>
         {
             slot.id = guild.GuildId;
             slot.Guildinfo = guild;
@@ -71,7 +71,7 @@ public class GuildMgr : MonoBehaviour
 
     public void ShowGuests(List<ListPlayerByMember.GuildPlayerInfo> players)
     {
-        Rows(AreaGuest, Perfab_Guest, players, (SlotPlayerGuest slot, ListPlayerByMember.GuildPlayerInfo player) =>
+        Utils.Rows(AreaGuest, Perfab_Guest, players, (SlotPlayerGuest slot, ListPlayerByMember.GuildPlayerInfo player) =>
         {
             slot.PlayerName.text = player.NickName;
             slot.Info.text = Rank(player.lv);
@@ -131,7 +131,7 @@ public class GuildMgr : MonoBehaviour
 
     public void ShowMembers(List<ListPlayerByMember.GuildPlayerInfo> players)
     {
-        Rows(AreaMember, Perfab_Member, players, (SlotGuildPlayer slot, ListPlayerByMember.GuildPlayerInfo player) =>
+        Utils.Rows(AreaMember, Perfab_Member, players, (SlotGuildPlayer slot, ListPlayerByMember.GuildPlayerInfo player) =>
         {
             slot.playerInfo = player;
             slot.Lv = player.lv;
@@ -142,7 +142,7 @@ public class GuildMgr : MonoBehaviour
 
     public void ShowRequests(List<GuildMessage> requests)
     {
-        Rows(AreaRequest, Perfab_Request, requests, (GuildRequestJoinSlot slot, GuildMessage request) =>
+        Utils.Rows(AreaRequest, Perfab_Request, requests, (GuildRequestJoinSlot slot, GuildMessage request) =>
         {
             slot.id = request.Id;
             slot.Name.text = request.NickName;
@@ -166,7 +166,7 @@ public class GuildMgr : MonoBehaviour
 
     public void ShowLogs(List<GuildMessage> logs)
     {
-        Rows(AreaLog, Perfab_Log, logs, (GuildLogDonateSlot slot, GuildMessage log) =>
+        Utils.Rows(AreaLog, Perfab_Log, logs, (GuildLogDonateSlot slot, GuildMessage log) =>
         {
             slot.Donate = (int)log.Donate;
             slot.Name.text = log.NickName;
@@ -228,7 +228,7 @@ public class GuildMgr : MonoBehaviour
     {
         string[] states = { "Chưa mở khóa", "Đã mở khóa", "Đang mở" };
         string[] actions = { "Mở khóa", "Mở", "Vào" };
-        Rows(GameObjectManager.Instance.AreaGuildMapList, Perfab_Map, m_maps, (GuildSlotListMap slot, GuildOpenMap map) =>
+        Utils.Rows(GameObjectManager.Instance.AreaGuildMapList, Perfab_Map, m_maps, (GuildSlotListMap slot, GuildOpenMap map) =>
         {
             slot.Item = map;
             slot.Name.text = map.MapName;
@@ -258,15 +258,5 @@ public class GuildMgr : MonoBehaviour
     private static string Rank(int lv)
     {
         return lv == 1 ? "Bang chủ" : lv == 2 ? "Phó bang" : "Thành viên";
-    }
-
-    // Replaces the rows of an area: one from the prefab for each entry.
-    private static void Rows<T, TEntry>(GameObject area, GameObject prefab, List<TEntry> entries, System.Action<T, TEntry> fill) where T : Component
-    {
-        for (int i = 0; i < area.transform.childCount; i++)
-        {
-            Destroy(area.transform.GetChild(i).gameObject);
-        }
-        entries.ForEach(entry => fill(Instantiate(prefab, area.transform).GetComponent<T>(), entry));
     }
 }

@@ -1,9 +1,12 @@
+using TMPro;
 using UnityEngine;
 
 /// <summary>
 /// Builds the current map from the map text of GET_MAPINFO and clears it again. The text is one line
 /// for each row of tiles, top row first; a '0' or a space is an empty cell, anything else a tile.
-/// The map object is tagged MapGrid, which tells the characters that the map is loaded.
+/// The map object is tagged MapGrid, which tells the characters that the map is loaded. Each of the
+/// map's waypoints is a gate over its rectangle, whose first child, named after the map it leads to,
+/// is the prompt that WaypointShow shows.
 /// </summary>
 public class LoadMap : MonoBehaviour
 {
@@ -13,6 +16,8 @@ public class LoadMap : MonoBehaviour
     {
         get { return m_instance ?? (m_instance = FindObjectOfType<LoadMap>()); }
     }
+
+    public GameObject Perfab_Gate;
 
     private GameObject m_map;
 
@@ -32,6 +37,15 @@ public class LoadMap : MonoBehaviour
         m_map.tag = "MapGrid";
         m_map.transform.SetParent(transform, false);
         TileMap.minY = -lowest;
+        foreach (WayPoint wp in TileMap.wayPoints.WayPoints)
+        {
+            GameObject gate = Instantiate(Perfab_Gate, m_map.transform);
+            gate.transform.position = new Vector3((wp.MinX + wp.MaxX) / 2f, (wp.MinY + wp.MaxY) / 2f);
+            gate.GetComponent<BoxCollider2D>().size = new Vector2(wp.MaxX - wp.MinX, wp.MaxY - wp.MinY);
+            Transform prompt = gate.transform.GetChild(0);
+            prompt.name = wp.Name;
+            prompt.GetComponentInChildren<TextMeshProUGUI>().text = wp.Name;
+        }
     }
 
     public void ClearMap()

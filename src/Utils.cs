@@ -88,6 +88,18 @@ public static class Utils
         return stattus >= 0 && stattus < DiscipleStatuses.Length ? DiscipleStatuses[stattus] : stattus.ToString();
     }
 
+    /// <summary>
+    /// Replaces the rows of an area: one from the prefab for each entry.
+    /// </summary>
+    public static void Rows<T, TEntry>(GameObject area, GameObject prefab, List<TEntry> entries, Action<T, TEntry> fill) where T : Component
+    {
+        for (int i = 0; i < area.transform.childCount; i++)
+        {
+            UnityEngine.Object.Destroy(area.transform.GetChild(i).gameObject);
+        }
+        entries.ForEach(entry => fill(UnityEngine.Object.Instantiate(prefab, area.transform).GetComponent<T>(), entry));
+    }
+
     public static Sprite LoadImage(string path)
     {
         if (!File.Exists(path))

@@ -293,8 +293,17 @@ namespace UnityEngine
         public bool isTrigger;
     }
 
+    // A box around the object's position (scale and rotation aside).
     public class BoxCollider2D : Collider2D
     {
+        public Vector2 size = Vector2.one;
+        public Vector2 offset;
+
+        internal bool Overlaps(BoxCollider2D other)
+        {
+            Vector2 distance = (Vector2)(transform.position - other.transform.position) + offset - other.offset;
+            return Mathf.Abs(distance.x) < (size.x + other.size.x) / 2 && Mathf.Abs(distance.y) < (size.y + other.size.y) / 2;
+        }
     }
 
     public class SpriteRenderer : Behaviour

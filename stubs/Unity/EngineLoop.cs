@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine: the scene, the frame loop (Awake, OnEnable, Start, FixedUpdate, Update,
-// coroutines, LateUpdate, Destroy at the end of the frame) and the message calls. The host drives it with Tick.
+// Stand-in for the Unity engine: the scene, the frame loop (Awake, OnEnable, Start, FixedUpdate, trigger
+// messages, Update, coroutines, LateUpdate, Destroy at the end of the frame) and the message calls. The host drives it with Tick.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -14,6 +14,7 @@ namespace UnityEngine
         private static readonly List<Coroutine> s_coroutines = new List<Coroutine>();
         private static readonly List<KeyValuePair<Object, float>> s_destroyQueue = new List<KeyValuePair<Object, float>>();
         private static readonly Dictionary<(Type, string), MethodInfo> s_methods = new Dictionary<(Type, string), MethodInfo>();
+        private static readonly HashSet<(BoxCollider2D, BoxCollider2D)> s_touching = new HashSet<(BoxCollider2D, BoxCollider2D)>();
 
         // Makes a root object a prefab held by the scene builder: it is no part of the scene until instantiated.
         public static GameObject MakePrefab(GameObject go)
@@ -33,6 +34,7 @@ namespace UnityEngine
             s_objects.Clear();
             s_coroutines.Clear();
             s_destroyQueue.Clear();
+            s_touching.Clear();
             Time.Reset();
             Input.EndFrame();
             Input.EndFrame();
@@ -61,6 +63,7 @@ namespace UnityEngine
                 }
             }
             ForEachRunning(all, "FixedUpdate");
+            Triggers(all);
             foreach (Behaviour b in all)
             {
                 if (b is MonoBehaviour mb && Running(mb) && !mb.m_started)
@@ -120,16 +123,51 @@ namespace UnityEngine
             }
         }
 
-        // Calls a message method (any access, no parameters) if the behaviour's class declares one; an
-        // exception is logged and the frame goes on, as in Unity.
-        internal static object CallMessage(MonoBehaviour mb, string name)
+        // OnTriggerEnter2D and OnTriggerExit2D, with the other collider, to the behaviours of two box
+        // colliders of different objects, one of them a trigger, when their boxes start or stop to overlap.
+        private static void Triggers(Behaviour[] all)
+        {
+            s_touching.RemoveWhere(pair => !Running(pair.Item1) || !Running(pair.Item2));
+            BoxCollider2D[] boxes = all.OfType<BoxCollider2D>().Where(Running).ToArray();
+            for (int i = 0; i < boxes.Length; i++)
+            {
+                for (int j = i + 1; j < boxes.Length; j++)
+                {
+                    BoxCollider2D a = boxes[i], b = boxes[j];
+                    if (a.m_gameObject == b.m_gameObject || !(a.isTrigger || b.isTrigger))
+                    {
+                        continue;
+                    }
+                    bool touching = a.Overlaps(b);
+                    if (touching ? s_touching.Add((a, b)) : s_touching.Remove((a, b)))
+                    {
+                        string message = touching ? "OnTriggerEnter2D" : "OnTriggerExit2D";
+                        SendTrigger(a, message, b);
+                        SendTrigger(b, message, a);
+                    }
+                }
+            }
+        }
+
+        private static void SendTrigger(BoxCollider2D to, string message, BoxCollider2D other)
+        {
+            foreach (MonoBehaviour mb in to.m_gameObject.m_components.OfType<MonoBehaviour>().Where(Running).ToArray())
+            {
+                CallMessage(mb, message, other);
+            }
+        }
+
+        // Calls a message method (any access; no parameters, or the other collider of a trigger message)
+        // if the behaviour's class declares one; an exception is logged and the frame goes on, as in Unity.
+        internal static object CallMessage(MonoBehaviour mb, string name, Collider2D other = null)
         {
             Type type = mb.GetType();
+            Type[] parameters = other == null ? Type.EmptyTypes : new[] { typeof(Collider2D) };
             if (!s_methods.TryGetValue((type, name), out MethodInfo method))
             {
                 for (Type t = type; method == null && t != null && t != typeof(MonoBehaviour); t = t.BaseType)
                 {
-                    method = t.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+                    method = t.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, parameters, null);
                 }
                 s_methods[(type, name)] = method;
             }
@@ -139,7 +177,7 @@ namespace UnityEngine
             }
             try
             {
-                return method.Invoke(mb, null);
+                return method.Invoke(mb, other == null ? null : new object[] { other });
             }
             catch (TargetInvocationException e)
             {

@@ -93,6 +93,8 @@ public class SkillTests
 
             client.Message(27, 19, 30000);
             client.Frames(2);
+            // Past the 300 ms of the clock that the shortcut keys wait after a press.
+            System.Threading.Thread.Sleep(310);
             client.Run("key Alpha2");
             client.Frames(2);
             Assert.Contains(Bar + "SkillShortcut(Clone)[1]/m_bgDelay: (image skill_1)", client.Show());

@@ -15,7 +15,7 @@ public class WorldTests
         + "\"Animations\":[{\"Point\":1,\"Nameskill\":\"Attack\",\"Time\":400,\"BallType\":\"Shoot-fly-1\",\"ExType\":\"Shoot-dame-1\"}]},"
         + "{\"Template\":{\"id\":19,\"name\":\"Khiên\",\"iconId\":1,\"type\":3},\"SkillDetails\":[{\"skillId\":19,\"point\":1,\"coolDown\":30000}]}],"
         + "\"SkillSpecials\":[{\"ID\":1,\"Info\":\"Tăng sức đánh\",\"InfoFormat\":\"Tăng #% sức đánh\"}],"
-        + "\"GuildLevelList\":[{\"Lv\":1,\"MaxPlayer\":10}],"
+        + "\"GuildLevelList\":[{\"Lv\":1,\"MaxPlayer\":10}],\"MapList\":[{\"id\":2,\"Code\":\"hoacuc\",\"Name\":\"Đồi hoa cúc\"}],"
         + "\"GiftCodes\":[{\"Info\":{\"ID\":1,\"Name\":\"Quà tân thủ\",\"EndTime\":\"2027-01-31T00:00:00\"},"
         + "\"Items\":[{\"Planet\":-1,\"TemplateID\":2,\"Count\":10,\"Options\":\"[]\"}]},"
         + "{\"Info\":{\"ID\":2,\"Name\":\"Code sự kiện\",\"HaveCode\":true},\"Items\":[]}],"
