@@ -10,7 +10,8 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 /// <summary>
-/// The player's commands: click PATH, type PATH TEXT, key KEYCODE[+KEYCODE], wait N, show [PATH], quit.
+/// The player's commands: click PATH, type PATH TEXT, key KEYCODE[+KEYCODE], drag PATH DX DY (press and hold
+/// the pointer that far from the object), release PATH, wait N, show [PATH], quit.
 /// A path names an object by its names in the hierarchy, '/' between them, "[n]" for the n-th of
 /// siblings with one name.
 /// </summary>
@@ -31,7 +32,7 @@ public class HostConsole
         switch (words[0])
         {
             case "click":
-                Click(Find(words[1]));
+                Click(Find(line.Trim().Substring(5).Trim()));
                 break;
             case "type":
                 Type(Find(words[1]), words.Length > 2 ? words[2] : "");
@@ -42,6 +43,14 @@ public class HostConsole
                     Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), key));
                 }
                 WaitFrames = 1;
+                break;
+            case "drag":
+                string[] drag = words[2].Split(' ');
+                Drag(Find(words[1]), new Vector2(float.Parse(drag[0], CultureInfo.InvariantCulture), float.Parse(drag[1], CultureInfo.InvariantCulture)));
+                break;
+            case "release":
+                GameObject held = Find(words[1]);
+                ExecuteEvents.Execute(held, new PointerEventData(EventSystem.current) { position = held.transform.position }, ExecuteEvents.pointerUpHandler);
                 break;
             case "wait":
                 WaitFrames = int.Parse(words[1]);
@@ -93,6 +102,14 @@ public class HostConsole
             EventSystem.current.SetSelectedGameObject(target);
         }
         ExecuteEvents.Execute(target, data, ExecuteEvents.pointerClickHandler);
+    }
+
+    // A pointer pressed on the object and moved by offset from it, still held.
+    public static void Drag(GameObject target, Vector2 offset)
+    {
+        PointerEventData data = new PointerEventData(EventSystem.current) { position = (Vector2)target.transform.position + offset };
+        ExecuteEvents.Execute(target, data, ExecuteEvents.pointerDownHandler);
+        ExecuteEvents.Execute(target, data, ExecuteEvents.dragHandler);
     }
 
     public static void Type(GameObject target, string text)

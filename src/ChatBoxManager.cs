@@ -5,7 +5,7 @@ using UnityEngine.EventSystems;
 
 /// <summary>
 /// The chat box and the text inputs (normal, world, private and guild chat, consignment price, gift
-/// code, split count, the disciple's new name, a map's code): one input line that the send button, or Return outside the inventory, hands to
+/// code, split count, the disciple's new name, a map's code, the gacha's and the limit of powers' codes): one input line that the send button, or Return outside the inventory, hands to
 /// what it was opened for.
 /// </summary>
 public class ChatBoxManager : MonoBehaviour
@@ -20,7 +20,9 @@ public class ChatBoxManager : MonoBehaviour
         TACH_ITEM,
         KYGUI,
         DISCIPLE_NAME,
-        MAP_CODE
+        MAP_CODE,
+        GACHA_CODE,
+        LIMIT_CODE
     }
 
     private static ChatBoxManager m_instance;
@@ -87,6 +89,16 @@ public class ChatBoxManager : MonoBehaviour
         Show(InputType.MAP_CODE, "Mã bản đồ");
     }
 
+    public void OpenInputGacha()
+    {
+        Show(InputType.GACHA_CODE, "Mã gacha");
+    }
+
+    public void OpenInputLimit()
+    {
+        Show(InputType.LIMIT_CODE, "Mã mở giới hạn");
+    }
+
     /// <summary>
     /// Sends the typed line as what the box was opened for; a line that is not what it needs sends
     /// nothing and the box stays.
@@ -114,9 +126,11 @@ public class ChatBoxManager : MonoBehaviour
                 }
                 break;
             case InputType.MAP_CODE:
+            case InputType.GACHA_CODE:
+            case InputType.LIMIT_CODE:
                 if (line.Length > 0)
                 {
-                    SenderPacket.Instance.SendGoToMapCode(line);
+                    SendCode(line);
                     CloseAllChat();
                 }
                 break;
@@ -170,6 +184,22 @@ public class ChatBoxManager : MonoBehaviour
                 break;
             case InputType.GUILD_CHAT:
                 SenderPacket.Instance.SendChatGuild(line);
+                break;
+        }
+    }
+
+    private void SendCode(string code)
+    {
+        switch (m_inputType)
+        {
+            case InputType.MAP_CODE:
+                SenderPacket.Instance.SendGoToMapCode(code);
+                break;
+            case InputType.GACHA_CODE:
+                SenderPacket.Instance.SendGachaRequestOpenComfirm(code);
+                break;
+            case InputType.LIMIT_CODE:
+                SenderPacket.Instance.SendLimitPowersCharacterOpenComfirm(code);
                 break;
         }
     }

@@ -98,6 +98,52 @@ public class DialogMsg : MonoBehaviour, IActionListener
         doAction(cmd.ActionListenerType, cmd.Param);
     }
 
+    // The request an NPC menu's button stands for, for the NPC talked to; the limit of powers takes
+    // the button's label as its type.
+    private static void NpcButton((NpcInteractPacketType request, string label) button)
+    {
+        int npcId = ShopManager.Instance.NpcId;
+        switch (button.request)
+        {
+            case NpcInteractPacketType.SHOP_REQUEST_OPEN:
+                SenderPacket.Instance.SendShopRequestOpen(npcId);
+                break;
+            case NpcInteractPacketType.TRADE_REQUEST_OPEN:
+                SenderPacket.Instance.SendTradeRequestOpen(npcId);
+                break;
+            case NpcInteractPacketType.MAGIC_TREE_GET:
+                SenderPacket.Instance.SendMagicTreeGet();
+                break;
+            case NpcInteractPacketType.MAGIC_TREE_FAST:
+                SenderPacket.Instance.SendMagicTreeFast();
+                break;
+            case NpcInteractPacketType.MAGIC_TREE_UPGRADE:
+                SenderPacket.Instance.SendMagicTreeUpGrade();
+                break;
+            case NpcInteractPacketType.MAGIC_TREE_UPGRADE_FAST:
+                SenderPacket.Instance.SendMagicTreeUpGradeFast();
+                break;
+            case NpcInteractPacketType.MAGIC_TREE_UPGRADE_CANCEL:
+                SenderPacket.Instance.SendMagicTreeUpGradeCancel();
+                break;
+            case NpcInteractPacketType.EVENT_REQUEST_OPEN:
+                SenderPacket.Instance.SendEventRequestOpen(npcId);
+                break;
+            case NpcInteractPacketType.GACHA_REQUEST_OPEN:
+                SenderPacket.Instance.SendGachaRequestOpen();
+                break;
+            case NpcInteractPacketType.LIMIT_REQUEST_OPEN:
+                SenderPacket.Instance.SendLimitPowersCharacterOpen(button.label);
+                break;
+            case NpcInteractPacketType.EVENT_LOTTERY_REQUEST_OPEN:
+                SenderPacket.Instance.SendEventLotteryRequestOpen(npcId);
+                break;
+            case NpcInteractPacketType.AWARD_GET_REQUEST_OPEN:
+                SenderPacket.Instance.SendActiveGetAwardRequestOpen(npcId);
+                break;
+        }
+    }
+
     public void doAction(EnumIActionListener action, object param = null)
     {
         switch (action)
@@ -137,6 +183,24 @@ public class DialogMsg : MonoBehaviour, IActionListener
             case EnumIActionListener.BLIND_BAG_SELECT:
                 CloseMessageBox();
                 SenderPacket.Instance.SendSelectBlindBag((int)param);
+                break;
+            case EnumIActionListener.REGISTER_REQUEST:
+                CloseMessageBox();
+                GameCanvasManager.Instance.ReLogin("regsiter_request");
+                break;
+            case EnumIActionListener.OPEN_HOME_COMFIRM:
+                // The home page that the quest log points players to.
+                CloseMessageBox();
+                Application.OpenURL("https://trochoi.example");
+                break;
+            case EnumIActionListener.EVENT_LOTTERY_BUY_COMFIRM:
+                CloseMessageBox();
+                SenderPacket.Instance.SendEventLotteryBuy(LotteryManager.Instance.NumBuySelect, (int)LotteryManager.Instance.CheckBoxByLotteryType,
+                    LotteryManager.Instance.ButtonBuyIndex);
+                break;
+            case EnumIActionListener.NPC_BUTTON:
+                CloseMessageBox();
+                NpcButton(((NpcInteractPacketType, string))param);
                 break;
             case EnumIActionListener.ALERT_ACCEPT:
                 CloseMessageBox();

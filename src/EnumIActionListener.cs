@@ -51,5 +51,7 @@ public enum EnumIActionListener
     LEAVE_FROM_DEAD,
     // A wish of the wish list and a blind bag of the blind bag list; the param is its id or level.
     WISH_GOTO,
-    BLIND_BAG_SELECT
+    BLIND_BAG_SELECT,
+    // A button of an NPC's menu; its param is the request it stands for and its label.
+    NPC_BUTTON
 }

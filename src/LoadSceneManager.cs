@@ -44,20 +44,21 @@ public class LoadSceneManager : MonoBehaviour
         bool inGame = Character.Instance.Info != null;
         if (GameScene.activeSelf != inGame)
         {
+            // Leaving the game for the register scene keeps it open.
             GameScene.SetActive(inGame);
-            FirstScene.SetActive(!inGame);
+            FirstScene.SetActive(!inGame && !RegisterScene.activeSelf);
             BaseScene.SetActive(!inGame);
             DownloadScene.SetActive(false);
-            RegisterScene.SetActive(false);
+            RegisterScene.SetActive(!inGame && RegisterScene.activeSelf);
         }
     }
 
+    // The register scene, while open, stays in front of the first scene.
     public void OpenCloseFisrtScene(bool isOpen)
     {
-        FirstScene.SetActive(isOpen);
+        FirstScene.SetActive(isOpen && !RegisterScene.activeSelf);
         if (isOpen)
         {
-            RegisterScene.SetActive(false);
             DownloadScene.SetActive(false);
         }
     }

@@ -22,6 +22,7 @@ public class ModelManager
 
     // The magic tree's NPC, the one MagicTreeClick talks to.
     public int MAGIC_TREE_ID = 5;
+    public int PARENT_NPC_ID = 1;
     public int STRORAGE_ID;
 
     public Model_AllTemplate AllItemTemplate { get; set; } = new Model_AllTemplate();

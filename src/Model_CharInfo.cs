@@ -38,7 +38,16 @@ public class Model_CharInfo
     public int ProcessQuest { get; set; }
     public string Skills { get; set; }
     public List<Char_Titles> Titles { get; set; } = new List<Char_Titles>();
-    public DateTime ServerTime { get; set; }
+    /// <summary>
+    /// The server's clock: the time the server gave, going on with the local clock. ServerTimeDiff is
+    /// its offset from the local clock in ticks.
+    /// </summary>
+    public DateTime ServerTime
+    {
+        get { return new DateTime(DateTime.Now.Ticks + ServerTimeDiff); }
+        set { ServerTimeDiff = value.Ticks - DateTime.Now.Ticks; }
+    }
+
     public long ServerTimeDiff { get; set; }
     public long ArmorWearStartTime { get; set; }
     public bool IsWearingSpecialArmor { get; set; }

@@ -105,9 +105,12 @@ public class ZoneManager
         return NPCs.FirstOrDefault(n => n.Id == npcId);
     }
 
+    /// <summary>
+    /// The NPC that gives a new character its first quest.
+    /// </summary>
     public NpcInfo FindParentNPC()
     {
-        return null;
+        return FindNPC(ModelManager.Instance.PARENT_NPC_ID);
     }
 
     public void AddMob(MonsterBase mob)

@@ -61,6 +61,12 @@ namespace UnityEngine
 
         public static int targetFrameRate { get; set; }
 
+        // No browser here: the address is written to the log.
+        public static void OpenURL(string url)
+        {
+            Debug.Log("OpenURL " + url);
+        }
+
         // The host ends the player when this is raised.
         public static event Action quitting;
 

@@ -79,10 +79,10 @@ public class DiscipleTests
     {
         using (Client client = WithDisciple())
         {
-            byte[] now = Client.Json("\"2026-12-14T08:00:00\"");
+            byte[] now = Client.Json("\"" + System.DateTime.Now.ToString("s") + "\"");
             client.Message(45, 4, 1, 600000, now);
             client.Until(() => client.Shows(Panel + "Join/Text: Huỷ hợp thể"));
-            client.Until(() => client.Show().Exists(line => line.StartsWith("GameCanvas/Buffs/BuffSlot(Clone)/text: ") && line.EndsWith(":10:00")));
+            client.Until(() => client.Show().Exists(line => line.StartsWith("GameCanvas/Buffs/BuffSlot(Clone)/text: 00:")));
 
             // A character not in the zone changes nothing.
             client.Message(45, 0, 9, 0, now);

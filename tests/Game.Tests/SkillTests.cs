@@ -10,13 +10,11 @@ public class SkillTests
     // In the map with the bag open on its skill tab.
     private static Client OnSkillTab()
     {
-        Client client = ZoneTests.InMap();
-        client.Run("key F1");
-        client.Next(0, 0);
-        InventoryTests.Reply(client, 0);
-        client.Frames(10);
+        Client client = SettingsTests.WithBag();
         client.Run("click GameCanvas/Inventory/Left/MainBagLeft/SkillTab");
         client.Until(() => client.Shows(Rows + "SkillSlot(Clone)[6]/Level: Lv.1"));
+        // A slot takes no click within 0.4 s of the game's start.
+        client.Frames(20);
         return client;
     }
 
