@@ -33,8 +33,9 @@ namespace Packets.Server
                         talker.MagicTree.windows.SetActive(true);
                     }
                     ShopManager.Instance.NpcId = npc.Id;
-                    DialogMsg.Instance.CallButton(words, CharacterHandler.Choices(packet, EnumIActionListener.NPC_BUTTON)
-                        .Select(button => { button.param = ((NpcInteractPacketType)(int)button.param, button.label); return button; }).ToList());
+                    List<ActionListenerInfo> menu = CharacterHandler.Choices(packet, EnumIActionListener.NPC_BUTTON);
+                    menu.ForEach(button => button.param = ((NpcInteractPacketType)(int)button.param, button.label));
+                    DialogMsg.Instance.CallButton(words, menu);
                     break;
                 case NpcInteractPacketType.EVENT_LIST:
                     Utils.Rows(GameObjectManager.Instance.AreaEventList, GameObjectManager.Instance.Perfab_EventInfoSlot, CharacterHandler.Choices(packet),
