@@ -169,12 +169,13 @@ public class CharacterController : MonoBehaviour
     }
 
     /// <summary>
-    /// Focuses the target that an attack needs, goes to it and attacks it: the given object, else the
-    /// selected target, else a monster of the zone. Only a skill (isSkill) is aimed at another player.
+    /// Focuses the target that an attack needs, goes to it and attacks it: the selected target, else the
+    /// given object, else a monster of the zone. Only a skill (isSkill) is aimed at another player.
     /// </summary>
     public void GetTarget(GameObject target, bool isSkill)
     {
-        HeadObjectInfo head = FindAttackTarget(target, isSkill);
+        HeadObjectInfo selected = Character.Instance.SelectedTargetHeadObject;
+        HeadObjectInfo head = CanAttack(selected, isSkill) ? selected : FindAttackTarget(target, isSkill);
         if (head != null)
         {
             Character.Instance.SelectedTargetHeadObject = head;

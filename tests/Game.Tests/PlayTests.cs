@@ -84,6 +84,24 @@ public class PlayTests
     }
 
     [Fact]
+    public void SkillKeyGoesToTheSelectedMonsterNotTheLastOneHit()
+    {
+        using (Client client = ZoneTests.InMap())
+        {
+            client.Until(() => { client.Run("key Tab"); client.Frames(1); return client.Shows("GameCanvas/NameText: Khủng long\n200"); });
+            client.Run("key Return");
+            Assert.Equal(21, client.Next(7, 4).ReadInt());
+
+            client.Message(24, (sbyte)0, (sbyte)1, true, false, false, false, false, 1, 22, (sbyte)0, 150L, 150L, 1, 10L, 10L, 12f, 1f, 2, 0, true, 3, 0);
+            client.Until(() => { client.Run("key Tab"); client.Frames(1); return client.Shows("GameCanvas/NameText: Khủng long\n150"); });
+            client.Run("key Alpha1");
+            client.Next(7, 9);
+            Assert.Equal(22, client.Next(7, 4).ReadInt());
+            Assert.Contains("GameCanvas/NameText: Khủng long\n150", client.Show());
+        }
+    }
+
+    [Fact]
     public void ASkillGoesToTheSelectedPlayerButAutoPlayTakesAMonster()
     {
         using (Client client = ZoneTests.InMap())
