@@ -90,7 +90,7 @@ public class SkillTests
             Assert.Equal(new[] { 9, -99 }, new[] { shield.ReadInt(), shield.ReadInt() });
 
             client.Message(27, 19, 30000);
-            client.Frames(2);
+            client.Until(() => client.Shows(Bar + "SkillShortcut(Clone)[1]/m_bgDelay: (image skill_1)"));
             // Past the 300 ms of the clock that the shortcut keys wait after a press.
             System.Threading.Thread.Sleep(310);
             client.Run("key Alpha2");
