@@ -69,20 +69,32 @@ public class DialogMsg : MonoBehaviour, IActionListener
     }
 
     /// <summary>
-    /// Left and right choose a button; Enter runs it.
+    /// Left and right choose a button; Enter runs it. Each key is taken from KeyManager's flags, so
+    /// one press acts once.
     /// </summary>
     public void CheckKey()
     {
-        if (Input.GetKeyDown(KeyCode.LeftArrow) && m_selectedIndex > 0)
+        Dictionary<KeyCode, bool> pressed = KeyManager.Instance.KeyPressed;
+        if (pressed[KeyCode.LeftArrow])
         {
-            m_selectedIndex--;
+            pressed[KeyCode.LeftArrow] = false;
+            if (m_selectedIndex > 0)
+            {
+                m_selectedIndex--;
+            }
         }
-        else if (Input.GetKeyDown(KeyCode.RightArrow) && m_selectedIndex < Buttons.Count - 1)
+        else if (pressed[KeyCode.RightArrow])
         {
-            m_selectedIndex++;
+            pressed[KeyCode.RightArrow] = false;
+            if (m_selectedIndex < Buttons.Count - 1)
+            {
+                m_selectedIndex++;
+            }
         }
-        else if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
+        else if (pressed[KeyCode.Return] || pressed[KeyCode.KeypadEnter])
         {
+            pressed[KeyCode.Return] = false;
+            pressed[KeyCode.KeypadEnter] = false;
             EnterKey();
         }
     }

@@ -46,6 +46,28 @@ public class NpcServiceTests
     }
 
     [Fact]
+    public void ReturnOnAMenuButtonSendsItsRequestAndNoTalkAfterIt()
+    {
+        using (Client client = ZoneTests.InMap())
+        {
+            client.Run("key Tab");
+            client.Until(() => client.Shows("GameCanvas/NameText: Ông Gohan"));
+            client.Run("key Return");
+            client.Next(9, 0);
+            Talk(client, 1, "Chào cháu", 2, "Cửa hàng", 15, "Sức mạnh");
+            client.Until(() => client.Shows("Dialog/Panel/Buttons/Button(Clone)[1]/Text: Sức mạnh"));
+            client.Run("key RightArrow");
+            client.Run("key Return");
+            Assert.Equal(1, client.Next(9, 15).ReadInt());
+
+            client.Frames(10);
+            client.Run("key LeftArrow");
+            GSPacketIn next = client.Received();
+            Assert.Equal(new[] { 7, 2 }, new[] { next.Code, next.ReadByte() });
+        }
+    }
+
+    [Fact]
     public void TheMagicTreeShowsItsBeansAndEachOfItsActionsSendsItsRequest()
     {
         using (Client client = WorldTests.InWorld())
