@@ -54,12 +54,19 @@ public class Character
 
     private Character()
     {
+        ExchangeRevBag = new CharacterBag(CharacretBagType.EXCHANGE_RIGHT, InventoryManager.Instance.Panel_ExchangeRevBag);
+        NewBags();
+    }
+
+    // The bags as at the first login, with no slots yet; the exchange's receive bag keeps the slots
+    // it is bound to.
+    private void NewBags()
+    {
         InventoryManager inventory = InventoryManager.Instance;
         MainBag_Left = new CharacterBag(CharacretBagType.MAINBAG_LEFT, inventory.Panel_MainBag_Left);
         MainBag_Right = new CharacterBag(CharacretBagType.MAINBAG_RIGHT, inventory.Panel_MainBag_Right);
         StorageBag = new CharacterBag(CharacretBagType.STORAGEBAG, inventory.Panel_StorageBag);
         ExchangeGiveBag = new CharacterBag(CharacretBagType.EXCHANGE_LEFT_LIST, inventory.Panel_ExchangeGiveBag);
-        ExchangeRevBag = new CharacterBag(CharacretBagType.EXCHANGE_RIGHT, inventory.Panel_ExchangeRevBag);
         GuildAwardBag = new CharacterBag(CharacretBagType.GUILD_AWARD, inventory.Panel_GuildAward);
         DiscipleBag = new CharacterBag(CharacretBagType.DISCIPLE, inventory.Panel_Disciple);
     }
@@ -95,10 +102,11 @@ public class Character
     }
 
     /// <summary>
-    /// Forgets the logged-in character, as on relogin; the bags are reset by their owners.
+    /// Forgets the logged-in character, as on relogin: it starts again as at its first login.
     /// </summary>
     public void Reset()
     {
+        NewBags();
         Info = null;
         Skills = new List<SkillCharacter>();
         DiscipleInfo = null;

@@ -197,6 +197,8 @@ public class ZoneManager
         {
             root = root.parent;
         }
+        // Stopped at once: its scripts read the logged-in character, which a relogin forgets in this frame.
+        root.gameObject.SetActive(false);
         LoadGame.Instance.DelObj(root.gameObject);
         info.ObjectPlayer = null;
     }

@@ -20,7 +20,7 @@ public sealed class Client : IDisposable
 {
     public readonly string DataDir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
     private readonly TcpListener m_listener;
-    private readonly NetworkStream m_server;
+    private NetworkStream m_server;
 
     public Client(bool withServer = true, Action<string> prepareDataDir = null)
     {
@@ -43,9 +43,16 @@ public sealed class Client : IDisposable
         Frames(1);
         if (withServer)
         {
-            m_server = m_listener.AcceptTcpClient().GetStream();
-            m_server.ReadTimeout = 5000;
+            Accept();
         }
+    }
+
+    // The client's next connection, in the place of the one it dropped (a relogin).
+    public void Accept()
+    {
+        m_server?.Close();
+        m_server = m_listener.AcceptTcpClient().GetStream();
+        m_server.ReadTimeout = 5000;
     }
 
     // The game keeps its singletons, lists and the current map in statics; a new scene starts them afresh.

@@ -70,6 +70,32 @@ public class SettingsTests
     }
 
     [Fact]
+    public void AfterAReloginTheNextLoginsBagShowsItsItems()
+    {
+        using (Client client = WithBag())
+        {
+            InventoryTests.Items(client, 0, 20, new[] { 102, 2, 5, 11, 1, 0 });
+            client.Until(() => client.Shows("GameCanvas/HealthButton/Text: 5"));
+            client.Run("click " + Bag + "SettingTab");
+            client.Run("click " + Bag + "Setting/RELOGIN");
+            client.Accept();
+            client.Run("type Login/Username hero");
+            client.Run("type Login/Password secret");
+            client.Run("click Login/LoginButton");
+            Assert.Equal((int)ePacketType.LOGIN, client.Received().Code);
+            WorldTests.Enter(client);
+
+            InventoryTests.Items(client, 0, 20, new[] { 102, 2, 5, 11, 1, 0 });
+            client.Run("key F1");
+            client.Next(0, 0);
+            InventoryTests.Reply(client, 0);
+            client.Until(() => client.Shows(Bag + "BagTab/Text: Hành trang"));
+            client.Run("click " + Bag + "BagTab");
+            client.Until(() => client.Shows(Bag + "Bag/Scroll/Content/MAINBAG_11_11/TxtCount: 5"));
+        }
+    }
+
+    [Fact]
     public void AJoystickDragMovesTheCharacterAndItsMoveIsSent()
     {
         using (Client client = ZoneTests.InMap())

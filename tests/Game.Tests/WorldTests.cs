@@ -40,12 +40,18 @@ public class WorldTests
     internal static Client InWorld()
     {
         Client client = new Client(prepareDataDir: dir => { File.WriteAllText(Path.Combine(dir, "item_1"), "icon"); File.WriteAllText(Path.Combine(dir, "item_2"), "icon"); File.WriteAllText(Path.Combine(dir, "skill_1"), "icon"); });
+        Enter(client);
+        return client;
+    }
+
+    // The server's answers to a login: the templates, then the character.
+    internal static void Enter(Client client)
+    {
         client.Message(101, Client.Json(Templates));
         Assert.Equal((int)ePacketType.CLIENT_READY, client.Received().Code);
         client.Message(102, Client.Json(CharInfo("hero", 2.5f)));
         GSPacketIn done = client.Received();
         Assert.Equal(new[] { 0, 12 }, new[] { done.Code, done.ReadByte() });
-        return client;
     }
 
     internal static void Map(Client client, string name)
