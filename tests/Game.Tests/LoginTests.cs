@@ -53,6 +53,22 @@ public class LoginTests
     }
 
     [Fact]
+    public void AfterADownloadTabFromTheUsernameSelectsThePassword()
+    {
+        using (Client client = new Client())
+        {
+            client.Message(117, Client.Json("[{\"FileName\":\"a\",\"CheckSum\":\"1\"}]"));
+            client.Until(() => client.Shows("Dialog/Panel/Buttons/Button(Clone)/Text: Đồng ý"));
+            client.Run("click Dialog/Panel/Buttons/Button(Clone)");
+            client.Message(-74, (sbyte)3, 1, Client.Json("[]"));
+            client.Until(() => client.Shows("Login/Username: []"));
+            client.Run("type Login/Username hero");
+            client.Run("key Tab");
+            Assert.Contains("Login/Password: [] (selected)", client.Show());
+        }
+    }
+
+    [Fact]
     public void TheSavedAccountFillsTheFields()
     {
         using (Client client = new Client(prepareDataDir: dir => File.WriteAllText(Path.Combine(dir, "prefs.txt"), "AccountInfo\t1-hero-secret-NULL-")))
