@@ -76,6 +76,16 @@ public class ExChangeMgr : MonoBehaviour
     public void ShowOffer(int gold, List<CharItem> items)
     {
         RevGold.text = Utils.DocSoGold((long)gold);
+        // A relogin's reset of the receive bag destroys these slots, which the bag is bound to; they
+        // are made again in the partner's tab.
+        for (int i = 0; i < RevBagSlots.Count; i++)
+        {
+            if (RevBagSlots[i] == null)
+            {
+                RevBagSlots[i] = Instantiate(GameObjectManager.Instance.PerfabMainBagSlot, RevGold.transform.parent);
+                RevBagSlots[i].name = "Rev_" + i;
+            }
+        }
         CharItem[] offer = new CharItem[RevBagSlots.Count];
         for (int i = 0; i < items.Count && i < offer.Length; i++)
         {

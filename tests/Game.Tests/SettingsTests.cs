@@ -1,9 +1,11 @@
+using System;
 using Game.Base.Packets;
 using Xunit;
 
 public class SettingsTests
 {
     private const string Bag = "GameCanvas/Inventory/Left/MainBagLeft/";
+    private const string Exchange = "GameCanvas/Inventory/Right/Exchange/";
     private const string Quest = "[{\"Info\":{\"ID\":1,\"NpcId\":1,\"Title\":\"Đậu thần\",\"Detail\":\"Thu hoạch đậu.\"},"
         + "\"Data\":{\"CurrentCondiction\":1,\"Condition1\":0,\"IsComplete\":true},\"ListCondition\":[{\"Info\":{\"Para1\":\"13\",\"Para2\":2,\"CondictionTitle\":\"Thu hoạch\"}}]}]";
 
@@ -70,7 +72,7 @@ public class SettingsTests
     }
 
     [Fact]
-    public void AfterAReloginTheNextLoginsBagShowsItsItems()
+    public void AfterAReloginTheNextLoginsBagAndAnExchangeOfferShowTheirItems()
     {
         using (Client client = WithBag())
         {
@@ -92,6 +94,16 @@ public class SettingsTests
             client.Until(() => client.Shows(Bag + "BagTab/Text: Hành trang"));
             client.Run("click " + Bag + "BagTab");
             client.Until(() => client.Shows(Bag + "Bag/Scroll/Content/MAINBAG_11_11/TxtCount: 5"));
+
+            client.Reply(ePacketType.EXCHANGE, 0, 9, "Chichi");
+            client.Until(() => client.Shows("Dialog/Panel/Message: Chichi muốn giao dịch với bạn"));
+            client.Run("click Dialog/Panel/Buttons/Button(Clone)[0]");
+            client.Next(10, 1);
+            client.Reply(ePacketType.EXCHANGE, 1, Guid.NewGuid());
+            client.Reply(ePacketType.EXCHANGE, 3, 750, Client.Json("[{\"Id\":301,\"TemplateId\":2,\"Count\":12}]"));
+            client.Run("click " + Exchange + "PartnerTab");
+            client.Until(() => client.Shows(Exchange + "Partner/Rev_0/TxtCount: 12"));
+            Assert.Contains(Exchange + "Partner/RevGold: 750", client.Show());
         }
     }
 
