@@ -66,7 +66,7 @@ public class ChangeAccountManager : MonoBehaviour
             password.text = "";
         }
 
-        PlayerPrefs.SetString("AccountInfo", 1 + "-" + username.text + "-" + password.text + "-NULL-");
+        PlayerPrefs.SetString("AccountInfo", 1 + "-" + username.text + "--NULL-");
     }
 
     public void SetSenLogin()

@@ -104,7 +104,8 @@ public class CharacterStatus : MonoBehaviour
         Info5_Server.text = "Máy chủ: Trái Đất";
         Info5_Account.text = "";
         // AccountInfo is a '-'-separated string. The account name shows only when the first field
-        // is "1" and the second is non-empty; otherwise the line stays blank.
+        // is "1" and the second is non-empty; otherwise the line stays blank. The name runs up to the
+        // last three pieces, so it may hold '-'.
         string AccountInfo = PlayerPrefs.GetString("AccountInfo");
         string[] Account = AccountInfo.Split('-');
 
@@ -112,7 +113,7 @@ public class CharacterStatus : MonoBehaviour
         {
             if (!string.IsNullOrEmpty(Account[1]))
             {
-                Info5_Account.text = "Tài khoản: " + Account[1];
+                Info5_Account.text = "Tài khoản: " + string.Join("-", Account, 1, Account.Length - 4);
             }
         }
 

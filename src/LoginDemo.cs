@@ -28,8 +28,9 @@ public class LoginDemo : MonoBehaviour
         var AccountInfo = PlayerPrefs.GetString("AccountInfo").Split('-');
         if (AccountInfo[0] == "1" && !string.IsNullOrEmpty(AccountInfo[1]))
         {
-            username.text = AccountInfo[1];
-            password.text = AccountInfo[2];
+            // A name may hold '-': it runs up to the password, the last three pieces are "pass-NULL-".
+            username.text = string.Join("-", AccountInfo, 1, AccountInfo.Length - 4);
+            password.text = AccountInfo[AccountInfo.Length - 3];
         }
         else
         {
@@ -89,13 +90,14 @@ public class LoginDemo : MonoBehaviour
 
     public  void Login()
     {
-        PlayerPrefs.SetString("AccountInfo", "1-" + username.text + "-" + password.text + "-NULL-");
         LoadSceneManager.Instance.OpenCloseFisrtScene(true);
         if (string.IsNullOrEmpty(username.text) || string.IsNullOrEmpty(password.text))
         {
             DialogMsg.Instance.ShowMessageBox("Vui lòng điền đầy đủ tài khoản và mật khẩu", true, TextAlignmentOptions.Center);
             return;
         }
+        // The password is not kept: its piece stays empty.
+        PlayerPrefs.SetString("AccountInfo", "1-" + username.text + "--NULL-");
 
         GameCanvasManager.Instance.ShowLoading();
         SenderPacket.Instance.SendLogin(username.text, password.text);

@@ -1122,6 +1122,10 @@ public class ReceivePacketHandler : IMessageHandler
                 idd.isLaze = true;
 
                 var skMob = ZoneManager.Instance.FindMob(idMob);
+                if (skMob == null)
+                {
+                    break;
+                }
 
                 CharacterBase skkk = idd.ObjectPlayer.GetComponent<CharacterBase>();
                 SkillDetail getskillzz = ModelManager.Instance.GetSkilDetail(idSkill4, bug4);
@@ -1222,6 +1226,10 @@ public class ReceivePacketHandler : IMessageHandler
                 {
                     skMob5 = ZoneManager.Instance.FindABobsome(idMob5);
                 }
+                if (skMob5 == null)
+                {
+                    break;
+                }
                 CharacterBase skkk5 = idd5.ObjectPlayer.GetComponent<CharacterBase>();
                 SkillDetail getskillzz5 = ModelManager.Instance.GetSkilDetail(idSkill5, bug5);
                 var setskillzz5 = Utils.GetSkill(idSkill5, bug5);
@@ -1293,6 +1301,10 @@ public class ReceivePacketHandler : IMessageHandler
                 idd6.isLaze = true;
 
                 var skMob6 = ZoneManager.Instance.FindMob(idMob6);
+                if (skMob6 == null)
+                {
+                    break;
+                }
 
                 CharacterBase skkk6 = idd6.ObjectPlayer.GetComponent<CharacterBase>();
                 SkillDetail getskillzz6 = ModelManager.Instance.GetSkilDetail(idSkill6, bug6);
@@ -1425,7 +1437,10 @@ public class ReceivePacketHandler : IMessageHandler
                     Buff.Value = 0;
                     Buff.DatetimeServer = now;
                     Buff.Pic = "skill_19";
-                    BuffManager.Instance.CreateSingleBuff(Buff);
+                    if (idBeStun == Character.Instance.Info.Id)
+                    {
+                        BuffManager.Instance.CreateSingleBuff(Buff);
+                    }
                     Debug.Log("khien " + idBeStun + " - " + timestatus7);
                 }
 
@@ -1442,7 +1457,10 @@ public class ReceivePacketHandler : IMessageHandler
                     Buff.Value = 0;
                     Buff.DatetimeServer = now;
                     Buff.Pic = "skill_21";
-                    BuffManager.Instance.CreateSingleBuff(Buff);
+                    if (idBeStun == Character.Instance.Info.Id)
+                    {
+                        BuffManager.Instance.CreateSingleBuff(Buff);
+                    }
                     Debug.Log("huyt sao " + idBeStun );
                 }
                 break;
@@ -1462,7 +1480,8 @@ public class ReceivePacketHandler : IMessageHandler
                 {
                     break;
                 }
-                if (eff == "Troi")
+                // Without its caster in the zone the binding shows on the monster alone.
+                if (eff == "Troi" && playerRada != null)
                 {
                     LoadGame.Instance.CallEff(playerRada.ObjectPlayer, _mobTarget.ObjectMob, eff, time / 1000, 0, eff, 0.15f);
                     LoadGame.Instance.CallLine(playerRada.ObjectPlayer, _mobTarget.ObjectMob.transform, time / 1000);
@@ -1660,6 +1679,10 @@ public class ReceivePacketHandler : IMessageHandler
                 bool IsLander = false;
                 int RangeMove = 100;
                 var mobEm = ZoneManager.Instance.FindSpawn(charIdEm);
+                if (mobEm == null)
+                {
+                    break;
+                }
                 var objEm = mobEm.ObjectPlayer.GetComponent<CharacterBase>();
 
                 LoadGame.Instance.CallEffect_Atk_self(objEm.transform.gameObject, 1, 12, 7);

@@ -192,16 +192,17 @@ public class SenderPacket
 
 	public void SendCreateAccount(string username, string password, string email)
 	{
-		// The stored "AccountInfo" value must contain at least one '-', because the second piece
-		// is sent. If the key is missing, GetString returns an empty string, Split yields a single
-		// element, and array[1] throws IndexOutOfRangeException before anything is sent.
+		// The stored "AccountInfo" value's name is sent: the pieces between the first and the last
+		// three, as a name may hold '-'. If the key is missing, GetString returns an empty string,
+		// Split yields a single element, and the Join throws ArgumentOutOfRangeException before
+		// anything is sent.
 		string[] array = PlayerPrefs.GetString("AccountInfo").Split('-');
 		GSPacketIn gSPacketIn = new GSPacketIn(0);
 		gSPacketIn.WriteByte(31);
 		gSPacketIn.WriteString(username);
 		gSPacketIn.WriteString(password);
 		gSPacketIn.WriteString(email);
-		gSPacketIn.WriteString(array[1]);
+		gSPacketIn.WriteString(string.Join("-", array, 1, array.Length - 4));
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
 	}
 

@@ -23,7 +23,7 @@ public class LoginTests
             login.ReadInt();
             Assert.Equal("1.0", login.ReadString());
             Assert.Contains("GameCanvas/Loading/Text: Đang tải...", client.Show());
-            Assert.Equal("1-hero-secret-NULL-", PlayerPrefs.GetString("AccountInfo"));
+            Assert.Equal("1-hero--NULL-", PlayerPrefs.GetString("AccountInfo"));
         }
     }
 
@@ -71,10 +71,10 @@ public class LoginTests
     [Fact]
     public void TheSavedAccountFillsTheFields()
     {
-        using (Client client = new Client(prepareDataDir: dir => File.WriteAllText(Path.Combine(dir, "prefs.txt"), "AccountInfo\t1-hero-secret-NULL-")))
+        using (Client client = new Client(prepareDataDir: dir => File.WriteAllText(Path.Combine(dir, "prefs.txt"), "AccountInfo\t1-son-goku--NULL-")))
         {
-            Assert.Contains("Login/Username: [hero]", client.Show());
-            Assert.Contains("Login/Password: [secret]", client.Show());
+            Assert.Contains("Login/Username: [son-goku]", client.Show());
+            Assert.Contains("Login/Password: []", client.Show());
         }
     }
 
