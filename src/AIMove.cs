@@ -10,9 +10,10 @@ public class AIMove : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // TagetSelected must be set before Start. The target position is captured once, so later
-        // moves of TagetSelected are not followed.
-        taget = new Vector2(TagetSelected.transform.position.x,TagetSelected.transform.position.y);
+        // The target position is captured once, so later moves of TagetSelected are not followed;
+        // without a target the object idles.
+        if (TagetSelected != null)
+            taget = new Vector2(TagetSelected.transform.position.x,TagetSelected.transform.position.y);
     }
 
     // Update is called once per frame

@@ -339,14 +339,15 @@ public class CharacterBag : MonoBehaviour
     }
 
     /// <summary>
-    /// Destroys the slot objects but does not clear m_listSlot. Destroy is deferred to the end of
-    /// the frame.
+    /// Destroys the slot objects and starts a new slot list, so the next Setup builds slots anew; a
+    /// list bound with SetupSlot keeps its entries. Destroy is deferred to the end of the frame.
     /// </summary>
     public void Reset()
     {
         if (m_listSlot != null && m_listSlot.Count > 0)
         {
             m_listSlot.ForEach(p => { Destroy(p.gameObject); });
+            m_listSlot = new List<GameObject>();
         }
     }
 }

@@ -209,8 +209,8 @@ public class CharacterStatus : MonoBehaviour
         else if (Gender == 11)
             ClassCode = "11";
 
-        // Remembers the last path per class and gender pair. A sprite is loaded and returned only
-        // when the path differs from the stored one; otherwise the result is null.
+        // Remembers the last path shown, under its class and gender pair. A sprite is loaded and
+        // returned only when the path differs from the stored one; otherwise the result is null.
         var zKey = PlayerClass + "_" + Gender;
         var zLastAvatar = "";
         if (zDicLastAvatar.ContainsKey(zKey))
@@ -221,6 +221,7 @@ public class CharacterStatus : MonoBehaviour
 
         if (zSourceAvatar != zLastAvatar)
         {
+            zDicLastAvatar.Clear();
 
             if (zDicLastAvatar.ContainsKey(zKey))
             {

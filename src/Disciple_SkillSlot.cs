@@ -48,10 +48,10 @@ public class Disciple_SkillSlot : MonoBehaviour, IPointerClickHandler
 
     public void SetInactiveSkillSlot()
     {
-        SkillSlot[] arrButtonTabObj = FindObjectsOfType<SkillSlot>();
+        Disciple_SkillSlot[] arrButtonTabObj = FindObjectsOfType<Disciple_SkillSlot>();
         foreach (var skillButton in arrButtonTabObj)
         {
-            skillButton.inactive();
+            skillButton.Inactive();
         }
     }
 

@@ -60,7 +60,10 @@ public class DlgMsgAutoResize : MonoBehaviour
     void ApplyLayout(bool fromValidate)
     {
         // 1) Resolve refs
-        var rootRT = GetComponent<RectTransform>() ?? gameObject.AddComponent<RectTransform>();
+        // A missing component is looked for with Unity's own null test: in the editor GetComponent
+        // gives a fake null that the ?? operator takes for an object.
+        var rootRT = GetComponent<RectTransform>();
+        if (!rootRT) rootRT = gameObject.AddComponent<RectTransform>();
         if (!background) background = GetComponent<Image>();
         if (!messageTMP) messageTMP = GetComponentInChildren<TextMeshProUGUI>(true);
         if (!messageUGUI && !messageTMP) messageUGUI = GetComponentInChildren<Text>(true);
@@ -77,8 +80,8 @@ public class DlgMsgAutoResize : MonoBehaviour
         if (background.sprite && background.sprite.border.sqrMagnitude > 0) background.type = Image.Type.Sliced;
 
         // VerticalLayoutGroup
-        var vLayout = background.GetComponent<VerticalLayoutGroup>() ??
-                      background.gameObject.AddComponent<VerticalLayoutGroup>();
+        var vLayout = background.GetComponent<VerticalLayoutGroup>();
+        if (!vLayout) vLayout = background.gameObject.AddComponent<VerticalLayoutGroup>();
         vLayout.padding = new RectOffset(paddingLeft, paddingRight, paddingTop, paddingBottom);
         vLayout.spacing = spacing;
         vLayout.childAlignment = TextAnchor.UpperLeft;
@@ -88,7 +91,8 @@ public class DlgMsgAutoResize : MonoBehaviour
         vLayout.childForceExpandHeight = false;
 
         // ContentSizeFitter (Horizontal: PreferredSize; Vertical: tùy flip sau)
-        var csf = background.GetComponent<ContentSizeFitter>() ?? background.gameObject.AddComponent<ContentSizeFitter>();
+        var csf = background.GetComponent<ContentSizeFitter>();
+        if (!csf) csf = background.gameObject.AddComponent<ContentSizeFitter>();
         csf.horizontalFit = ContentSizeFitter.FitMode.PreferredSize;
 
         // RectMask2D để không tràn nội dung (khi có ScrollRect)
@@ -113,7 +117,8 @@ public class DlgMsgAutoResize : MonoBehaviour
             messageTMP.enableAutoSizing = false;
             messageTMP.overflowMode = TextOverflowModes.Overflow;
 
-            var le = rt.GetComponent<LayoutElement>() ?? rt.gameObject.AddComponent<LayoutElement>();
+            var le = rt.GetComponent<LayoutElement>();
+            if (!le) le = rt.gameObject.AddComponent<LayoutElement>();
             // The preferred width sets the wrap width; with flexibleWidth 0 the text never grows
             // past it.
             le.preferredWidth = maxTextWidth; // điều khiển wrap
@@ -129,7 +134,8 @@ public class DlgMsgAutoResize : MonoBehaviour
             messageUGUI.horizontalOverflow = HorizontalWrapMode.Wrap;
             messageUGUI.resizeTextForBestFit = false;
 
-            var le = rt.GetComponent<LayoutElement>() ?? rt.gameObject.AddComponent<LayoutElement>();
+            var le = rt.GetComponent<LayoutElement>();
+            if (!le) le = rt.gameObject.AddComponent<LayoutElement>();
             le.preferredWidth = maxTextWidth; // wrap theo maxTextWidth
             le.flexibleWidth = 0f;
         }
@@ -141,7 +147,8 @@ public class DlgMsgAutoResize : MonoBehaviour
             if (!fromValidate && buttonPanel.parent != bgContent)
                 buttonPanel.SetParent(bgContent, false);
 
-            var le = buttonPanel.GetComponent<LayoutElement>() ?? buttonPanel.gameObject.AddComponent<LayoutElement>();
+            var le = buttonPanel.GetComponent<LayoutElement>();
+            if (!le) le = buttonPanel.gameObject.AddComponent<LayoutElement>();
             le.flexibleWidth = 0f;
         }
 
@@ -177,7 +184,8 @@ public class DlgMsgAutoResize : MonoBehaviour
             if (!fromValidate && Application.isPlaying)
             {
                 // Đảm bảo ScrollRect
-                var scroll = background.GetComponent<ScrollRect>() ?? background.gameObject.AddComponent<ScrollRect>();
+                var scroll = background.GetComponent<ScrollRect>();
+                if (!scroll) scroll = background.gameObject.AddComponent<ScrollRect>();
                 scroll.horizontal = false;
                 scroll.vertical = true;
                 scroll.movementType = ScrollRect.MovementType.Elastic;
@@ -188,9 +196,11 @@ public class DlgMsgAutoResize : MonoBehaviour
                 if (!contentRT)
                 {
                     var go = new GameObject("ScrollContent", typeof(RectTransform), typeof(VerticalLayoutGroup),
-                        typeof(ContentSizeFitter));
+                        typeof(ContentSizeFitter), typeof(LayoutElement));
                     contentRT = go.GetComponent<RectTransform>();
                     contentRT.SetParent(background.transform, false);
+                    // The background's own layout group leaves the content's anchors and size alone.
+                    go.GetComponent<LayoutElement>().ignoreLayout = true;
 
                     var vlg = go.GetComponent<VerticalLayoutGroup>();
                     vlg.childAlignment = TextAnchor.UpperLeft;
@@ -263,10 +273,11 @@ public class DlgMsgAutoResize : MonoBehaviour
 
         if (reserveBottomRect)
         {
-            // The reserve rect's height is scaled by its world scale, so the result is in world
-            // units while the canvas height is in canvas units; with a scaled canvas the two
-            // differ.
-            reserve = reserveBottomRect.rect.height * reserveBottomRect.lossyScale.y;
+            // The reserve rect's height in world units, divided by the root canvas's scale, is in
+            // the canvas units of the canvas height.
+            var c = bg.GetComponentInParent<Canvas>();
+            var canvasScale = c && c.rootCanvas ? c.rootCanvas.transform.lossyScale.y : 1f;
+            reserve = reserveBottomRect.rect.height * reserveBottomRect.lossyScale.y / canvasScale;
         }
         else
         {

@@ -345,7 +345,7 @@ public class GameCanvasManager : MonoBehaviour
                     // Each hole shows one star: grey when the hole is empty (-1), red when it is
                     // filled. The holes line is appended last, after the duration.
                     if (itemid == -1) holeString += "<size=30><color=#A2A2A2>*</color></size>";
-                    else holeString += "<size=30><color=#EF6060>*</color>";
+                    else holeString += "<size=30><color=#EF6060>*</color></size>";
                 }
             }
 
@@ -554,7 +554,7 @@ public class GameCanvasManager : MonoBehaviour
                     {
                         // Mosaic is allowed for template type 36 or for any item that already has
                         // holes.
-                        if (CharItem.Template.type == 36 || CharItem.Holes.Count > 0)
+                        if (CharItem.Template.type == 36 || (CharItem.Holes != null && CharItem.Holes.Count > 0))
                         {
                             StrengthenManager.Instance.Item = CharItem;
                             DlgPopup.Buttons.Add(DlgPopup.CreateButton("Khảm đá", EnumIActionListener.STRENGTHEN_ADD_ITEM,

@@ -79,8 +79,7 @@ public class IOpenClose : MonoBehaviour
 
     private void UpdateBagPosition()
     {
-        // Only the vertical slide moves the panel; with HORIZONTAL the stage never leaves OPENING
-        // or CLOSING, so later Open and Close calls are ignored.
+        // The vertical slide moves y; the horizontal one, below, moves x the same way.
         if (m_OpenType != OpenTypeEnum.HORIZONTAL)
         {
             float x = transform.localPosition.x;
@@ -107,6 +106,34 @@ public class IOpenClose : MonoBehaviour
                         IsShow = false;
                         // Closing destroys the panel, so a closed panel cannot be reopened; a new
                         // instance is needed.
+                        Destroy(gameObject);
+                    }
+
+                    break;
+            }
+        }
+        else
+        {
+            float y = transform.localPosition.y;
+            switch (m_OpenStage)
+            {
+                case OpenStageEnum.OPENING:
+                    transform.localPosition = new Vector3(transform.localPosition.x + m_speed, y);
+                    if (transform.localPosition.x >= m_openX)
+                    {
+                        transform.localPosition = new Vector3(m_openX, y);
+                        m_OpenStage = OpenStageEnum.OPEN;
+                        IsShow = true;
+                    }
+
+                    break;
+                case OpenStageEnum.CLOSING:
+                    transform.localPosition = new Vector3(transform.localPosition.x - m_speed, y);
+                    if (transform.localPosition.x <= m_closeX)
+                    {
+                        transform.localPosition = new Vector3(m_closeX, y);
+                        m_OpenStage = OpenStageEnum.CLOSE;
+                        IsShow = false;
                         Destroy(gameObject);
                     }
 

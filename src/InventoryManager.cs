@@ -169,7 +169,7 @@ public class InventoryManager : MonoBehaviour
         }
         else
         {
-            CloseInventory();
+            // OpenInventory(false) pops the inventory's group; a group beneath it stays.
             OpenInventory(false);
         }
     }
@@ -977,19 +977,20 @@ public class InventoryManager : MonoBehaviour
     {
         if (Panel_MainBag_Left.OpenCloseAnimation.OpenStage == OpenStageEnum.OPEN)
         {
-            if (m_SelectedTab == 1)
+            // Before the first arrow key nothing is selected (-1) and Enter does nothing.
+            if (m_SelectedTab == 1 && Character.Instance.MainBag_Left.SelectedIndex >= 0)
             {
                 Character.Instance.MainBag_Left.GetSlot(Character.Instance.MainBag_Left.SelectedIndex).ClickItem();
                 return;
             }
 
-            if (m_SelectedTab == 2)
+            if (m_SelectedTab == 2 && m_SkillSlotSelected >= 0)
             {
                 m_Skill_Slot[m_SkillSlotSelected].ClickItem();
                 return;
             }
 
-            if (m_SelectedTab == 4)
+            if (m_SelectedTab == 4 && m_SettingSlotSelected >= 0)
             {
                 m_SettingButtons[m_SettingSlotSelected].Click();
             }

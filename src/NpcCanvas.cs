@@ -18,6 +18,8 @@ public class NpcCanvas : MonoBehaviour
 
     public List<Image> PropItems;
 
+    private Coroutine m_closeMes;
+
 
 
 
@@ -41,9 +43,10 @@ public class NpcCanvas : MonoBehaviour
     {
         NpcTalkText.text = mes;
         windowsNpcTalk.SetActive(true);
-        // Uses the countdown argument, not CountDown. Overlapping calls each run their own timer,
-        // and the first to expire hides the bubble.
-        StartCoroutine(CloseMes(countdown));
+        // Uses the countdown argument, not CountDown. A new message stops the last one's timer, so
+        // the bubble stays its own countdown.
+        StopCoroutine(m_closeMes);
+        m_closeMes = StartCoroutine(CloseMes(countdown));
     }
     IEnumerator CloseMes(float countdown)
     {

@@ -32,7 +32,7 @@ public class PetTips : MonoBehaviour
 
     private void Update()
     {
-        // m_ListMsgTemp is only drained here and never filled in this class.
+        // m_ListMsgTemp holds the messages that came while the bubble was closing.
         if (!IsShowing && m_ListMsgTemp.Count > 0)
         {
             var str = m_ListMsgTemp[0];
@@ -94,5 +94,7 @@ public class PetTips : MonoBehaviour
         yield return new WaitForSeconds(0.8f);
         m_object.SetActive(false);
         IsShowing = false;
+        m_ListMsgTemp.AddRange(m_ListMsg);
+        m_ListMsg.Clear();
     }
 }

@@ -86,12 +86,12 @@ public class SoundManager : MonoBehaviour
 
     public void PlayOpen()
     {
-        playsound("Click", 0.5f);
+        playsound("Open", 0.5f);
     }
 
     public void PlayClick()
     {
-        playsound("Open", 0.5f);
+        playsound("Click", 0.5f);
     }
 
 

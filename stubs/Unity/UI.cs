@@ -375,6 +375,7 @@ namespace UnityEngine.UI
     {
         public float preferredWidth = -1f;
         public float flexibleWidth = -1f;
+        public bool ignoreLayout;
     }
 
     public class VerticalLayoutGroup : UIBehaviour

@@ -96,6 +96,10 @@ public class ChatTests
             client.Reply(ePacketType.CHARACTER, 43, "Chủ nhân ơi|Đói quá!");
             client.Until(() => client.Shows("GameCanvas/PetTips/Bubble/Text: Chủ nhân ơi"));
             client.Until(() => client.Shows("GameCanvas/PetTips/Bubble/Text: Đói quá!"));
+            // A tip that comes while the bubble closes (after 1 s of 50 frames) shows next.
+            client.Frames(60);
+            client.Reply(ePacketType.CHARACTER, 43, "No rồi");
+            client.Until(() => client.Shows("GameCanvas/PetTips/Bubble/Text: No rồi"));
         }
     }
 }

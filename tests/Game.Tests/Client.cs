@@ -21,9 +21,13 @@ public sealed class Client : IDisposable
     public readonly string DataDir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
     private readonly TcpListener m_listener;
     private NetworkStream m_server;
+    // What the engine logs (Debug.LogException among it) while the client runs.
+    private readonly StringWriter m_errors = new StringWriter();
+    private readonly TextWriter m_stderr = Console.Error;
 
     public Client(bool withServer = true, Action<string> prepareDataDir = null)
     {
+        Console.SetError(m_errors);
         ResetStatics();
         EngineLoop.Reset();
         Directory.CreateDirectory(DataDir);
@@ -184,8 +188,15 @@ public sealed class Client : IDisposable
         }
     }
 
+    public string Errors
+    {
+        get { return m_errors.ToString(); }
+    }
+
     public void Dispose()
     {
+        Console.SetError(m_stderr);
+        m_stderr.Write(Errors);
         m_server?.Close();
         m_listener.Stop();
         Directory.Delete(DataDir, true);

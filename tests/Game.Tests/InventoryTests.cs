@@ -83,11 +83,15 @@ public class InventoryTests
     {
         using (Client client = WithBags())
         {
+            // Return before an arrow key selects anything does nothing.
             Key(client, "RightArrow");
             client.Until(() => client.Shows(Bag + "SkillTab: (image btnActive)"));
+            Key(client, "Return");
             Key(client, "LeftArrow");
             client.Until(() => client.Shows(Bag + "BagTab: (image btnActive)"));
             Assert.Contains(Bag + "SkillTab: (image btn)", client.Show());
+            Key(client, "Return");
+            Assert.DoesNotContain("Exception", client.Errors);
 
             Key(client, "UpArrow");
             client.Until(() => client.Shows(Slots + "MAINBAG_19/bg_new: (image bg_place_active2)"));

@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using System.Threading;
 using Game.Base.Packets;
 using Xunit;
@@ -36,24 +34,14 @@ public class PlayTests
     {
         using (Client client = ZoneTests.InMap())
         {
-            StringWriter errors = new StringWriter();
-            TextWriter stderr = Console.Error;
-            Console.SetError(errors);
-            try
-            {
-                // Bulma's skills on monster 99, which is not in the zone; a pet and a binding of player 77, who is not.
-                client.Message(34, 2, 99, 1, 1, 100);
-                client.Message(35, 2, 99, 1, 1, 100);
-                client.Message(36, 2, 99, 1, 1, 100);
-                client.Message(60, 77, 1, 5);
-                client.Message(40, 77, 21, "Troi", 2000);
-                client.Until(() => client.Shows("World/Mobs/Khủng long/Troi: (sprite Ball) at 10,1.15"));
-            }
-            finally
-            {
-                Console.SetError(stderr);
-            }
-            Assert.DoesNotContain("Exception", errors.ToString());
+            // Bulma's skills on monster 99, which is not in the zone; a pet and a binding of player 77, who is not.
+            client.Message(34, 2, 99, 1, 1, 100);
+            client.Message(35, 2, 99, 1, 1, 100);
+            client.Message(36, 2, 99, 1, 1, 100);
+            client.Message(60, 77, 1, 5);
+            client.Message(40, 77, 21, "Troi", 2000);
+            client.Until(() => client.Shows("World/Mobs/Khủng long/Troi: (sprite Ball) at 10,1.15"));
+            Assert.DoesNotContain("Exception", client.Errors);
         }
     }
 

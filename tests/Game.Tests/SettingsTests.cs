@@ -50,6 +50,9 @@ public class SettingsTests
             const string Rows = Bag + "Setting/";
             client.Run("click " + Bag + "SettingTab");
             client.Until(() => client.Shows(Rows + "ONOFF_AUDIO/Text: Âm thanh: Bật"));
+            client.Run("key Return");
+            client.Frames(2);
+            Assert.DoesNotContain("Exception", client.Errors);
             client.Run("click " + Rows + "ONOFF_AUDIO");
             client.Run("click " + Rows + "ONOFF_ATTACK_EFFECT");
             Assert.Contains(Rows + "ONOFF_AUDIO/Text: Âm thanh: Tắt", client.Show());
