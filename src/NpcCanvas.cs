@@ -44,7 +44,7 @@ public class NpcCanvas : MonoBehaviour
         NpcTalkText.text = mes;
         windowsNpcTalk.SetActive(true);
         // Uses the countdown argument, not CountDown. A new message stops the last one's timer, so
-        // the bubble stays its own countdown.
+        // the bubble stays for the new message's countdown.
         StopCoroutine(m_closeMes);
         m_closeMes = StartCoroutine(CloseMes(countdown));
     }
