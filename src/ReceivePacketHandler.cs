@@ -15,17 +15,16 @@ public class ReceivePacketHandler : IMessageHandler
         switch (message.Command)
         {
             case -74:
-                bool result = true;
                 sbyte action = message.Reader.ReadByte();
                 Res.outz("action = " + action);
                 if (action == 0)
                 {
-                    int num3 = message.Reader.ReadInt();
-                    string text = Rms.loadRMSString("ResVersion");
-                    int num4 = ((text == null || !(text != string.Empty)) ? (-1) : int.Parse(text) );
+                    int serverVersion = message.Reader.ReadInt();
+                    string savedVersion = Rms.loadRMSString("ResVersion");
+                    int localVersion = string.IsNullOrEmpty(savedVersion) ? -1 : int.Parse(savedVersion);
 
 
-                    if (num4 != -1 && num4 == num3)
+                    if (localVersion != -1 && localVersion == serverVersion)
                     {
                         Res.outz("login ngay");
 
@@ -55,19 +54,19 @@ public class ReceivePacketHandler : IMessageHandler
                     try
                     {
                         Rms.isLoadingData = true;
-                        Rms.demPercent++;
+                        Rms.filesReceived++;
 
-                        Rms.percent = Rms.demPercent * 100 / Rms.nBig;
+                        Rms.percent = Rms.filesReceived * 100 / Rms.filesTotal;
 
                         string[] arr = Res.split(message.Reader.ReadUTF(), "/", 0);
-                        string text2 = arr[arr.Length - 1];
-                        text2 = text2.Substring(text2.LastIndexOf('\\') + 1);
+                        string fileName = arr[arr.Length - 1];
+                        fileName = fileName.Substring(fileName.LastIndexOf('\\') + 1);
                         int length = message.Reader.ReadInt();
                         sbyte[] data = new sbyte[length];
                         message.Reader.Read(ref data, 0, length);
-                        if (text2.Length > 0 && text2 != "." && text2 != "..")
+                        if (fileName.Length > 0 && fileName != "." && fileName != "..")
                         {
-                            Rms.saveRMS(text2, data);
+                            Rms.saveRMS(fileName, data);
                         }
                         Download.Instance.setPercent(Rms.percent);
                     }
@@ -76,11 +75,11 @@ public class ReceivePacketHandler : IMessageHandler
                     }
                 }
 
-                if (action == 3 && result)
+                if (action == 3)
                 {
-                    int data = message.Reader.ReadInt();
-                    Res.outz("last version= " + data);
-                    Rms.saveRMSString("ResVersion", data + "");
+                    int version = message.Reader.ReadInt();
+                    Res.outz("last version= " + version);
+                    Rms.saveRMSString("ResVersion", version + "");
                     Service.Instance.getResource(3);
 
                     LoadSceneManager.Instance.FileList_Server = JsonConvert.DeserializeObject<List<FileList>>(message.Reader.ReadObject());
@@ -297,8 +296,8 @@ public class ReceivePacketHandler : IMessageHandler
                         item.SellGem = message.Reader.ReadDouble();
                         item.StrengthenLevel = message.Reader.ReadInt();
                         item.Options = new List<ItemOptions>();
-                        int num = message.Reader.ReadInt();
-                        for (int j = 0; j < num; j++)
+                        int optionCount = message.Reader.ReadInt();
+                        for (int j = 0; j < optionCount; j++)
                         {
                             int IdOption = message.Reader.ReadInt();
                             int Value = message.Reader.ReadInt();
@@ -308,14 +307,14 @@ public class ReceivePacketHandler : IMessageHandler
                             item.Options.Add(ItemOption);
                         }
                         item.Holes = new List<int>();
-                        int temp = message.Reader.ReadInt();
-                        for (int k = 0; k < temp; k++)
+                        int holeCount = message.Reader.ReadInt();
+                        for (int k = 0; k < holeCount; k++)
                         {
                             item.Holes.Add(message.Reader.ReadInt());
                         }
                         item.CoolDown = message.Reader.ReadDouble();
-                        long CreatedTimeKoukan = message.Reader.ReadLong();
-                        item.CreatedTime = new DateTime(CreatedTimeKoukan);
+                        long CreatedTimeTicks = message.Reader.ReadLong();
+                        item.CreatedTime = new DateTime(CreatedTimeTicks);
                         item.ValidDate = message.Reader.ReadInt();
                         item.RarityID = message.Reader.ReadInt();
                         item.Template = ModelManager.Instance.GetTemplateById(item.TemplateId);
@@ -362,7 +361,7 @@ public class ReceivePacketHandler : IMessageHandler
 
                 if (_spawn == null || (_spawn.Head == Head && _spawn.Body == Body && _spawn.Foot == Foot))
                 {
-                    break; ;
+                    break;
                 }
 
                 _spawn.Head = Head;
@@ -865,7 +864,6 @@ public class ReceivePacketHandler : IMessageHandler
                 break;
             case eTcpClientType.CLEAR_FOCUS:
                 int mobIdd1 = message.Reader.ReadByte();
-                var info0 = Character.Instance.Info;
                 Character.Instance.Info.ObjectPlayer.GetComponentInChildren<CharacterController>().clearFocus();
                 break;
             case eTcpClientType.MONSTER_LIVE:
@@ -1048,7 +1046,7 @@ public class ReceivePacketHandler : IMessageHandler
             case eTcpClientType.SKILL_NOT_FOCUS_1:
                 int idChar = message.Reader.ReadInt();
                 int idSkill = message.Reader.ReadInt();
-                int bug = message.Reader.ReadInt();
+                int pointSkill1 = message.Reader.ReadInt();
 
                 var playerr = ZoneManager.Instance.FindSpawn(idChar);
                 if (playerr == null)
@@ -1060,8 +1058,8 @@ public class ReceivePacketHandler : IMessageHandler
 
 
                 CharacterBase skk = playerr.ObjectPlayer.GetComponent<CharacterBase>();
-                SkillDetail getskillz = ModelManager.Instance.GetSkilDetail(idSkill, bug);
-                var setskillz = Utils.GetSkill(idSkill, bug);
+                SkillDetail getskillz = ModelManager.Instance.GetSkilDetail(idSkill, pointSkill1);
+                var setskillz = Utils.GetSkill(idSkill, pointSkill1);
 
                 skk.SkillName = setskillz.Nameskill;
                 
@@ -1070,9 +1068,9 @@ public class ReceivePacketHandler : IMessageHandler
                 playerr.NumAttack++;
                 LoadGame.Instance.CallEffect_Skill_Self(skk.transform.gameObject, flipz, idSkill);
                 playerr.NumAttack = 0;
-                LoadGame.Instance.CallEffect_Atk_self(skk.transform.gameObject, flipz, idSkill, bug);
+                LoadGame.Instance.CallEffect_Atk_self(skk.transform.gameObject, flipz, idSkill, pointSkill1);
 
-                if (bug >= 7)
+                if (pointSkill1 >= 7)
                 {
                     LoadGame.Instance.CallEffect_Skill_scene(skk.gameObject, flipz, idSkill);
                 }
@@ -1109,17 +1107,17 @@ public class ReceivePacketHandler : IMessageHandler
 
                 int idMob = message.Reader.ReadInt();
                 int idSkill4 = message.Reader.ReadInt();
-                int bug4 = message.Reader.ReadInt();
+                int pointSkill4 = message.Reader.ReadInt();
                 int effzoom = message.Reader.ReadInt();
 
 
-                var idd = ZoneManager.Instance.FindSpawn(idChar4);
-                if (idd == null)
+                var player4 = ZoneManager.Instance.FindSpawn(idChar4);
+                if (player4 == null)
                 {
                     break;
                 }
-                idd.LazeLast = mSystem.currentTimeMillis() + effzoom;
-                idd.isLaze = true;
+                player4.LazeLast = mSystem.currentTimeMillis() + effzoom;
+                player4.isLaze = true;
 
                 var skMob = ZoneManager.Instance.FindMob(idMob);
                 if (skMob == null)
@@ -1127,9 +1125,9 @@ public class ReceivePacketHandler : IMessageHandler
                     break;
                 }
 
-                CharacterBase skkk = idd.ObjectPlayer.GetComponent<CharacterBase>();
-                SkillDetail getskillzz = ModelManager.Instance.GetSkilDetail(idSkill4, bug4);
-                var setskillzz = Utils.GetSkill(idSkill4, bug4);
+                CharacterBase skkk = player4.ObjectPlayer.GetComponent<CharacterBase>();
+                SkillDetail getskillzz = ModelManager.Instance.GetSkilDetail(idSkill4, pointSkill4);
+                var setskillzz = Utils.GetSkill(idSkill4, pointSkill4);
 
                 skkk.SkillName = setskillzz.Nameskill;
                 var timestatuss = (int)(setskillzz.Time / skkk.Speed);
@@ -1141,17 +1139,17 @@ public class ReceivePacketHandler : IMessageHandler
                     flippp = -1;
                 }
 
-                idd.NumAttack++;
+                player4.NumAttack++;
                 LoadGame.Instance.CallEffect_Skill_Self(skkk.transform.gameObject, flippp, idSkill4);
 
                 {
-                    idd.NumAttack = 0;
+                    player4.NumAttack = 0;
                 }
-                LoadGame.Instance.CallEffect_Atk_self(skkk.transform.gameObject, flippp, idSkill4, bug4);
+                LoadGame.Instance.CallEffect_Atk_self(skkk.transform.gameObject, flippp, idSkill4, pointSkill4);
 
-                LoadGame.Instance.CallEffect_Atk_hit(mooo.gameObject, flippp, idSkill4, bug4);
+                LoadGame.Instance.CallEffect_Atk_hit(mooo.gameObject, flippp, idSkill4, pointSkill4);
 
-                if (bug4 >= 7)
+                if (pointSkill4 >= 7)
                 {
                    LoadGame.Instance.CallEffect_Skill_scene(mooo.gameObject, flippp, idSkill4);
                 }
@@ -1180,8 +1178,8 @@ public class ReceivePacketHandler : IMessageHandler
                         }
 
                         LoadGame.Instance.CallBall(posAttackzz, mooo.gameObject, setskillzz.BallType, 10, timestatuss,
-                   setskillzz.ExType, flippp, idSkill4, bug4);
-                        LoadGame.Instance.CallEffect_Atk_hit(mooo.gameObject, flippp, idSkill4, bug4);
+                   setskillzz.ExType, flippp, idSkill4, pointSkill4);
+                        LoadGame.Instance.CallEffect_Atk_hit(mooo.gameObject, flippp, idSkill4, pointSkill4);
                     }
                     else if (setskillzz.ExType == "Troitakettude")
                     {
@@ -1190,7 +1188,7 @@ public class ReceivePacketHandler : IMessageHandler
                         posAttackzz = skkk.rigi2D.transform.position;  
 
                         LoadGame.Instance.CallBall(posAttackzz, mooo.gameObject, setskillzz.ExType, 10, timestatuss,
-                            setskillzz.ExType, flippp, idSkill4, bug4);
+                            setskillzz.ExType, flippp, idSkill4, pointSkill4);
                     }
                     else
                     {
@@ -1208,31 +1206,31 @@ public class ReceivePacketHandler : IMessageHandler
 
                 int idMob5 = message.Reader.ReadInt();
                 int idSkill5 = message.Reader.ReadInt();
-                int bug5 = message.Reader.ReadInt();
+                int pointSkill5 = message.Reader.ReadInt();
                 int effzoom5 = message.Reader.ReadInt();
 
 
-                var idd5 = ZoneManager.Instance.FindSpawn(idChar5);
+                var player5 = ZoneManager.Instance.FindSpawn(idChar5);
 
-                if (idd5 == null)
+                if (player5 == null)
                 {
                     break;
                 }
-                idd5.LazeLast = mSystem.currentTimeMillis() + effzoom5;
-                idd5.isLaze = true;
+                player5.LazeLast = mSystem.currentTimeMillis() + effzoom5;
+                player5.isLaze = true;
 
                 var skMob5 = ZoneManager.Instance.FindMob(idMob5);
                 if (skMob5 == null)
                 {
-                    skMob5 = ZoneManager.Instance.FindABobsome(idMob5);
+                    skMob5 = ZoneManager.Instance.FindMobPets(idMob5);
                 }
                 if (skMob5 == null)
                 {
                     break;
                 }
-                CharacterBase skkk5 = idd5.ObjectPlayer.GetComponent<CharacterBase>();
-                SkillDetail getskillzz5 = ModelManager.Instance.GetSkilDetail(idSkill5, bug5);
-                var setskillzz5 = Utils.GetSkill(idSkill5, bug5);
+                CharacterBase skkk5 = player5.ObjectPlayer.GetComponent<CharacterBase>();
+                SkillDetail getskillzz5 = ModelManager.Instance.GetSkilDetail(idSkill5, pointSkill5);
+                var setskillzz5 = Utils.GetSkill(idSkill5, pointSkill5);
 
                 skkk5.SkillName = setskillzz5.Nameskill;
                 var timestatuss5 = (int)(setskillzz5.Time / skkk5.Speed);
@@ -1244,17 +1242,17 @@ public class ReceivePacketHandler : IMessageHandler
                     flippp5 = -1;
                 }
 
-                idd5.NumAttack++;
+                player5.NumAttack++;
                 LoadGame.Instance.CallEffect_Skill_Self(skkk5.transform.gameObject, flippp5, idSkill5);
 
                 {
-                    idd5.NumAttack = 0;
+                    player5.NumAttack = 0;
                 }
-                LoadGame.Instance.CallEffect_Atk_self(skkk5.transform.gameObject, flippp5, idSkill5, bug5);
+                LoadGame.Instance.CallEffect_Atk_self(skkk5.transform.gameObject, flippp5, idSkill5, pointSkill5);
 
-                LoadGame.Instance.CallEffect_Atk_hit(mooo5.gameObject, flippp5, idSkill5, bug5);
+                LoadGame.Instance.CallEffect_Atk_hit(mooo5.gameObject, flippp5, idSkill5, pointSkill5);
 
-                if (bug5 >= 7)
+                if (pointSkill5 >= 7)
                 {
                     LoadGame.Instance.CallEffect_Skill_scene(mooo5.gameObject, flippp5, idSkill5);
                 }
@@ -1275,7 +1273,7 @@ public class ReceivePacketHandler : IMessageHandler
                         posAttackzz5 = skkk5.rigi2D.transform.position;
                     }
                     LoadGame.Instance.CallBall(posAttackzz5, mooo5.gameObject, setskillzz5.BallType, 10, timestatuss5,
-                        setskillzz5.ExType, flippp5, idSkill5, bug5);
+                        setskillzz5.ExType, flippp5, idSkill5, pointSkill5);
                 }
 
                 break;
@@ -1287,18 +1285,18 @@ public class ReceivePacketHandler : IMessageHandler
 
                 int idMob6 = message.Reader.ReadInt();
                 int idSkill6 = message.Reader.ReadInt();
-                int bug6 = message.Reader.ReadInt();
+                int pointSkill6 = message.Reader.ReadInt();
                 int effzoom6 = message.Reader.ReadInt();
 
 
-                var idd6 = ZoneManager.Instance.FindSpawn(idChar6);
+                var player6 = ZoneManager.Instance.FindSpawn(idChar6);
 
-                if (idd6 == null)
+                if (player6 == null)
                 {
                     break;
                 }
-                idd6.LazeLast = mSystem.currentTimeMillis() + effzoom6;
-                idd6.isLaze = true;
+                player6.LazeLast = mSystem.currentTimeMillis() + effzoom6;
+                player6.isLaze = true;
 
                 var skMob6 = ZoneManager.Instance.FindMob(idMob6);
                 if (skMob6 == null)
@@ -1306,9 +1304,9 @@ public class ReceivePacketHandler : IMessageHandler
                     break;
                 }
 
-                CharacterBase skkk6 = idd6.ObjectPlayer.GetComponent<CharacterBase>();
-                SkillDetail getskillzz6 = ModelManager.Instance.GetSkilDetail(idSkill6, bug6);
-                var setskillzz6 = Utils.GetSkill(idSkill6, bug6);
+                CharacterBase skkk6 = player6.ObjectPlayer.GetComponent<CharacterBase>();
+                SkillDetail getskillzz6 = ModelManager.Instance.GetSkilDetail(idSkill6, pointSkill6);
+                var setskillzz6 = Utils.GetSkill(idSkill6, pointSkill6);
 
                 skkk6.SkillName = setskillzz6.Nameskill;
                 var timestatuss6 = (int)(setskillzz6.Time / skkk6.Speed);
@@ -1320,17 +1318,17 @@ public class ReceivePacketHandler : IMessageHandler
                     flippp6 = -1;
                 }
 
-                idd6.NumAttack++;
+                player6.NumAttack++;
                 LoadGame.Instance.CallEffect_Skill_Self(skkk6.transform.gameObject, flippp6, idSkill6);
 
                 {
-                    idd6.NumAttack = 0;
+                    player6.NumAttack = 0;
                 }
-                LoadGame.Instance.CallEffect_Atk_self(skkk6.transform.gameObject, flippp6, idSkill6, bug6);
+                LoadGame.Instance.CallEffect_Atk_self(skkk6.transform.gameObject, flippp6, idSkill6, pointSkill6);
 
-                LoadGame.Instance.CallEffect_Atk_hit(mooo6.gameObject, flippp6, idSkill6, bug6);
+                LoadGame.Instance.CallEffect_Atk_hit(mooo6.gameObject, flippp6, idSkill6, pointSkill6);
 
-                if (bug6 >= 7)
+                if (pointSkill6 >= 7)
                 {
                     LoadGame.Instance.CallEffect_Skill_scene(mooo6.gameObject, flippp6, idSkill6);
                 }
@@ -1359,7 +1357,7 @@ public class ReceivePacketHandler : IMessageHandler
                     }
 
                     LoadGame.Instance.CallBall(posAttackzz6, mooo6.gameObject, setskillzz6.BallType, 10, timestatuss6,
-                        setskillzz6.ExType, flippp6, idSkill6, bug6);
+                        setskillzz6.ExType, flippp6, idSkill6, pointSkill6);
                 }
 
                 break;
@@ -1369,7 +1367,7 @@ public class ReceivePacketHandler : IMessageHandler
             case eTcpClientType.SKILL_NOT_FOCUS_7:
                 int idBeStun = message.Reader.ReadInt();
                 int idSkillStun = message.Reader.ReadInt();
-                int bugStun = message.Reader.ReadInt();
+                int pointSkillStun = message.Reader.ReadInt();
                 int zoomEff = message.Reader.ReadInt();
 
 
@@ -1383,8 +1381,8 @@ public class ReceivePacketHandler : IMessageHandler
 
                 CharacterBase skkkk7 = playerBeStun.ObjectPlayer.GetComponent<CharacterBase>();
 
-                SkillDetail getskillz7 = ModelManager.Instance.GetSkilDetail(idSkillStun, bugStun);
-                var setskillzz7 = Utils.GetSkill(idSkillStun, bugStun);
+                SkillDetail getskillz7 = ModelManager.Instance.GetSkilDetail(idSkillStun, pointSkillStun);
+                var setskillzz7 = Utils.GetSkill(idSkillStun, pointSkillStun);
 
                 skkkk7.SkillName = setskillzz7.Nameskill;
                 var timestatus7 = (int)(setskillzz7.Time / skkkk7.Speed);
@@ -1394,10 +1392,10 @@ public class ReceivePacketHandler : IMessageHandler
                 LoadGame.Instance.CallEffect_Skill_Self(skkkk7.transform.gameObject, flip7, idSkillStun);
                 playerBeStun.NumAttack = 0;
 
-                LoadGame.Instance.CallEffect_Atk_self(skkkk7.transform.gameObject, flip7, idSkillStun, bugStun);
+                LoadGame.Instance.CallEffect_Atk_self(skkkk7.transform.gameObject, flip7, idSkillStun, pointSkillStun);
 
 
-                if (bugStun >= 7)
+                if (pointSkillStun >= 7)
                 {
                     LoadGame.Instance.CallEffect_Skill_scene(skkkk7.gameObject, flip7, idSkillStun);
                 }
@@ -1407,7 +1405,7 @@ public class ReceivePacketHandler : IMessageHandler
                     Vector2 posAttackzz5 = new Vector2(playerBeStun.ObjectPlayer.gameObject.transform.position.x - pushdeffff5,
                             playerBeStun.ObjectPlayer.gameObject.transform.position.y);
 
-                    LoadGame.Instance.CallBall(posAttackzz5, playerBeStun.ObjectPlayer.gameObject, setskillzz7.BallType, 10, timestatus7, setskillzz7.ExType, flip7, idSkillStun, bugStun);
+                    LoadGame.Instance.CallBall(posAttackzz5, playerBeStun.ObjectPlayer.gameObject, setskillzz7.BallType, 10, timestatus7, setskillzz7.ExType, flip7, idSkillStun, pointSkillStun);
                     Debug.Log("TDHS");
                 }
                 if (idSkillStun == SKILL.VU_NO_CUOI_CUNG)//Vũ nổ cuối cùng
@@ -1419,7 +1417,7 @@ public class ReceivePacketHandler : IMessageHandler
                             playerBeStun.ObjectPlayer.gameObject.transform.position.y);
                     LoadGame.Instance.CallBall(posAttack5, playerBeStun.ObjectPlayer.gameObject, setskillzz7.BallType
                         , 10, timestatus7, setskillzz7.ExType, flip7
-                        , idSkillStun, bugStun);
+                        , idSkillStun, pointSkillStun);
 
                     Debug.Log("isVuNoCuoiCung");
 
@@ -1432,7 +1430,7 @@ public class ReceivePacketHandler : IMessageHandler
                     Buff.UniqID = Guid.NewGuid();
                     Buff.BuffType = idSkillStun;
                     Buff.IsExist = true;
-                    Buff.CreatedTime = now; ;
+                    Buff.CreatedTime = now;
                     Buff.TimeDown = timestatus7 / 1000;
                     Buff.Value = 0;
                     Buff.DatetimeServer = now;
@@ -1452,7 +1450,7 @@ public class ReceivePacketHandler : IMessageHandler
                     Buff.UniqID = Guid.NewGuid();
                     Buff.BuffType = idSkillStun;
                     Buff.IsExist = true;
-                    Buff.CreatedTime = now; ;
+                    Buff.CreatedTime = now;
                     Buff.TimeDown = timestatus7 / 1000;
                     Buff.Value = 0;
                     Buff.DatetimeServer = now;

@@ -8,8 +8,8 @@ using UnityEngine;
 public static class Rms
 {
     public static bool isLoadingData;
-    public static int demPercent;
-    public static int nBig;
+    public static int filesReceived;
+    public static int filesTotal;
     public static int percent;
 
     public static string dataPath
@@ -19,8 +19,8 @@ public static class Rms
 
     public static void StartDownload(int count)
     {
-        nBig = count;
-        demPercent = 0;
+        filesTotal = count;
+        filesReceived = 0;
         percent = 0;
     }
 

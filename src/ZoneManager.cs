@@ -140,12 +140,6 @@ public class ZoneManager
         return m_mobPets.FirstOrDefault(m => m.Id == ownerId);
     }
 
-    // A monster that is not in the zone's list: a player's summoned pet.
-    public MonsterBase FindABobsome(int mobId)
-    {
-        return FindMobPets(mobId);
-    }
-
     public void RemoveMobPets(int ownerId)
     {
         MonsterBase pet = FindMobPets(ownerId);
