@@ -38,10 +38,10 @@ public class SenderPacket
 	/// </summary>
 	public void SendLogin(string username, string password)
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(2);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.LOGIN);
 		gSPacketIn.WriteString(username);
 		gSPacketIn.WriteString(password);
-		gSPacketIn.WriteBoolean(b: false);
+		gSPacketIn.WriteBoolean(false);
 		gSPacketIn.WriteInt(SocketMgr.Socket.Client.Id);
 		gSPacketIn.WriteString(GameCanvasManager.Instance.CLIENT_VERSION);
 		// Both the Windows player and the editor report "Win". Any platform not listed here
@@ -67,14 +67,14 @@ public class SenderPacket
 
 	public void SendClientReady()
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(3);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.CLIENT_READY);
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
 	}
 
 	public void CharMove(float X, float Y)
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(7);
-		gSPacketIn.WriteByte(2);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.MAP);
+		gSPacketIn.WriteByte((byte)MapPacketType.CHARACTER_MOVE);
 		gSPacketIn.WriteByte(0);
 		// Coordinates are rounded to 2 decimal places, e.g. 12.3456 becomes 12.35. The result is
 		// cast back to float, so the value sent is the nearest float, not an exact decimal.
@@ -88,8 +88,8 @@ public class SenderPacket
 	/// </summary>
 	public void SendNextMap(string MapName, float X, float Y, bool isUfo, bool IsReborn = false)
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(7);
-		gSPacketIn.WriteByte(0);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.MAP);
+		gSPacketIn.WriteByte((byte)MapPacketType.NEXT_MAP);
 		gSPacketIn.WriteBoolean(isUfo);
 		gSPacketIn.WriteString(MapName);
 		gSPacketIn.WriteFloat((float)Math.Round(X, 2));
@@ -100,8 +100,8 @@ public class SenderPacket
 
 	public void SendNextMapWP(int Type)
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(7);
-		gSPacketIn.WriteByte(1);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.MAP);
+		gSPacketIn.WriteByte((byte)MapPacketType.NEXT_MAP_WP);
 		gSPacketIn.WriteInt(Type);
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
 	}
@@ -111,8 +111,8 @@ public class SenderPacket
 		// The loading screen is shown before the request goes out. Hiding it depends on the reply,
 		// which is not handled here.
 		GameCanvasManager.Instance.ShowLoading();
-		GSPacketIn gSPacketIn = new GSPacketIn(7);
-		gSPacketIn.WriteByte(7);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.MAP);
+		gSPacketIn.WriteByte((byte)MapPacketType.GOTO_MAP);
 		gSPacketIn.WriteBoolean(isUfo);
 		gSPacketIn.WriteInt(MapId);
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
@@ -120,7 +120,7 @@ public class SenderPacket
 
 	public void SendClickButton(int type)
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(0);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.CHARACTER);
 		gSPacketIn.WriteByte(35);
 		gSPacketIn.WriteInt(type);
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
@@ -128,7 +128,7 @@ public class SenderPacket
 
 	public void SendCallPlayer(int type, int param)
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(0);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.CHARACTER);
 		gSPacketIn.WriteByte(36);
 		gSPacketIn.WriteInt(type);
 		gSPacketIn.WriteInt(param);
@@ -137,7 +137,7 @@ public class SenderPacket
 
 	public void SendSelectBlindBag(int Lever)
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(0);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.CHARACTER);
 		gSPacketIn.WriteByte(34);
 		gSPacketIn.WriteInt(Lever);
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
@@ -145,7 +145,7 @@ public class SenderPacket
 
 	public void SendWishGoto(int idWish)
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(0);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.CHARACTER);
 		gSPacketIn.WriteByte(33);
 		gSPacketIn.WriteInt(idWish);
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
@@ -165,22 +165,22 @@ public class SenderPacket
 	public void SendGoToEventMap(int Id)
 	{
 		GameCanvasManager.Instance.ShowLoading();
-		GSPacketIn gSPacketIn = new GSPacketIn(7);
-		gSPacketIn.WriteByte(8);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.MAP);
+		gSPacketIn.WriteByte((byte)MapPacketType.GOTO_MAPEVENT);
 		gSPacketIn.WriteInt(Id);
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
 	}
 
 	public void GetCooldown()
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(7);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.MAP);
 		gSPacketIn.WriteByte(30);
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
 	}
 
 	internal void SendCreateCharacter(string tempUserName, string NickName, byte mgrCurrentCharType)
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(0);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.CHARACTER);
 		gSPacketIn.WriteByte(20);
 		// The client id is sent ahead of the names, as in SendLogin.
 		gSPacketIn.WriteInt(SocketMgr.Socket.Client.Id);
@@ -197,7 +197,7 @@ public class SenderPacket
 		// Split yields a single element, and the Join throws ArgumentOutOfRangeException before
 		// anything is sent.
 		string[] array = PlayerPrefs.GetString("AccountInfo").Split('-');
-		GSPacketIn gSPacketIn = new GSPacketIn(0);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.CHARACTER);
 		gSPacketIn.WriteByte(31);
 		gSPacketIn.WriteString(username);
 		gSPacketIn.WriteString(password);
@@ -208,14 +208,14 @@ public class SenderPacket
 
 	public void SendOpenInventory()
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(0);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.CHARACTER);
 		gSPacketIn.WriteByte(0);
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
 	}
 
 	public void SendGiftCode(string Code)
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(0);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.CHARACTER);
 		gSPacketIn.WriteByte(18);
 		// The gift code id comes from the character's current selection, not from the code string.
 		gSPacketIn.WriteInt(Character.Instance.SelectedGiftcodeId);
@@ -225,15 +225,15 @@ public class SenderPacket
 
 	public void SendRankeRequestOpen()
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(0);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.CHARACTER);
 		gSPacketIn.WriteByte(13);
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
 	}
 
 	public void ItemUse()
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(4);
-		gSPacketIn.WriteByte(0);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.CHAR_ITEM);
+		gSPacketIn.WriteByte((byte)ItemPacketType.CHAR_ITEM_USE);
 		// BagType is narrowed to a byte before it is widened to int, so only its low 8 bits reach
 		// the server.
 		gSPacketIn.WriteInt((byte)Character.Instance.ItemSelect.BagType);
@@ -243,8 +243,8 @@ public class SenderPacket
 
 	public void ItemMove(int toBag)
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(4);
-		gSPacketIn.WriteByte(2);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.CHAR_ITEM);
+		gSPacketIn.WriteByte((byte)ItemPacketType.CHAR_ITEM_MOVE);
 		// Here BagType is written without the byte narrowing that ItemUse, ItemDrop and ItemSplit
 		// apply.
 		gSPacketIn.WriteInt(Character.Instance.ItemSelect.BagType);
@@ -255,8 +255,8 @@ public class SenderPacket
 
 	public void ItemDrop()
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(4);
-		gSPacketIn.WriteByte(1);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.CHAR_ITEM);
+		gSPacketIn.WriteByte((byte)ItemPacketType.CHAR_ITEM_DROP);
 		gSPacketIn.WriteInt((byte)Character.Instance.ItemSelect.BagType);
 		gSPacketIn.WriteInt(Character.Instance.ItemSelect.Place);
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
@@ -264,8 +264,8 @@ public class SenderPacket
 
 	public void ItemSplit()
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(4);
-		gSPacketIn.WriteByte(8);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.CHAR_ITEM);
+		gSPacketIn.WriteByte((byte)ItemPacketType.CHAR_ITEM_SPLIT);
 		gSPacketIn.WriteInt((byte)Character.Instance.ItemSelect.BagType);
 		gSPacketIn.WriteInt(Character.Instance.ItemSelect.Place);
 		// The split amount is taken from the character's current state, not passed in, so the
@@ -276,7 +276,7 @@ public class SenderPacket
 
 	public void SendTitleUse(int TitleID)
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(0);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.CHARACTER);
 		gSPacketIn.WriteByte(39);
 		gSPacketIn.WriteInt(TitleID);
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
@@ -284,15 +284,15 @@ public class SenderPacket
 
 	public void SendUseItemHealth()
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(4);
-		gSPacketIn.WriteByte(3);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.CHAR_ITEM);
+		gSPacketIn.WriteByte((byte)ItemPacketType.CHAR_ITEM_HEALTH_USE);
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
 	}
 
 	public void SendStrengthenItem(int EquipItemId, int PropItemId, int buaId, StrengthenManager.StrengThenBagOpenType opentype)
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(4);
-		gSPacketIn.WriteByte(4);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.CHAR_ITEM);
+		gSPacketIn.WriteByte((byte)ItemPacketType.CHAR_ITEM_STRENGTHEN);
 		gSPacketIn.WriteByte((byte)opentype);
 		gSPacketIn.WriteInt(EquipItemId);
 		gSPacketIn.WriteInt(PropItemId);
@@ -302,14 +302,14 @@ public class SenderPacket
 
 	public void SendChangZoneRequestOpen()
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(0);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.CHARACTER);
 		gSPacketIn.WriteByte(16);
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
 	}
 
 	public void SendEncounterGetAward(int Type, int Level)
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(0);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.CHARACTER);
 		gSPacketIn.WriteByte(38);
 		gSPacketIn.WriteInt(Type);
 		gSPacketIn.WriteInt(Level);
@@ -318,7 +318,7 @@ public class SenderPacket
 
 	public void SendGotoZone(int ID)
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(0);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.CHARACTER);
 		gSPacketIn.WriteByte(17);
 		gSPacketIn.WriteInt(ID);
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
@@ -326,22 +326,22 @@ public class SenderPacket
 
 	public void SendOpenCapsun()
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(0);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.CHARACTER);
 		gSPacketIn.WriteByte(22);
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
 	}
 
 	public void SendLeaveFromDead()
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(0);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.CHARACTER);
 		gSPacketIn.WriteByte(23);
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
 	}
 
 	public void SendActiveGetAward(int activeID, int rowIndex)
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(4);
-		gSPacketIn.WriteByte(6);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.CHAR_ITEM);
+		gSPacketIn.WriteByte((byte)ItemPacketType.CHAR_ITEM_AWARD_GET_ITEM);
 		gSPacketIn.WriteInt(activeID);
 		gSPacketIn.WriteInt(rowIndex);
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
@@ -349,7 +349,7 @@ public class SenderPacket
 
 	public void SendPlayerChat(string mes)
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(0);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.CHARACTER);
 		gSPacketIn.WriteByte(4);
 		gSPacketIn.WriteString(mes);
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
@@ -357,7 +357,7 @@ public class SenderPacket
 
 	public void SendWorldChat(string mes)
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(0);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.CHARACTER);
 		gSPacketIn.WriteByte(7);
 		gSPacketIn.WriteString(mes);
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
@@ -365,7 +365,7 @@ public class SenderPacket
 
 	public void SendPrivateChat(int ToPlayerId, string mes)
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(0);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.CHARACTER);
 		gSPacketIn.WriteByte(5);
 		gSPacketIn.WriteInt(ToPlayerId);
 		gSPacketIn.WriteString(mes);
@@ -374,7 +374,7 @@ public class SenderPacket
 
 	public void SendChangeDiscipleName(int slot, string Name)
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(4);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.CHAR_ITEM);
 		gSPacketIn.WriteByte(12);
 		gSPacketIn.WriteInt(slot);
 		gSPacketIn.WriteString(Name);
@@ -383,8 +383,8 @@ public class SenderPacket
 
 	public void SendEventLotteryBuy(List<int> numbers, int buytype, int Index)
 	{
-		GSPacketIn zPackage = new GSPacketIn(9);
-		zPackage.WriteByte(20);
+		GSPacketIn zPackage = new GSPacketIn((int)ePacketType.NPC_INTERACT);
+		zPackage.WriteByte((byte)NpcInteractPacketType.EVENT_LOTTERY_BUY);
 		zPackage.WriteInt(LotteryManager.Instance.NpcId);
 		zPackage.WriteInt(Index);
 		zPackage.WriteInt(buytype);
@@ -403,7 +403,7 @@ public class SenderPacket
 	/// </summary>
 	public void SendGetListGuild(string key = "")
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(6);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.GUILD);
 		gSPacketIn.WriteByte(0);
 		gSPacketIn.WriteString(key);
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
@@ -411,7 +411,7 @@ public class SenderPacket
 
 	public void SendCreateGuild(string guildName, int icon)
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(6);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.GUILD);
 		gSPacketIn.WriteByte(1);
 		gSPacketIn.WriteString(guildName);
 		gSPacketIn.WriteInt(icon);
@@ -420,7 +420,7 @@ public class SenderPacket
 
 	public void SendChatGuild(string text)
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(6);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.GUILD);
 		gSPacketIn.WriteByte(3);
 		gSPacketIn.WriteString(text);
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
@@ -428,7 +428,7 @@ public class SenderPacket
 
 	public void SendGuildInvite()
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(6);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.GUILD);
 		gSPacketIn.WriteByte(4);
 		// Targets the character currently being interacted with, so CharInteract must be set
 		// first.
@@ -438,7 +438,7 @@ public class SenderPacket
 
 	public void SendInviteGuildAccept()
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(6);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.GUILD);
 		gSPacketIn.WriteByte(5);
 		// Accepts the invite whose id GuildMgr stored when the invite arrived.
 		gSPacketIn.WriteInt(GuildMgr.Instance.Invite_Id);
@@ -447,7 +447,7 @@ public class SenderPacket
 
 	public void SendGuildRequestJoin(int id)
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(6);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.GUILD);
 		gSPacketIn.WriteByte(7);
 		gSPacketIn.WriteInt(id);
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
@@ -455,7 +455,7 @@ public class SenderPacket
 
 	public void SendGuildGetListPlayerGuest(int id)
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(6);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.GUILD);
 		gSPacketIn.WriteByte(8);
 		gSPacketIn.WriteInt(id);
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
@@ -463,14 +463,14 @@ public class SenderPacket
 
 	public void SendGuildGetListPlayer()
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(6);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.GUILD);
 		gSPacketIn.WriteByte(9);
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
 	}
 
 	public void SendGuildAcceptRequestJoin(int id, bool status)
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(6);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.GUILD);
 		gSPacketIn.WriteByte(6);
 		gSPacketIn.WriteInt(id);
 		gSPacketIn.WriteBoolean(status);
@@ -479,7 +479,7 @@ public class SenderPacket
 
 	public void SendGuildKick()
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(6);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.GUILD);
 		gSPacketIn.WriteByte(11);
 		gSPacketIn.WriteInt(Character.Instance.Guild_IdGuild);
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
@@ -487,14 +487,14 @@ public class SenderPacket
 
 	public void SendGuildLeave()
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(6);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.GUILD);
 		gSPacketIn.WriteByte(12);
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
 	}
 
 	public void SendGuildUpgrade(int lv)
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(6);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.GUILD);
 		gSPacketIn.WriteByte(10);
 		// Sends the guild member that was last clicked in GuildMgr, along with the requested
 		// level.
@@ -505,7 +505,7 @@ public class SenderPacket
 
 	public void SendGuildDonate(int count)
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(6);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.GUILD);
 		gSPacketIn.WriteByte(13);
 		// The amount goes out as an 8-byte double even though the parameter is an int, so the
 		// receiving side must read a double at this position.
@@ -515,21 +515,21 @@ public class SenderPacket
 
 	public void SendGuildUpLv()
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(6);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.GUILD);
 		gSPacketIn.WriteByte(15);
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
 	}
 
 	public void SendGuildGetDailyAward()
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(6);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.GUILD);
 		gSPacketIn.WriteByte(16);
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
 	}
 
 	public void SendGuildUnlockMap(int id)
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(6);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.GUILD);
 		gSPacketIn.WriteByte(19);
 		gSPacketIn.WriteInt(id);
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
@@ -537,7 +537,7 @@ public class SenderPacket
 
 	public void SendGuildOpenMap(int id)
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(6);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.GUILD);
 		gSPacketIn.WriteByte(21);
 		gSPacketIn.WriteInt(id);
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
@@ -545,7 +545,7 @@ public class SenderPacket
 
 	public void SendGuildEnterMap(int id)
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(6);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.GUILD);
 		gSPacketIn.WriteByte(22);
 		gSPacketIn.WriteInt(id);
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
@@ -553,7 +553,7 @@ public class SenderPacket
 
 	public void SendRequestAddFriend(int ToPlayerId)
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(11);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.FRIEND);
 		gSPacketIn.WriteByte(0);
 		gSPacketIn.WriteInt(ToPlayerId);
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
@@ -561,7 +561,7 @@ public class SenderPacket
 
 	public void SendDeleteFriend(int ToPlayerId)
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(11);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.FRIEND);
 		gSPacketIn.WriteByte(1);
 		gSPacketIn.WriteInt(ToPlayerId);
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
@@ -569,59 +569,59 @@ public class SenderPacket
 
 	public void SendNpcTalk(int npcId)
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(9);
-		gSPacketIn.WriteByte(0);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.NPC_INTERACT);
+		gSPacketIn.WriteByte((byte)NpcInteractPacketType.TALK);
 		gSPacketIn.WriteInt(npcId);
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
 	}
 
 	public void SendMagicTreeGet()
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(9);
-		gSPacketIn.WriteByte(6);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.NPC_INTERACT);
+		gSPacketIn.WriteByte((byte)NpcInteractPacketType.MAGIC_TREE_GET);
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
 	}
 
 	public void SendMagicTreeFast()
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(9);
-		gSPacketIn.WriteByte(7);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.NPC_INTERACT);
+		gSPacketIn.WriteByte((byte)NpcInteractPacketType.MAGIC_TREE_FAST);
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
 	}
 
 	public void SendMagicTreeUpGrade()
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(9);
-		gSPacketIn.WriteByte(8);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.NPC_INTERACT);
+		gSPacketIn.WriteByte((byte)NpcInteractPacketType.MAGIC_TREE_UPGRADE);
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
 	}
 
 	public void SendMagicTreeUpGradeFast()
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(9);
-		gSPacketIn.WriteByte(9);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.NPC_INTERACT);
+		gSPacketIn.WriteByte((byte)NpcInteractPacketType.MAGIC_TREE_UPGRADE_FAST);
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
 	}
 
 	public void SendMagicTreeUpGradeCancel()
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(9);
-		gSPacketIn.WriteByte(10);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.NPC_INTERACT);
+		gSPacketIn.WriteByte((byte)NpcInteractPacketType.MAGIC_TREE_UPGRADE_CANCEL);
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
 	}
 
 	public void SendShopRequestOpen(int NpcId)
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(9);
-		gSPacketIn.WriteByte(2);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.NPC_INTERACT);
+		gSPacketIn.WriteByte((byte)NpcInteractPacketType.SHOP_REQUEST_OPEN);
 		gSPacketIn.WriteInt(NpcId);
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
 	}
 
 	public void SendShopBuyItem(int id, bool BuyGemLock)
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(9);
-		gSPacketIn.WriteByte(3);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.NPC_INTERACT);
+		gSPacketIn.WriteByte((byte)NpcInteractPacketType.SHOP_BUY_ITEM);
 		// The NPC and tab come from ShopManager's current state, so the shop must already be open
 		// on the intended tab.
 		gSPacketIn.WriteInt(ShopManager.Instance.NpcId);
@@ -633,8 +633,8 @@ public class SenderPacket
 
 	public void SendShopSellItem(int id)
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(9);
-		gSPacketIn.WriteByte(4);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.NPC_INTERACT);
+		gSPacketIn.WriteByte((byte)NpcInteractPacketType.Shop_SELL_ITEM);
 		gSPacketIn.WriteInt(ShopManager.Instance.NpcId);
 		gSPacketIn.WriteInt(id);
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
@@ -642,8 +642,8 @@ public class SenderPacket
 
 	public void SendLimitPowersCharacterOpen(string Type)
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(9);
-		gSPacketIn.WriteByte(15);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.NPC_INTERACT);
+		gSPacketIn.WriteByte((byte)NpcInteractPacketType.LIMIT_REQUEST_OPEN);
 		gSPacketIn.WriteInt(ShopManager.Instance.NpcId);
 		gSPacketIn.WriteString(Type);
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
@@ -651,8 +651,8 @@ public class SenderPacket
 
 	public void SendLimitPowersCharacterOpenComfirm(string code)
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(9);
-		gSPacketIn.WriteByte(16);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.NPC_INTERACT);
+		gSPacketIn.WriteByte((byte)NpcInteractPacketType.LIMIT_REQUEST_OPEN_COMFIRM);
 		gSPacketIn.WriteInt(ShopManager.Instance.NpcId);
 		gSPacketIn.WriteString(code);
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
@@ -660,16 +660,16 @@ public class SenderPacket
 
 	public void SendGachaRequestOpen()
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(9);
-		gSPacketIn.WriteByte(13);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.NPC_INTERACT);
+		gSPacketIn.WriteByte((byte)NpcInteractPacketType.GACHA_REQUEST_OPEN);
 		gSPacketIn.WriteInt(ShopManager.Instance.NpcId);
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
 	}
 
 	public void SendGachaRequestOpenComfirm(string code)
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(9);
-		gSPacketIn.WriteByte(14);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.NPC_INTERACT);
+		gSPacketIn.WriteByte((byte)NpcInteractPacketType.GACHA_REQUEST_OPEN_COMFIRM);
 		gSPacketIn.WriteInt(ShopManager.Instance.NpcId);
 		gSPacketIn.WriteString(code);
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
@@ -677,24 +677,24 @@ public class SenderPacket
 
 	public void Send_SELECT_SKILL(int Cskill)
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(7);
-		gSPacketIn.WriteByte(9);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.MAP);
+		gSPacketIn.WriteByte((byte)MapPacketType.SELECT_SKILL);
 		gSPacketIn.WriteInt(Cskill);
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
 	}
 
 	public void SendAttack_Mob(int MobId)
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(7);
-		gSPacketIn.WriteByte(4);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.MAP);
+		gSPacketIn.WriteByte((byte)MapPacketType.ATTACK_MOB);
 		gSPacketIn.WriteInt(MobId);
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
 	}
 
 	public void SendAttack_Player(int Id)
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(7);
-		gSPacketIn.WriteByte(5);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.MAP);
+		gSPacketIn.WriteByte((byte)MapPacketType.ATTACK_PLAYER);
 		gSPacketIn.WriteInt(Id);
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
 	}
@@ -704,8 +704,8 @@ public class SenderPacket
 	/// </summary>
 	public void SendSkillNotFocus(int status, int idMob = -99)
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(7);
-		gSPacketIn.WriteByte(6);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.MAP);
+		gSPacketIn.WriteByte((byte)MapPacketType.SKILL_NOT_FOCUS);
 		gSPacketIn.WriteInt(status);
 		gSPacketIn.WriteInt(idMob);
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
@@ -713,15 +713,15 @@ public class SenderPacket
 
 	public void FinishLoadMap()
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(7);
-		gSPacketIn.WriteByte(10);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.MAP);
+		gSPacketIn.WriteByte((byte)MapPacketType.FINISH_LOADMAP);
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
 	}
 
 	public void SendSyncPosMob(int MobId, float X, float Y)
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(7);
-		gSPacketIn.WriteByte(3);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.MAP);
+		gSPacketIn.WriteByte((byte)MapPacketType.SYNCPOS);
 		gSPacketIn.WriteInt(MobId);
 		// Mob positions keep 4 decimal places, finer than the 2 used for the player's own
 		// movement, e.g. 1.234567 becomes 1.2346.
@@ -732,8 +732,8 @@ public class SenderPacket
 
 	public void SendTradeRequestOpen(int NpcId)
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(9);
-		gSPacketIn.WriteByte(5);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.NPC_INTERACT);
+		gSPacketIn.WriteByte((byte)NpcInteractPacketType.TRADE_REQUEST_OPEN);
 		gSPacketIn.WriteInt(NpcId);
 		gSPacketIn.WriteInt(TradeItemManager.Instance.TabIndex);
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
@@ -741,31 +741,31 @@ public class SenderPacket
 
 	public void SendEventRequestOpen(int NpcId)
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(9);
-		gSPacketIn.WriteByte(11);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.NPC_INTERACT);
+		gSPacketIn.WriteByte((byte)NpcInteractPacketType.EVENT_REQUEST_OPEN);
 		gSPacketIn.WriteInt(NpcId);
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
 	}
 
 	public void SendEventLotteryRequestOpen(int NpcId)
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(9);
-		gSPacketIn.WriteByte(17);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.NPC_INTERACT);
+		gSPacketIn.WriteByte((byte)NpcInteractPacketType.EVENT_LOTTERY_REQUEST_OPEN);
 		gSPacketIn.WriteInt(NpcId);
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
 	}
 
 	public void SendActiveGetAwardRequestOpen(int NpcId)
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(9);
-		gSPacketIn.WriteByte(21);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.NPC_INTERACT);
+		gSPacketIn.WriteByte((byte)NpcInteractPacketType.AWARD_GET_REQUEST_OPEN);
 		gSPacketIn.WriteInt(NpcId);
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
 	}
 
 	public void SendRequestExchange(int CharId)
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(10);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.EXCHANGE);
 		gSPacketIn.WriteByte(0);
 		gSPacketIn.WriteInt(CharId);
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
@@ -773,7 +773,7 @@ public class SenderPacket
 
 	public void SendExchangeAccept()
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(10);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.EXCHANGE);
 		gSPacketIn.WriteByte(1);
 		gSPacketIn.WriteInt(Character.Instance.CharInteract.Id);
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
@@ -781,7 +781,7 @@ public class SenderPacket
 
 	public void SendExchangeCancel()
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(10);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.EXCHANGE);
 		gSPacketIn.WriteByte(2);
 		// Cancel, lock and finish identify the exchange by its Guid, while accept and the initial
 		// request use the character id.
@@ -791,7 +791,7 @@ public class SenderPacket
 
 	public void SendExchangeLock(int Gold, List<int> itemsId)
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(10);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.EXCHANGE);
 		gSPacketIn.WriteByte(3);
 		gSPacketIn.WriteGuid(Character.Instance.CharInteract.ExchangeId);
 		gSPacketIn.WriteInt(Gold);
@@ -807,7 +807,7 @@ public class SenderPacket
 
 	public void SendExchangeFinish()
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(10);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.EXCHANGE);
 		gSPacketIn.WriteByte(4);
 		gSPacketIn.WriteGuid(Character.Instance.CharInteract.ExchangeId);
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
@@ -815,23 +815,23 @@ public class SenderPacket
 
 	public void SendGetMailDetail(int MailId)
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(12);
-		gSPacketIn.WriteByte(1);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.MAIL);
+		gSPacketIn.WriteByte((byte)MailPacketType.DETAIL);
 		gSPacketIn.WriteInt(MailId);
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
 	}
 
 	public void SendGetAttach()
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(12);
-		gSPacketIn.WriteByte(3);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.MAIL);
+		gSPacketIn.WriteByte((byte)MailPacketType.GET_ATTACH);
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
 	}
 
 	public void SendGetAllAttach(int MailId)
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(12);
-		gSPacketIn.WriteByte(4);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.MAIL);
+		gSPacketIn.WriteByte((byte)MailPacketType.GET_ALL_ATTACH);
 		gSPacketIn.WriteInt(MailId);
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
 	}
@@ -842,8 +842,8 @@ public class SenderPacket
 	/// </summary>
 	public void SendGetAllAttach(List<int> MailIds)
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(12);
-		gSPacketIn.WriteByte(7);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.MAIL);
+		gSPacketIn.WriteByte((byte)MailPacketType.LIST_GET_ALL_ATTACH);
 		// CurrentPage is written before the ids so that the server can relate the ids to the page
 		// being viewed.
 		gSPacketIn.WriteInt(MailManager.Instance.CurrentPage);
@@ -860,8 +860,8 @@ public class SenderPacket
 	/// </summary>
 	public void SendDeleteListMail(List<int> MailIds)
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(12);
-		gSPacketIn.WriteByte(8);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.MAIL);
+		gSPacketIn.WriteByte((byte)MailPacketType.LIST_DELETE);
 		gSPacketIn.WriteInt(MailIds.Count);
 		for (int i = 0; i < MailIds.Count; i++)
 		{
@@ -872,32 +872,32 @@ public class SenderPacket
 
 	public void SendGetGoldGem(int MailId)
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(12);
-		gSPacketIn.WriteByte(2);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.MAIL);
+		gSPacketIn.WriteByte((byte)MailPacketType.GET_GOLD_GEM);
 		gSPacketIn.WriteInt(MailId);
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
 	}
 
 	public void SendDeleteMail(int MailId)
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(12);
-		gSPacketIn.WriteByte(6);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.MAIL);
+		gSPacketIn.WriteByte((byte)MailPacketType.DELETE);
 		gSPacketIn.WriteInt(MailId);
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
 	}
 
 	public void SendMailChangePage()
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(12);
-		gSPacketIn.WriteByte(9);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.MAIL);
+		gSPacketIn.WriteByte((byte)MailPacketType.PAGGING);
 		gSPacketIn.WriteInt(MailManager.Instance.CurrentPage);
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
 	}
 
 	public void SendQuestAdd()
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(5);
-		gSPacketIn.WriteByte(1);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.QUEST);
+		gSPacketIn.WriteByte((byte)QuestPacketType.ADD);
 		// The quest comes from the NPC currently selected on the character.
 		gSPacketIn.WriteInt(Character.Instance.SelectedNpcId);
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
@@ -905,14 +905,14 @@ public class SenderPacket
 
 	public void SendLoadCharDone()
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(0);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.CHARACTER);
 		gSPacketIn.WriteByte(12);
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
 	}
 
 	public void SendRequestPVP(int CharId)
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(0);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.CHARACTER);
 		gSPacketIn.WriteByte(26);
 		gSPacketIn.WriteInt(CharId);
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
@@ -920,7 +920,7 @@ public class SenderPacket
 
 	public void SendPVPAccept()
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(0);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.CHARACTER);
 		gSPacketIn.WriteByte(27);
 		gSPacketIn.WriteInt(Character.Instance.CharInteract.Id);
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
@@ -928,14 +928,14 @@ public class SenderPacket
 
 	public void SendAuto()
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(0);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.CHARACTER);
 		gSPacketIn.WriteByte(32);
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
 	}
 
 	public void CallDisciple(string Type)
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(0);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.CHARACTER);
 		gSPacketIn.WriteByte(29);
 		gSPacketIn.WriteString(Type);
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
@@ -948,8 +948,8 @@ public class SenderPacket
 	public void SendSkillUPgrade(object obj)
 	{
 		SkillUpgradeInfo skillUpgradeInfo = (SkillUpgradeInfo)obj;
-		GSPacketIn gSPacketIn = new GSPacketIn(13);
-		gSPacketIn.WriteByte(1);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.SKILL);
+		gSPacketIn.WriteByte((byte)SkillPacketType.UPGRADE);
 		gSPacketIn.WriteByte((byte)skillUpgradeInfo.type);
 		gSPacketIn.WriteInt(skillUpgradeInfo.value);
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
@@ -957,15 +957,15 @@ public class SenderPacket
 
 	public void SendSkillSpecialLearn()
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(13);
-		gSPacketIn.WriteByte(2);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.SKILL);
+		gSPacketIn.WriteByte((byte)SkillPacketType.SKILL_SPECIAL_LEARN);
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
 	}
 
 	public void SendSkillSetShortcut(SkillShortCutInfo skillShortCutInfo)
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(13);
-		gSPacketIn.WriteByte(0);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.SKILL);
+		gSPacketIn.WriteByte((byte)SkillPacketType.SHORTCUT);
 		gSPacketIn.WriteInt(skillShortCutInfo.SkillId);
 		gSPacketIn.WriteInt(skillShortCutInfo.SelectIndex);
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
@@ -973,16 +973,16 @@ public class SenderPacket
 
 	public void SendTradeTabOpen()
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(15);
-		gSPacketIn.WriteByte(0);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.TRADE_ITEM);
+		gSPacketIn.WriteByte((byte)TradeItemPacketType.LIST);
 		gSPacketIn.WriteInt(TradeItemManager.Instance.TabIndex);
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
 	}
 
 	public void SendTradeAddItem(float price)
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(15);
-		gSPacketIn.WriteByte(2);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.TRADE_ITEM);
+		gSPacketIn.WriteByte((byte)TradeItemPacketType.ADD_ITEM);
 		// The item and tab come from TradeItemManager's current state. The price is sent as a
 		// 4-byte float.
 		gSPacketIn.WriteInt(TradeItemManager.Instance.TabIndex);
@@ -993,8 +993,8 @@ public class SenderPacket
 
 	public void SendTradeRemoveItem()
 	{
-		GSPacketIn gSPacketIn = new GSPacketIn(15);
-		gSPacketIn.WriteByte(3);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.TRADE_ITEM);
+		gSPacketIn.WriteByte((byte)TradeItemPacketType.REMOVE_ITEM);
 		gSPacketIn.WriteInt(TradeItemManager.Instance.ItemRemove.Id);
 		gSPacketIn.WriteInt(TradeItemManager.Instance.ItemRemove.TabIndex);
 		SocketMgr.Socket.LoginServer.SendTCP(gSPacketIn);
@@ -1006,11 +1006,10 @@ public class SenderPacket
 		// below always equals the number of places that follow. If this filter changes, the count
 		// and the loop must still agree, or the server misreads the rest of the packet.
 		slots = slots.Where((BaseSlot s) => s.CharItem != null && s.CharItem.Place != -1).ToList();
-		GSPacketIn gSPacketIn = new GSPacketIn(4);
-		gSPacketIn.WriteByte(9);
+		GSPacketIn gSPacketIn = new GSPacketIn((int)ePacketType.CHAR_ITEM);
+		gSPacketIn.WriteByte((byte)ItemPacketType.CHAR_ITEM_FUSION_START);
 		gSPacketIn.WriteInt(FusionID);
-		int value = slots.Count;
-		gSPacketIn.WriteInt(value);
+		gSPacketIn.WriteInt(slots.Count);
 		foreach (BaseSlot slot in slots)
 		{
 			// After the filter above, CharItem is never null here, so every slot writes exactly
