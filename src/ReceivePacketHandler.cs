@@ -427,9 +427,9 @@ public class ReceivePacketHandler : IMessageHandler
                 int len = message.Reader.ReadInt();
                 sbyte[] data1 = new sbyte[len];
                 message.Reader.Read(ref data1, 0, len);
-                byte[] b = data1.Select(sb => (byte)sb).ToArray();
-                string text = Encoding.UTF8.GetString(b);
-                LoadMap.Instance.Loading(text);
+                byte[] bytes = data1.Select(sb => (byte)sb).ToArray();
+                string mapText = Encoding.UTF8.GetString(bytes);
+                LoadMap.Instance.Loading(mapText);
                 break;
 
             case eTcpClientType.MAP_CLEAR:
@@ -1956,19 +1956,19 @@ public class ReceivePacketHandler : IMessageHandler
     }
     public static string[] split(string original, string separator, int count)
     {
-        int num = original.IndexOf(separator);
+        int index = original.IndexOf(separator);
         string[] array;
-        if (num >= 0)
+        if (index >= 0)
         {
-            array = split(original.Substring(num + separator.Length), separator, count + 1);
+            array = split(original.Substring(index + separator.Length), separator, count + 1);
         }
         else
         {
             array = new string[count + 1];
-            num = original.Length;
+            index = original.Length;
         }
 
-        array[count] = original.Substring(0, num);
+        array[count] = original.Substring(0, index);
         return array;
     }
 }

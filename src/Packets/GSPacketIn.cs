@@ -94,9 +94,9 @@ namespace Game.Base.Packets
             m_body.Add(value);
         }
 
-        public void WriteBoolean(bool b)
+        public void WriteBoolean(bool value)
         {
-            m_body.Add((byte)(b ? 1 : 0));
+            m_body.Add((byte)(value ? 1 : 0));
         }
 
         public void WriteShort(short value)
