@@ -128,7 +128,6 @@ public class GameCanvasManager : MonoBehaviour
         }
 
 
-        var character = Character.Instance.Info;
 
 
         ShowFps();
@@ -272,12 +271,10 @@ public class GameCanvasManager : MonoBehaviour
                             // Nếu đang mặc đồ tích luỹ thời gian -> hiển thị số giờ đã mặc
                             long startTime = Character.Instance.Info.ArmorWearStartTime;
 
-                            DateTime newSyncedServerTime = DateTime.Now;
-
                             // ServerTimeDiff is a tick offset added to local time to approximate
                             // server time. Both values are in DateTime ticks, so 10,000,000 ticks
                             // is one second.
-                            long serverTicks = newSyncedServerTime.Ticks +
+                            long serverTicks = DateTime.Now.Ticks +
                                                Character.Instance.Info.ServerTimeDiff;
 
                             DateTime start = new DateTime(startTime, DateTimeKind.Unspecified);
@@ -302,7 +299,6 @@ public class GameCanvasManager : MonoBehaviour
                                 timeText = $"{(int)timeUsed.TotalSeconds} giây";
 
                             // Thêm vào mô tả item
-                            name = name.Replace("giây phút", "");
                             name = "Đã tích luỹ được " + timeText;
                         }
                         else
@@ -374,7 +370,7 @@ public class GameCanvasManager : MonoBehaviour
                 }
                 else
                 {
-                    durationText = Utils.TimeToText2(Character.Instance.Info.ServerTime, expireDate);
+                    durationText = Utils.TimeToText(expireDate, Character.Instance.Info.ServerTime);
                 }
             }
 
@@ -457,11 +453,11 @@ public class GameCanvasManager : MonoBehaviour
                             // TEMPLATE_SPLIT_TYPES is a comma-separated list of template types.
                             // Entries that do not parse as int are skipped, so "3, x,7" yields [3,
                             // 7]. A missing or blank value falls back to the use button.
-                            var SPLIT_TYPES =
+                            var splitTypesConfig =
                                 ServerConfigManager.Instance.FindServerConfig("TEMPLATE_SPLIT_TYPES");
-                            if (SPLIT_TYPES != null && !string.IsNullOrWhiteSpace(SPLIT_TYPES.Value))
+                            if (splitTypesConfig != null && !string.IsNullOrWhiteSpace(splitTypesConfig.Value))
                             {
-                                var splittableTypes = SPLIT_TYPES.Value
+                                var splittableTypes = splitTypesConfig.Value
                                     .Split(',')
                                     .Select(s => s.Trim())
                                     .Where(s => int.TryParse(s, out _))
@@ -792,17 +788,17 @@ public class GameCanvasManager : MonoBehaviour
     {
         // Old slots are destroyed before the list is rebuilt, so the shortcut bar never holds
         // duplicates.
-        foreach (var itemm in m_ListSkillShortcut)
+        foreach (var oldSlot in m_ListSkillShortcut)
         {
-            Destroy(itemm.gameObject);
+            Destroy(oldSlot.gameObject);
         }
 
         m_ListSkillShortcut = new List<SkillShortcutSlot>();
         for (var i = 0; i < Character.Instance.ListSkillShortcut.Count; i++)
         {
-            var Obj = Instantiate(GameObjectManager.Instance.Perfab_SkillShortcut,
+            var slotObject = Instantiate(GameObjectManager.Instance.Perfab_SkillShortcut,
                 GameObjectManager.Instance.AreaSkillShortcut.transform);
-            var _slot = Obj.GetComponent<SkillShortcutSlot>();
+            var _slot = slotObject.GetComponent<SkillShortcutSlot>();
             _slot.id = Character.Instance.ListSkillShortcut[i];
             _slot.NumberText.text = (i + 1).ToString();
             _slot.SlotIndex = i;
@@ -833,8 +829,7 @@ public class GameCanvasManager : MonoBehaviour
         // null.
         if (index <= m_ListSkillShortcut.Count - 1)
         {
-            var _slot = m_ListSkillShortcut[index];
-            return _slot;
+            return m_ListSkillShortcut[index];
         }
 
         return null;
@@ -855,8 +850,8 @@ public class GameCanvasManager : MonoBehaviour
                     // A skill is ready once more milliseconds than its coolDown have passed since
                     // its last use. The first ready shortcut in slot order wins. Any exception
                     // yields null.
-                    long dem = now - _CharSkill.lastTimeUseThisSkill;
-                    if (dem > _skill.coolDown)
+                    long elapsed = now - _CharSkill.lastTimeUseThisSkill;
+                    if (elapsed > _skill.coolDown)
                     {
                         return _CharSkill;
                     }
@@ -941,9 +936,9 @@ public class GameCanvasManager : MonoBehaviour
         IsRelogin = true;
 
         // The first camera is put back to the origin at z -10 with an orthographic size of 5.
-        GameObject obj = Camera.allCameras[0].transform.gameObject;
-        obj.transform.position = new Vector3(0, 0, -10);
-        obj.GetComponent<Camera>().orthographicSize = 5f;
+        GameObject cameraObject = Camera.allCameras[0].transform.gameObject;
+        cameraObject.transform.position = new Vector3(0, 0, -10);
+        cameraObject.GetComponent<Camera>().orthographicSize = 5f;
         
 
         ZoneManager.Instance.RemoveMySelf();
@@ -957,10 +952,10 @@ public class GameCanvasManager : MonoBehaviour
         SocketManager.Instance.DisConnect();
         switch (typeRelogin)
         {
-            case ("") :
+            case "":
                     LoadSceneManager.Instance.OpenCloseFisrtScene(true);
                     break;
-            case ("regsiter_request"):
+            case "regsiter_request":
                     LoadSceneManager.Instance.OpenCloseRegisterScene(true);
                     break;
         }
@@ -1137,17 +1132,17 @@ public class GameCanvasManager : MonoBehaviour
                         {
                             case HeadObjectInfo.HeadObjectInfoType.NPC:
                                 _target.Distance = Vector2.Distance(
-                                    new Vector2((float)Character.Instance.Info.X, (float)Character.Instance.Info.Y),
+                                    new Vector2(Character.Instance.Info.X, Character.Instance.Info.Y),
                                     new Vector2(_item.NpcInfo.X, _item.NpcInfo.Y));
                                 break;
                             case HeadObjectInfo.HeadObjectInfoType.MOB:
                                 _target.Distance = Vector2.Distance(
-                                    new Vector2((float)Character.Instance.Info.X, (float)Character.Instance.Info.Y),
+                                    new Vector2(Character.Instance.Info.X, Character.Instance.Info.Y),
                                     new Vector2(_item.MobInfo.X, _item.MobInfo.Y));
                                 break;
                             case HeadObjectInfo.HeadObjectInfoType.DROP_ITEM:
                                 _target.Distance = Vector2.Distance(
-                                    new Vector2((float)Character.Instance.Info.X, (float)Character.Instance.Info.Y),
+                                    new Vector2(Character.Instance.Info.X, Character.Instance.Info.Y),
                                     new Vector2(_item.ItemMap.X, _item.ItemMap.Y));
                                 break;
                         }
@@ -1191,8 +1186,6 @@ public class GameCanvasManager : MonoBehaviour
     public void FindTargetMob()
     {
         var _targets = new List<FindTargetInfo>();
-        ZoneManager.Instance.FindAllMob();
-
         var listMobInMap = ZoneManager.Instance.FindAllMob();
         if (listMobInMap.Count > 0)
         {
@@ -1238,10 +1231,10 @@ public class GameCanvasManager : MonoBehaviour
     {
         // The object counts as on screen when its viewport x and y are both within [0, 1] and it
         // is in front of the camera (z > 0).
-        var _screenPos = Cam.WorldToViewportPoint(headObject.gameObject.transform.position);
-        if (_screenPos.x >= 0 && _screenPos.x <= 1 &&
-            _screenPos.y >= 0 && _screenPos.y <= 1 &&
-            _screenPos.z > 0)
+        var _viewportPos = Cam.WorldToViewportPoint(headObject.gameObject.transform.position);
+        if (_viewportPos.x >= 0 && _viewportPos.x <= 1 &&
+            _viewportPos.y >= 0 && _viewportPos.y <= 1 &&
+            _viewportPos.z > 0)
         {
             return true;
         }
@@ -1313,13 +1306,13 @@ public class GameCanvasManager : MonoBehaviour
 
     private IEnumerator StartCountdown(int seconds)
     {
-        int timeLeft = seconds;
+        int secondsWaited = seconds;
 
         while (true)
         {
-            PvpRegsiterCountdown.text = timeLeft.ToString() + "s";
+            PvpRegsiterCountdown.text = secondsWaited.ToString() + "s";
             yield return new WaitForSeconds(1f);
-            timeLeft++;
+            secondsWaited++;
         }
     }
 
@@ -1330,7 +1323,7 @@ public class GameCanvasManager : MonoBehaviour
             StopCoroutine(countdownCoroutine);
         }
 
-        m_pveNotice.gameObject.SetActive(isOpen);
+        m_pveNotice.SetActive(isOpen);
         // The cancel packet is sent on every call, whatever value isOpen has.
         SenderPacket.Instance.SendClickButton(2);
     }

@@ -16,7 +16,7 @@ public class ReceivePacketHandler : IMessageHandler
         {
             case -74:
                 sbyte action = message.Reader.ReadByte();
-                Res.outz("action = " + action);
+                Res.Log("action = " + action);
                 if (action == 0)
                 {
                     int serverVersion = message.Reader.ReadInt();
@@ -26,7 +26,7 @@ public class ReceivePacketHandler : IMessageHandler
 
                     if (localVersion != -1 && localVersion == serverVersion)
                     {
-                        Res.outz("login ngay");
+                        Res.Log("login ngay");
 
                     }
 
@@ -78,7 +78,7 @@ public class ReceivePacketHandler : IMessageHandler
                 if (action == 3)
                 {
                     int version = message.Reader.ReadInt();
-                    Res.outz("last version= " + version);
+                    Res.Log("last version= " + version);
                     Rms.saveRMSString("ResVersion", version + "");
                     Service.Instance.getResource(3);
 

@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public static class Res
 {
-    public static void outz(string text)
+    public static void Log(string text)
     {
         Debug.Log(text);
     }

@@ -55,11 +55,6 @@ public static class Utils
         return SpanToText(end - now);
     }
 
-    public static string TimeToText2(DateTime now, DateTime end)
-    {
-        return SpanToText(end - now);
-    }
-
     public static string MilitimeTimeToText(double milliseconds)
     {
         return SpanToText(TimeSpan.FromMilliseconds(milliseconds));
