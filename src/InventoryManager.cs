@@ -106,7 +106,7 @@ public class InventoryManager : MonoBehaviour
     {
         m_instance = FindObjectOfType<InventoryManager>();
 
-        m_SelectedTab = 0;
+        m_SelectedTab = (int)InventoryTabEnum.QUEST;
         m_CurrentTab = InventoryTabEnum.QUEST;
 
         m_Skill_Slot = new List<SkillSlot>();
@@ -691,12 +691,12 @@ public class InventoryManager : MonoBehaviour
         Instance.GiftCodeSlots = new List<SlotGiftCode>();
         ModelManager.Instance.AllItemTemplate.GiftCodes.ForEach(p =>
 		{
-            var cap = Instantiate(GameObjectManager.Instance.Perfab_GiftCodeSlot, GameObjectManager.Instance.AreaGiftCodePanel.transform).GetComponentInChildren<SlotGiftCode>();
-            cap.Label.text = p.Info.Name;
+            var giftCodeSlot = Instantiate(GameObjectManager.Instance.Perfab_GiftCodeSlot, GameObjectManager.Instance.AreaGiftCodePanel.transform).GetComponentInChildren<SlotGiftCode>();
+            giftCodeSlot.Label.text = p.Info.Name;
 			// The end date is shown day-first, for example 05-03-2025.
-			cap.Time.text = "Kết thúc: " + p.Info.EndTime.ToString("dd-MM-yyyy");
-            cap.GiftCodeInfo = p;
-            GiftCodeSlots.Add(cap);
+			giftCodeSlot.Time.text = "Kết thúc: " + p.Info.EndTime.ToString("dd-MM-yyyy");
+            giftCodeSlot.GiftCodeInfo = p;
+            GiftCodeSlots.Add(giftCodeSlot);
         });
 		Panel_ListGiftCode.Open();
 		ListOpenPanel.Add(new List<PanelInfo>()
@@ -723,10 +723,10 @@ public class InventoryManager : MonoBehaviour
 
 		for (int i = 0; i < listItem.Count; i++)
 		{
-			Template temp = ModelManager.Instance.GetTemplateById(listItem[i].TemplateID);
+			Template itemTemplate = ModelManager.Instance.GetTemplateById(listItem[i].TemplateID);
 			// Every filtered item appears in the text, even past the tenth. Only the first ten get
 			// icon slots below.
-			contetList.Add(string.Format("<color=#532905>{0}<size=10> x{1}</size></color>", temp.name, listItem[i].Count));
+			contetList.Add(string.Format("<color=#532905>{0}<size=10> x{1}</size></color>", itemTemplate.name, listItem[i].Count));
 		}
 
 		Giftcode_Detail_Title.text = Detail.Info.Name;
@@ -748,12 +748,12 @@ public class InventoryManager : MonoBehaviour
 
 				if (listItem[i].TemplateID != 0)
 				{
-					Template temp = ModelManager.Instance.GetTemplateById(listItem[i].TemplateID);
+					Template itemTemplate = ModelManager.Instance.GetTemplateById(listItem[i].TemplateID);
 					slot.Icon.enabled = true;
-					slot.Icon.sprite = Utils.LoadImage(Rms.dataPath + "/item_" + temp.iconID.ToString());
+					slot.Icon.sprite = Utils.LoadImage(Rms.dataPath + "/item_" + itemTemplate.iconID.ToString());
 					// Equipment icons take their native sprite size. Other icons keep the slot's
 					// layout size.
-					if (ModelManager.Instance.IsEquip(temp.type.Value))
+					if (ModelManager.Instance.IsEquip(itemTemplate.type.Value))
 					{
 						slot.Icon.SetNativeSize();
 					}
@@ -897,7 +897,7 @@ public class InventoryManager : MonoBehaviour
     {
         if(Panel_MainBag_Left.OpenCloseAnimation.OpenStage == OpenStageEnum.OPEN)
         {
-            if(m_SelectedTab == 1)
+            if(m_SelectedTab == (int)InventoryTabEnum.BAG)
             {
                 if (type == KeyCode.UpArrow)
                 {
@@ -922,7 +922,7 @@ public class InventoryManager : MonoBehaviour
                 return;
             }
 
-            if(m_SelectedTab == 2)//Skill
+            if(m_SelectedTab == (int)InventoryTabEnum.SKILL)
             {
                 if (type == KeyCode.UpArrow)
                 {
@@ -947,7 +947,7 @@ public class InventoryManager : MonoBehaviour
                 return;
             }
 
-            if (m_SelectedTab == 4)//Setting
+            if (m_SelectedTab == (int)InventoryTabEnum.SETTING)
             {
                 if (type == KeyCode.UpArrow)
                 {
@@ -978,19 +978,19 @@ public class InventoryManager : MonoBehaviour
         if (Panel_MainBag_Left.OpenCloseAnimation.OpenStage == OpenStageEnum.OPEN)
         {
             // Before the first arrow key nothing is selected (-1) and Enter does nothing.
-            if (m_SelectedTab == 1 && Character.Instance.MainBag_Left.SelectedIndex >= 0)
+            if (m_SelectedTab == (int)InventoryTabEnum.BAG && Character.Instance.MainBag_Left.SelectedIndex >= 0)
             {
                 Character.Instance.MainBag_Left.GetSlot(Character.Instance.MainBag_Left.SelectedIndex).ClickItem();
                 return;
             }
 
-            if (m_SelectedTab == 2 && m_SkillSlotSelected >= 0)
+            if (m_SelectedTab == (int)InventoryTabEnum.SKILL && m_SkillSlotSelected >= 0)
             {
                 m_Skill_Slot[m_SkillSlotSelected].ClickItem();
                 return;
             }
 
-            if (m_SelectedTab == 4 && m_SettingSlotSelected >= 0)
+            if (m_SelectedTab == (int)InventoryTabEnum.SETTING && m_SettingSlotSelected >= 0)
             {
                 m_SettingButtons[m_SettingSlotSelected].Click();
             }
@@ -1114,40 +1114,40 @@ public class InventoryManager : MonoBehaviour
             {
                 case 0:
                     slot.Type = SkillSlot.SkilSlotType.HP;
-                    slot.SkillName.text = $"HP gốc: {Utils.DocSo((float)Character.Instance.Info.HpGoc)}";
+                    slot.SkillName.text = $"HP gốc: {Utils.DocSo(Character.Instance.Info.HpGoc)}";
 
                     // Cost shown is the base HP plus the two point fields. For example, 1000 + 200
                     // + 20 gives 1220.
-                    slot.Description.text = $"{Utils.DocSo((float)(Character.Instance.Info.HpGoc + Character.Instance.Info.NeedSkillPoint_HP + Character.Instance.Info.UpSkillPoint_HP))} tiềm năng: tăng {Character.Instance.Info.UpSkillPoint_HP} HP";
+                    slot.Description.text = $"{Utils.DocSo(Character.Instance.Info.HpGoc + Character.Instance.Info.NeedSkillPoint_HP + Character.Instance.Info.UpSkillPoint_HP)} tiềm năng: tăng {Character.Instance.Info.UpSkillPoint_HP} HP";
                     break;
                 case 1:
                     slot.Type = SkillSlot.SkilSlotType.MP;
-                    slot.SkillName.text = $"MP gốc: {Utils.DocSo((float)Character.Instance.Info.MpGoc)}";
+                    slot.SkillName.text = $"MP gốc: {Utils.DocSo(Character.Instance.Info.MpGoc)}";
 
-                    slot.Description.text = $"{Utils.DocSo((float)(Character.Instance.Info.MpGoc + Character.Instance.Info.NeedSkillPoint_MP + Character.Instance.Info.UpSkillPoint_MP))} tiềm năng: tăng {Character.Instance.Info.UpSkillPoint_MP} MP";
+                    slot.Description.text = $"{Utils.DocSo(Character.Instance.Info.MpGoc + Character.Instance.Info.NeedSkillPoint_MP + Character.Instance.Info.UpSkillPoint_MP)} tiềm năng: tăng {Character.Instance.Info.UpSkillPoint_MP} MP";
                     break;
                 case 2:
                     slot.Type = SkillSlot.SkilSlotType.DAMAGE;
-                    slot.SkillName.text = $"Sức đánh gốc: {Utils.DocSo((float)Character.Instance.Info.DamageGoc)}";
+                    slot.SkillName.text = $"Sức đánh gốc: {Utils.DocSo(Character.Instance.Info.DamageGoc)}";
 
                     // Cost is 100 times the base damage. For example, a base of 50 shows 5000.
-                    slot.Description.text = $"{Utils.DocSo((float)(Character.Instance.Info.DamageGoc * 100))} tiềm năng: tăng {Character.Instance.Info.UpSkillPoint_Damage} sức đánh";
+                    slot.Description.text = $"{Utils.DocSo(Character.Instance.Info.DamageGoc * 100)} tiềm năng: tăng {Character.Instance.Info.UpSkillPoint_Damage} sức đánh";
                     break;
                 case 3:
                     slot.Type = SkillSlot.SkilSlotType.DEFEND;
-                    slot.SkillName.text = $"Giáp gốc: {Utils.DocSo((float)Character.Instance.Info.DefendGoc)}";
+                    slot.SkillName.text = $"Giáp gốc: {Utils.DocSo(Character.Instance.Info.DefendGoc)}";
 
                     // Cost is (base armor + 5) × 100000, since the 2 and the /2 cancel. For
                     // example, a base of 10 shows 1500000.
-                    slot.Description.text = $"{Utils.DocSo((float)(2 * (Character.Instance.Info.DefendGoc + 5) / 2 * 100000))} tiềm năng: tăng {Character.Instance.Info.UpSkillPoint_Defend} giáp";
+                    slot.Description.text = $"{Utils.DocSo(2 * (Character.Instance.Info.DefendGoc + 5) / 2 * 100000)} tiềm năng: tăng {Character.Instance.Info.UpSkillPoint_Defend} giáp";
                     break;
                 case 4:
                     slot.Type = SkillSlot.SkilSlotType.CRIT;
                     // Cost is NeedSkillPoint_Crit × CritGoc × 5. For example, 2 × 3 × 5 gives 30.
-                    double crit = Character.Instance.Info.NeedSkillPoint_Crit * Character.Instance.Info.CritGoc * 5;
+                    double critCost = Character.Instance.Info.NeedSkillPoint_Crit * Character.Instance.Info.CritGoc * 5;
                     slot.SkillName.text = $"Chí mạng gốc: {Utils.DocSo(Character.Instance.Info.CritGoc)}%";
 
-                    slot.Description.text = $"{Utils.DocSo((float)crit)} tiềm năng: tăng {Character.Instance.Info.UpSkillPoint_Crit}% chí mạng";
+                    slot.Description.text = $"{Utils.DocSo((float)critCost)} tiềm năng: tăng {Character.Instance.Info.UpSkillPoint_Crit}% chí mạng";
                     break;
                 case 5:
                     string _description = "Chưa mở";
@@ -1156,7 +1156,7 @@ public class InventoryManager : MonoBehaviour
                     {
                         // The "#" in the passive's template text is replaced with the character's
                         // value for it.
-                        _description = _skill.InfoFormat.Replace("#", Character.Instance.Info.SKillSpecial_Value.ToString()); ;
+                        _description = _skill.InfoFormat.Replace("#", Character.Instance.Info.SKillSpecial_Value.ToString());
                     }
                     slot.Type = SkillSlot.SkilSlotType.SPECIAL;
                     slot.SkillName.text = "Nội tại";
@@ -1188,7 +1188,7 @@ public class InventoryManager : MonoBehaviour
                             {
                                 SkillDetail _skillDetail = _skillTemplate.SkillDetails[_skillCharacter.Point];
 
-                                slot.Description.text = $"Lv.{_skillDetail.point} cần {Utils.DocSo((float)_skillDetail.powRequire)} tiềm năng";
+                                slot.Description.text = $"Lv.{_skillDetail.point} cần {Utils.DocSo(_skillDetail.powRequire)} tiềm năng";
                             }
                             else
                             {
@@ -1199,7 +1199,7 @@ public class InventoryManager : MonoBehaviour
                         else
                         {
                             // A skill not yet learned shows the cost of its first level entry.
-                            slot.Description.text = $"Học kỹ năng cần {Utils.DocSo((float)_skillTemplate.SkillDetails[0].powRequire)} tiềm năng";
+                            slot.Description.text = $"Học kỹ năng cần {Utils.DocSo(_skillTemplate.SkillDetails[0].powRequire)} tiềm năng";
                         }
                         break;
                     }
@@ -1259,9 +1259,7 @@ public class InventoryManager : MonoBehaviour
             }
             else
             {
-				double CurrentPower = PowerSKillDisciple[i - 1];
-
-				slot.Description.text = "Đạt " + Utils.DocSoGold(CurrentPower) + " sẽ mở khóa";
+				slot.Description.text = "Đạt " + Utils.DocSoGold(PowerSKillDisciple[i - 1]) + " sẽ mở khóa";
 			}
 		}
 	}
@@ -1335,18 +1333,18 @@ public class InventoryManager : MonoBehaviour
     /// </summary>
     private Selectable SKillSlot_NavigationDown(int index)
     {
-        SkillSlot temp;
+        SkillSlot target;
 
         if (index == m_Skill_Slot.Count - 1)
         {
-            temp = m_Skill_Slot[0].GetComponent<SkillSlot>();
+            target = m_Skill_Slot[0].GetComponent<SkillSlot>();
         }
         else
         {
-            temp = m_Skill_Slot[index + 1].GetComponent<SkillSlot>();
+            target = m_Skill_Slot[index + 1].GetComponent<SkillSlot>();
         }
 
-        return temp.GetComponent<Selectable>();
+        return target.GetComponent<Selectable>();
     }
 
     /// <summary>
@@ -1354,18 +1352,18 @@ public class InventoryManager : MonoBehaviour
     /// </summary>
     private Selectable SKillSlot_NavigationUp(int index)
     {
-        SkillSlot temp;
+        SkillSlot target;
 
         if (index == 0)
         {
-            temp = m_Skill_Slot[m_Skill_Slot.Count - 1].GetComponent<SkillSlot>();
+            target = m_Skill_Slot[m_Skill_Slot.Count - 1].GetComponent<SkillSlot>();
         }
         else
         {
-            temp = m_Skill_Slot[index - 1].GetComponent<SkillSlot>();
+            target = m_Skill_Slot[index - 1].GetComponent<SkillSlot>();
         }
 
-        return temp.GetComponent<Selectable>();
+        return target.GetComponent<Selectable>();
     }
 
     private void UpdateAllSettingButtonNavigationReferents()
@@ -1395,18 +1393,18 @@ public class InventoryManager : MonoBehaviour
     /// </summary>
     private Selectable Setting_NavigationDown(int index, SettingButton[] _settingButtons)
     {
-        SettingButton temp;
+        SettingButton target;
 
         if (index == _settingButtons.Length - 1)
         {
-            temp = _settingButtons[0].GetComponent<SettingButton>();
+            target = _settingButtons[0].GetComponent<SettingButton>();
         }
         else
         {
-            temp = _settingButtons[index + 1].GetComponent<SettingButton>();
+            target = _settingButtons[index + 1].GetComponent<SettingButton>();
         }
 
-        return temp.GetComponent<Selectable>();
+        return target.GetComponent<Selectable>();
     }
 
     /// <summary>
@@ -1414,17 +1412,17 @@ public class InventoryManager : MonoBehaviour
     /// </summary>
     private Selectable Setting_NavigationUp(int index, SettingButton[] _settingButtons)
     {
-        SettingButton temp;
+        SettingButton target;
 
         if (index == 0)
         {
-            temp = _settingButtons[_settingButtons.Length -1].GetComponent<SettingButton>();
+            target = _settingButtons[_settingButtons.Length -1].GetComponent<SettingButton>();
         }
         else
         {
-            temp = _settingButtons[index - 1].GetComponent<SettingButton>();
+            target = _settingButtons[index - 1].GetComponent<SettingButton>();
         }
 
-        return temp.GetComponent<Selectable>();
+        return target.GetComponent<Selectable>();
     }
 }

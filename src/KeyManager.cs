@@ -10,7 +10,7 @@ public class KeyManager : MonoBehaviour
 {
   private static KeyManager m_instance;
   public Dictionary<KeyCode, bool> KeyPressed;
-  private long lastKeyPressed;
+  private long keyUnlockTime;
 
   public static KeyManager Instance
   {
@@ -24,7 +24,7 @@ public class KeyManager : MonoBehaviour
 
   void Start()
   {
-    lastKeyPressed = mSystem.currentTimeMillis();
+    keyUnlockTime = mSystem.currentTimeMillis();
     m_instance = FindObjectOfType<KeyManager>();
     // RegisterKeyCode uses Add, so calling it twice on this dictionary throws on the duplicate
     // key.
@@ -219,7 +219,7 @@ public class KeyManager : MonoBehaviour
   {
     // Shortcut and waypoint keys share a 300 ms lockout: a press at time t blocks these keys until
     // after t + 300.
-    if (lastKeyPressed < mSystem.currentTimeMillis())
+    if (keyUnlockTime < mSystem.currentTimeMillis())
     {
       // If several digit keys go down in the same frame, the highest one wins because later checks
       // overwrite index.
@@ -257,7 +257,7 @@ public class KeyManager : MonoBehaviour
         }
         // The lockout starts even when the slot is empty, so an unused slot still blocks other
         // shortcuts for 300 ms.
-        lastKeyPressed = mSystem.currentTimeMillis() + 300;
+        keyUnlockTime = mSystem.currentTimeMillis() + 300;
       }
 
       if (Input.GetKeyDown(KeyCode.J))
@@ -274,14 +274,14 @@ public class KeyManager : MonoBehaviour
       }
     }
   }
-  private void CheckWaypoint(int num)
+  private void CheckWaypoint(int waypointIndex)
   {
     if (!Character.Instance.Controller.CheckChangMap)
     {
-      SenderPacket.Instance.SendNextMapWP(num);
+      SenderPacket.Instance.SendNextMapWP(waypointIndex);
     }
     // Applied even when the request is skipped during a map change.
-    lastKeyPressed = mSystem.currentTimeMillis() + 300;
+    keyUnlockTime = mSystem.currentTimeMillis() + 300;
   }
   public void CheckEnterKey()
   {
