@@ -160,7 +160,7 @@ public class BaseSlot : MonoBehaviour, IPointerClickHandler
         {
             coolDownTime = 3599;
         }
-        var colorHexPrefix = "";
+        var rarityTag = "";
         var suffix = getSuffixName(_item).ToLower();
         var name = _item.Template.name;
         if (templateIdx != -1 && coolDownTime!=0)
@@ -177,12 +177,12 @@ public class BaseSlot : MonoBehaviour, IPointerClickHandler
                 .FirstOrDefault();
             if (rarity != null)
             {
-                colorHexPrefix = "[" + rarity.NameVN + "] ";
+                rarityTag = "[" + rarity.NameVN + "] ";
             }
         }
         // Result shape: "[rarity] " + name + suffix. The suffix starts with a space, so the name
         // always ends with one.
-        name = colorHexPrefix + name + suffix;
+        name = rarityTag + name + suffix;
         if (rarity != null)
         {
             name = "<color=" + rarity.ColorHex + ">" + name + "</color>";
@@ -298,8 +298,7 @@ public class BaseSlot : MonoBehaviour, IPointerClickHandler
     public void SetEffectCountDown()
     {
         // Fill is the remaining fraction, so 1500 left of 3000 gives 0.5.
-        float amount = (float)CharItem.CoolDown / CharItem.Template.cooldown;
-        Icon_CoolDown.fillAmount = amount;
+        Icon_CoolDown.fillAmount = (float)CharItem.CoolDown / CharItem.Template.cooldown;
 
     }
 
@@ -335,9 +334,9 @@ public class BaseSlot : MonoBehaviour, IPointerClickHandler
     public void inactiveAll()
     {
         // Scans the whole scene for active slots on every click.
-        var bas = FindObjectsOfType<BaseSlot>();
-        foreach (var ba in bas)
-            ba.inactive();
+        var slots = FindObjectsOfType<BaseSlot>();
+        foreach (var slot in slots)
+            slot.inactive();
     }
 }
 

@@ -112,17 +112,17 @@ public class HeadObjectInfo : MonoBehaviour
                         // An HPFull of 0 is treated as unknown, so current HP becomes the max and
                         // the bar reads full (e.g. HP 350, HPFull 0 gives 350/350).
                         var maxHp = CharInfo.HPFull == 0 ? CharInfo.HP : CharInfo.HPFull;
-                        m_lastHpChar = (long)CharInfo.HP;
-                        HP.MyMaxValue = (long)maxHp;
-                        HP.MyCurrentValue = (float)CharInfo.HP;
+                        m_lastHpChar = CharInfo.HP;
+                        HP.MyMaxValue = maxHp;
+                        HP.MyCurrentValue = CharInfo.HP;
                     }
                 }
                 else if (BossInfo != null && m_lastHpBoss != BossInfo.HP)
                 {
                     var maxHpBoss = BossInfo.HPFull == 0 ? BossInfo.HP : BossInfo.HPFull;
-                    m_lastHpBoss = (long)BossInfo.HP;
-                    HP.MyMaxValue = (long)maxHpBoss;
-                    HP.MyCurrentValue = (float)BossInfo.HP;
+                    m_lastHpBoss = BossInfo.HP;
+                    HP.MyMaxValue = maxHpBoss;
+                    HP.MyCurrentValue = BossInfo.HP;
                 }
 
                 break;

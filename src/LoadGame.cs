@@ -31,7 +31,7 @@ public class LoadGame : MonoBehaviour
     private void Start()
     {
         m_instance = FindObjectOfType<LoadGame>();
-        if (string.IsNullOrEmpty(PlayerPrefs.GetString(("OnOffAttackEffect"))))
+        if (string.IsNullOrEmpty(PlayerPrefs.GetString("OnOffAttackEffect")))
         {
             PlayerPrefs.SetString("OnOffAttackEffect", "true");
         }
@@ -171,7 +171,7 @@ public class LoadGame : MonoBehaviour
 
     public void CreateNPCObj(NpcInfo npcinfo)
     {
-        var Type = "NPC";
+        var folder = "NPC";
         var obj = Instantiate(Instance.MainNpc.transform.gameObject,
             new Vector3(npcinfo.X, npcinfo.Y), Quaternion.identity);
         obj.transform.parent = Instance.Npcs.transform;
@@ -181,13 +181,13 @@ public class LoadGame : MonoBehaviour
         objmange.npcinfo = npcinfo;
         if (npcinfo.Npc.Avatar == "Effect-BBQ-Chicken")
         {
-            Type = npcinfo.Npc.Avatar;
+            folder = npcinfo.Npc.Avatar;
 
-            LoadSpine.LoadingNPCMob(obj, Type, "default");
+            LoadSpine.LoadingNPCMob(obj, folder, "default");
         }
         else
         {
-            LoadSpine.LoadingNPCMob(obj, Type, npcinfo.Avatar == "0" ? npcinfo.Npc.Avatar : npcinfo.Avatar);
+            LoadSpine.LoadingNPCMob(obj, folder, npcinfo.Avatar == "0" ? npcinfo.Npc.Avatar : npcinfo.Avatar);
         }
 
         npcinfo.ObjectNPC = obj;
@@ -208,10 +208,10 @@ public class LoadGame : MonoBehaviour
 
         if (mobinfo.IsBoss)
         {
-            String Boss = " (Boss)";
+            String bossSuffix = " (Boss)";
 
-            obj.name = mobinfo.mob.Name + Boss;
-            objmange.SetName(mobinfo.mob.Name + Boss);
+            obj.name = mobinfo.mob.Name + bossSuffix;
+            objmange.SetName(mobinfo.mob.Name + bossSuffix);
 
             obj.transform.localScale = new Vector3(1.5f, 1.5f, 0f);
         }
@@ -261,7 +261,6 @@ public class LoadGame : MonoBehaviour
         obj.transform.parent = Instance.Mobs.transform;
         obj.GetComponent<DropItem>().info = item;
         obj.GetComponent<DropItem>().info.Object = obj;
-        var tex = new Texture2D(2, 2);
         obj.GetComponent<DropItem>().Icon.sprite = Utils.LoadImage(Rms.dataPath + "/item_" + item.Template.iconID);
         item.Info = obj.GetComponent<DropItem>();
         item.Info.HeadObject.ItemMap = item;
@@ -298,14 +297,14 @@ public class LoadGame : MonoBehaviour
         Destroy(ball, TimeDestroy);
     }
 
-    public void CallEff(GameObject from, GameObject TargetTaget, string Trigger, float TimeDestroy, int TimeShown,
+    public void CallEff(GameObject from, GameObject target, string Trigger, float TimeDestroy, int TimeShown,
     String ExType, float plusY)
     {
-        var newPos = new Vector2(TargetTaget.transform.position.x, TargetTaget.transform.position.y + plusY);
+        var newPos = new Vector2(target.transform.position.x, target.transform.position.y + plusY);
         var ball = Instantiate(Ball, new Vector3(0, 0), Quaternion.identity);
         ball.name = Trigger;
         ball.transform.position = newPos;
-        ball.transform.parent = TargetTaget.transform;
+        ball.transform.parent = target.transform;
         Destroy(ball.GetComponent<BallEff>());
         TargetEff comp = ball.AddComponent<TargetEff>();
         comp.ExType = ExType;
@@ -321,19 +320,19 @@ public class LoadGame : MonoBehaviour
 
     public void CallLine(GameObject from, Transform pointB, float TimeDestroy)
     {
-        var linePerfab = Instantiate(line, new Vector3(0, 0), Quaternion.identity);
-        linePerfab.name = "Line";
-        linePerfab.transform.position = from.transform.position;
-        linePerfab.transform.parent = from.transform;
-        DrawLine DrawLine = linePerfab.GetComponent<DrawLine>();
+        var lineObject = Instantiate(line, new Vector3(0, 0), Quaternion.identity);
+        lineObject.name = "Line";
+        lineObject.transform.position = from.transform.position;
+        lineObject.transform.parent = from.transform;
+        DrawLine drawLine = lineObject.GetComponent<DrawLine>();
         CharacterBase characterBase = from.GetComponent<CharacterBase>();
         if (characterBase != null)
-            DrawLine.characterBase = characterBase;
-        DrawLine.pointA = from.transform;
-        DrawLine.pointB = pointB;
-        DrawLine.Time = mSystem.currentTimeMillis() + 5000;
+            drawLine.characterBase = characterBase;
+        drawLine.pointA = from.transform;
+        drawLine.pointB = pointB;
+        drawLine.Time = mSystem.currentTimeMillis() + 5000;
 
-        Destroy(linePerfab, TimeDestroy);
+        Destroy(lineObject, TimeDestroy);
     }
 
     public void CallEffect_Atk_self(GameObject from, int scale, int idSkill, int Point)
