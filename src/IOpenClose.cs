@@ -30,7 +30,7 @@ public class IOpenClose : MonoBehaviour
     {
         if (m_OpenStage == OpenStageEnum.CLOSING ||
             m_OpenStage == OpenStageEnum.OPENING)
-            UpdateBagPosition();
+            UpdateSlidePosition();
     }
 
     public void Open(OpenTypeEnum OpenType, float min, float max, float speed)
@@ -77,7 +77,7 @@ public class IOpenClose : MonoBehaviour
         }
     }
 
-    private void UpdateBagPosition()
+    private void UpdateSlidePosition()
     {
         // The vertical slide moves y; the horizontal one, below, moves x the same way.
         if (m_OpenType != OpenTypeEnum.HORIZONTAL)

@@ -14,8 +14,8 @@ public class OpenCloseAnimation : MonoBehaviour
     /// The right panel opens by moving left to 20 and closes by moving right to 380. The 360-unit
     /// slide takes five steps.
     /// </summary>
-    private float m_InventoryRight_closeX = 20f;
-    private float m_InventoryRight_openX = 380f;
+    private float m_InventoryRight_openX = 20f;
+    private float m_InventoryRight_closeX = 380f;
 
     private float m_step = 81.5f;
 
@@ -85,9 +85,9 @@ public class OpenCloseAnimation : MonoBehaviour
         {
             case OpenStageEnum.OPENING:
                 this.ParentObject.transform.localPosition = new Vector3(this.ParentObject.transform.localPosition.x - m_step, this.ParentObject.transform.localPosition.y);
-                if (this.ParentObject.transform.localPosition.x <= m_InventoryRight_closeX)
+                if (this.ParentObject.transform.localPosition.x <= m_InventoryRight_openX)
                 {
-                    this.ParentObject.transform.localPosition = new Vector3(m_InventoryRight_closeX, this.ParentObject.transform.localPosition.y);
+                    this.ParentObject.transform.localPosition = new Vector3(m_InventoryRight_openX, this.ParentObject.transform.localPosition.y);
                     this.m_OpenStage = OpenStageEnum.OPEN;
 
                     InventoryManager.Instance.IsShow = true;             
@@ -95,14 +95,13 @@ public class OpenCloseAnimation : MonoBehaviour
                 break;
             case OpenStageEnum.CLOSING:
                 this.ParentObject.transform.localPosition = new Vector3(this.ParentObject.transform.localPosition.x + m_step, this.ParentObject.transform.localPosition.y);
-                if (this.ParentObject.transform.localPosition.x >= m_InventoryRight_openX)
+                if (this.ParentObject.transform.localPosition.x >= m_InventoryRight_closeX)
                 {
-                    this.ParentObject.transform.localPosition = new Vector3(m_InventoryRight_openX, this.ParentObject.transform.localPosition.y);
+                    this.ParentObject.transform.localPosition = new Vector3(m_InventoryRight_closeX, this.ParentObject.transform.localPosition.y);
                     this.m_OpenStage = OpenStageEnum.CLOSE;
 
                     if (InventoryManager.Instance.ListOpenPanel.Count == 0)
                     {
-                        InventoryManager.Instance.IsShow = false;
                         InventoryManager.Instance.IsShow = false;
 
                         GameCanvasManager.Instance.BgClick_Canvas.gameObject.SetActive(false);
