@@ -33,17 +33,17 @@ public class Disciple_ButtonTab : MonoBehaviour, IPointerClickHandler
         
     }
     public void SetActive() {
-		ColorUtility.TryParseHtmlString("#005325", out Color M41_bat); 
+		ColorUtility.TryParseHtmlString("#005325", out Color activeColor); 
 		_image.sprite = _image_bat;
-		_text.color = M41_bat;
+		_text.color = activeColor;
 		_window.SetActive(true);
 		_windowsInfo.SetActive(true);
 	}
 
 	public void SetInactiveButton() {
-		ColorUtility.TryParseHtmlString("#555555", out Color M41_tat); 
+		ColorUtility.TryParseHtmlString("#555555", out Color inactiveColor); 
 		_image.sprite = _image_tat;
-		_text.color = M41_tat;
+		_text.color = inactiveColor;
 		_window.SetActive(false);
 		_windowsInfo.SetActive(false);
 	}

@@ -48,10 +48,10 @@ public class Disciple_SkillSlot : MonoBehaviour, IPointerClickHandler
 
     public void SetInactiveSkillSlot()
     {
-        Disciple_SkillSlot[] arrButtonTabObj = FindObjectsOfType<Disciple_SkillSlot>();
-        foreach (var skillButton in arrButtonTabObj)
+        Disciple_SkillSlot[] slots = FindObjectsOfType<Disciple_SkillSlot>();
+        foreach (var slot in slots)
         {
-            skillButton.Inactive();
+            slot.Inactive();
         }
     }
 

@@ -75,7 +75,7 @@ public class ExChangeMgr : MonoBehaviour
     /// </summary>
     public void ShowOffer(int gold, List<CharItem> items)
     {
-        RevGold.text = Utils.DocSoGold((long)gold);
+        RevGold.text = Utils.DocSoGold(gold);
         // A relogin's reset of the receive bag destroys these slots, which the bag is bound to; they
         // are made again in the partner's tab.
         for (int i = 0; i < RevBagSlots.Count; i++)

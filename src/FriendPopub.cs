@@ -28,13 +28,13 @@ public class FriendPopub : BasePopup
             GameCanvasManager.Instance.DlgPopup.Icon.enabled = false;
             GameCanvasManager.Instance.DlgPopup.m_imgLine.enabled = false;
 
-            var _name = currentCharInfo.IsOnline ? "Đang online" : "Đang offline";
+            var onlineStatus = currentCharInfo.IsOnline ? "Đang online" : "Đang offline";
 
             Content = new List<string>();
             // Each line also ends in CRLF, so after joining with "\n" a blank line appears between
             // these entries.
             Content.Add("<color=#532905>" + currentCharInfo.NickName + "</color>" + "\r\n");
-            Content.Add("<color=#FE7D7D>" + _name + "</color>" + "\r\n");
+            Content.Add("<color=#FE7D7D>" + onlineStatus + "</color>" + "\r\n");
             CreateLine();
             Content.Add("<color=#637DFE>Sức mạnh: " + currentCharInfo.FightPower + "</color>");
             GameCanvasManager.Instance.DlgPopup.Content.text = string.Join("\n", Content);

@@ -30,7 +30,7 @@ public class Guild_MemberPopup : BasePopup {
 				// Rank 1 is shown as guild leader, rank 2 as deputy, and every other value as
 				// member.
 				Content.Add((currentCharInfo.lv == 1) ? "Bang chủ" : (currentCharInfo.lv == 2) ? "Phó bang" : "Thành viên");
-				Content.Add(string.Format("<color=#2090FE>Đóng góp: {0} tài sản</color>", Utils.DocSo((float) (currentCharInfo.Donate))));
+				Content.Add(string.Format("<color=#2090FE>Đóng góp: {0} tài sản</color>", Utils.DocSo(currentCharInfo.Donate)));
 				CreateLine();
 
 				Content.Add(string.Format("<color=#637DFE>Sức mạnh: {0}</color>", currentCharInfo.Power));

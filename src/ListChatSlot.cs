@@ -51,10 +51,10 @@ public class ListChatSlot : MonoBehaviour, IPointerClickHandler
 
     public void SetInactiveChatSlot() {
 		// Only active chat rows are found, so hidden rows keep their background.
-		ListChatSlot[] arrButtonTabObj = FindObjectsOfType<ListChatSlot>();
-        foreach (var skillButton in arrButtonTabObj)
+		ListChatSlot[] slots = FindObjectsOfType<ListChatSlot>();
+        foreach (var slot in slots)
         {
-            skillButton.Inactive();
+            slot.Inactive();
         }
 	}
 

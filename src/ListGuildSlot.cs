@@ -75,8 +75,7 @@ public class ListGuildSlot : MonoBehaviour, IPointerClickHandler
     {
         // The close animation starts now, and the window is hidden only after Hidewindow's delay.
         animator.SetBool("IsOpen", false);
-        Thread thre = new Thread(Hidewindow);
-        thre.Start();
+        new Thread(Hidewindow).Start();
     }
 
     void Hidewindow()

@@ -87,16 +87,16 @@ public class ShopManager : MonoBehaviour
             }
             OrderedList.ForEach(item =>
             {
-                ShopSlot ig = Instantiate(GameObjectManager.Instance.Perfab_ShopSlot, _button.tab.GetComponent<ShopBag>().Area.transform).GetComponent<ShopSlot>();
+                ShopSlot slot = Instantiate(GameObjectManager.Instance.Perfab_ShopSlot, _button.tab.GetComponent<ShopBag>().Area.transform).GetComponent<ShopSlot>();
                 // ReadShopItem runs outside the try, so a bad options string stops the whole shop
                 // build.
-                ig.CharItem = ReadShopItem(item, place);
+                slot.CharItem = ReadShopItem(item, place);
                 // place only advances when SetItemShop succeeds. A failed slot stays in the bag,
                 // and the next item reuses its place number.
                 try
                 {
-                    ig.SetItemShop(_button.tab);
-                    ig.SlotIndex = place;
+                    slot.SetItemShop(_button.tab);
+                    slot.SlotIndex = place;
                     place++;
                 }
                 catch
@@ -132,7 +132,6 @@ public class ShopManager : MonoBehaviour
         _result.IsBind = true;
         _result.SellGold = _item.SellGold;
         _result.SellGem = _item.SellGem;
-        _result.Options = new List<ItemOptions>();
         _result.Template = ModelManager.Instance.GetTemplateById(_result.TemplateId);
         // Type 13 items get a renamed copy of their template so the shared template keeps its
         // name.
@@ -159,12 +158,6 @@ public class ShopManager : MonoBehaviour
         int expiredTime = -1;
         int tab = -1;
         List<ShopItemOption> _ListOption = JsonConvert.DeserializeObject<List<ShopItemOption>>(_Items.Options);
-        _ListOption.ForEach(__option =>
-        {
-            ItemOptions ab = new ItemOptions { Options = ModelManager.Instance.GetOptionById(__option.id), Value = __option.param };
-            
-        });
-
         foreach (ShopItemOption option in _ListOption)
         {
             // The first option with id 66 wins. Its param plus one is the duration in seconds, so

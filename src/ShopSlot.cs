@@ -21,12 +21,12 @@ public class ShopSlot : BaseSlot
     public void SetItemShop(GameObject ContentArea)
     {
 
-        PanelInfo panelTrade = InventoryManager.Instance.Panel_Shop;
+        PanelInfo shopPanel = InventoryManager.Instance.Panel_Shop;
         TxtName.text = this.CharItem.Template.name;
         // Descriptions over 108 characters become the first 105 plus "...", which is 108 in all.
         // For example, 150 characters become 108, while 106 to 108 are kept whole.
         TxtDescription.text = this.CharItem.Template.description.Length > 108 ? this.Left(this.CharItem.Template.description, 105) + "..." : this.CharItem.Template.description;
-        this.ParentObject = panelTrade.Parent;
+        this.ParentObject = shopPanel.Parent;
         this.ContentArea = ContentArea;
         this.CharItem.Slot = this;
         this.CharItem.CharBagType = CharacretBagType.SHOP;

@@ -33,8 +33,7 @@ public class SkillInfoPopub : BasePopup {
 
 			GameCanvasManager.Instance.DlgPopup.Content.alignment = TextAlignmentOptions.Center;
 
-			SkillSlot.SkilSlotType type = currentInfo.Type;
-			switch (type) {
+			switch (currentInfo.Type) {
 				case SkillSlot.SkilSlotType.HP:
 					double HpGoc = (Character.Instance.Info.HpGoc + Character.Instance.Info.NeedSkillPoint_HP);
 					double x1 = HpGoc + Character.Instance.Info.UpSkillPoint_HP;
@@ -152,7 +151,7 @@ public class SkillInfoPopub : BasePopup {
 						}
 						Content.Add(currentInfo.SkillTemplate.Template.damInfo.Replace("#", template.damage.ToString()));
 						Content.Add(string.Format("Mana tiêu hao: {0}", template.manaUse));
-						Content.Add("Thời gian hồi: " + ((object)Utils.MilitimeTimeToText(template.coolDown)).ToString());
+						Content.Add("Thời gian hồi: " + Utils.MilitimeTimeToText(template.coolDown));
 					}
 					else {
 						// A learned skill must have Point of at least 1 for this index to be
@@ -163,7 +162,7 @@ public class SkillInfoPopub : BasePopup {
 						// A manaUseType of "1" means mana cost is a percentage, so a "%" is
 						// appended.
 						Content.Add("Mana tiêu hao: " + SkillDetailCurrent.manaUse + (currentInfo.Info.Template.manaUseType.Value.ToString() == "1" ? "%" : ""));
-						Content.Add("Thời gian hồi: " + ((object)Utils.MilitimeTimeToText(SkillDetailCurrent.coolDown)).ToString());
+						Content.Add("Thời gian hồi: " + Utils.MilitimeTimeToText(SkillDetailCurrent.coolDown));
 						
 						// Nếu k phải skill đệ tử
 						if (!currentInfo.IsDiscipleSkill) {

@@ -132,7 +132,7 @@ public class SkillShortcutSlot : MonoBehaviour, IPointerClickHandler
             {
                 switch (CharSkill.SkillId)
                 {
-                    case 6:
+                    case SKILL.GIAM_TOC_DO:
                         SenderPacket.Instance.SendSkillNotFocus(0);
                         return;
                     case 8:
@@ -147,10 +147,10 @@ public class SkillShortcutSlot : MonoBehaviour, IPointerClickHandler
                     case 14:
                         SenderPacket.Instance.SendSkillNotFocus(7);
                         return;
-                    case 19:
+                    case SKILL.BUFF_KHIEN_NANG_LUONG:
                         SenderPacket.Instance.SendSkillNotFocus(9);
                         return;
-                    case 21:
+                    case SKILL.NANG_LUONG_KEP:
                         SenderPacket.Instance.SendSkillNotFocus(10);
                         return;
 

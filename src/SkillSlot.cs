@@ -73,9 +73,9 @@ public class SkillSlot : MonoBehaviour, IPointerClickHandler
     public void inactiveAll()
     {
         // Resets every active SkillSlot in the scene, not just the siblings.
-        var bas = FindObjectsOfType<SkillSlot>();
-        foreach (var ba in bas)
-            ba.inactive();
+        var slots = FindObjectsOfType<SkillSlot>();
+        foreach (var slot in slots)
+            slot.inactive();
     }
 
     public void active()

@@ -34,22 +34,22 @@ public class SlotCapsule : MonoBehaviour, IPointerClickHandler
 
     public void Active()
     {
-        ColorUtility.TryParseHtmlString("#FCFF00", out Color M41_bat);
-        Label.color = M41_bat;
+        ColorUtility.TryParseHtmlString("#FCFF00", out Color activeColor);
+        Label.color = activeColor;
     }
 
     public void Inactive()
     {
-        ColorUtility.TryParseHtmlString("#004421", out Color M41_tat);
-        Label.color = M41_tat;
+        ColorUtility.TryParseHtmlString("#004421", out Color inactiveColor);
+        Label.color = inactiveColor;
     }
 
     public void InactiveAll()
     {
-        SlotCapsule[] arrButtonTabObj = FindObjectsOfType<SlotCapsule>();
-        foreach (var buttonTabObj in arrButtonTabObj)
+        SlotCapsule[] slots = FindObjectsOfType<SlotCapsule>();
+        foreach (var slot in slots)
         {
-            buttonTabObj.Inactive();
+            slot.Inactive();
         }
     }
 

@@ -37,23 +37,23 @@ public class SlotChangeZone : MonoBehaviour, IPointerClickHandler
 
     public void Active()
     {
-        ColorUtility.TryParseHtmlString("#FCFF00", out Color M41_bat);
-        Label.color = M41_bat;
+        ColorUtility.TryParseHtmlString("#FCFF00", out Color activeColor);
+        Label.color = activeColor;
     }
 
     public void Inactive()
     {
-        ColorUtility.TryParseHtmlString("#004421", out Color M41_tat);
-        Label.color = M41_tat;
+        ColorUtility.TryParseHtmlString("#004421", out Color inactiveColor);
+        Label.color = inactiveColor;
     }
 
     public void InactiveAll()
     {
         // Only active SlotChangeZone objects are found, so the reset covers just the visible list.
-        SlotChangeZone[] arrButtonTabObj = FindObjectsOfType<SlotChangeZone>();
-        foreach (var buttonTabObj in arrButtonTabObj)
+        SlotChangeZone[] slots = FindObjectsOfType<SlotChangeZone>();
+        foreach (var slot in slots)
         {
-            buttonTabObj.Inactive();
+            slot.Inactive();
         }
     }
 }

@@ -31,23 +31,23 @@ public class SlotEventInfo : MonoBehaviour, IPointerClickHandler
 
     public void Active()
     {
-        ColorUtility.TryParseHtmlString("#FCFF00", out Color M41_bat);
-        Label.color = M41_bat;
+        ColorUtility.TryParseHtmlString("#FCFF00", out Color activeColor);
+        Label.color = activeColor;
     }
 
     public void Inactive()
     {
-        ColorUtility.TryParseHtmlString("#004421", out Color M41_tat);
-        Label.color = M41_tat;
+        ColorUtility.TryParseHtmlString("#004421", out Color inactiveColor);
+        Label.color = inactiveColor;
     }
 
     public void InactiveAll()
     {
         // Only active entries are found, so rows not currently shown keep their color.
-        SlotEventInfo[] arrButtonTabObj = FindObjectsOfType<SlotEventInfo>();
-        foreach (var buttonTabObj in arrButtonTabObj)
+        SlotEventInfo[] slots = FindObjectsOfType<SlotEventInfo>();
+        foreach (var slot in slots)
         {
-            buttonTabObj.Inactive();
+            slot.Inactive();
         }
     }
 }

@@ -27,8 +27,6 @@ public class SlotGiftCode : MonoBehaviour,IPointerClickHandler
         // highlighted.
         InactiveAll();
         Active();
-        Vector3 pos = transform.position;
-        Vector3 pos2 = transform.position;
        
         InventoryManager.Instance.OpenGiftCodeDetail(GiftCodeInfo);
     }

@@ -34,7 +34,7 @@ public class TitleEffectControl : MonoBehaviour
         {
             // Clone the loaded asset so the gradient change stays on this copy and does not alter
             // the shared resource.
-            Effect_Color instance = Effect_Color.Instantiate((Effect_Color)effect);
+            Effect_Color instance = Effect_Color.Instantiate(effect);
 
             // Both colours are required; otherwise the asset's own gradient is kept.
             if (!string.IsNullOrEmpty(title.StartColor) && !string.IsNullOrEmpty(title.EndColor))

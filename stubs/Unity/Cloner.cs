@@ -63,14 +63,14 @@ namespace UnityEngine
                 {
                     continue;
                 }
-                Component cc = (Component)Activator.CreateInstance(c.GetType(), true);
-                cc.m_gameObject = copy;
+                Component componentCopy = (Component)Activator.CreateInstance(c.GetType(), true);
+                componentCopy.m_gameObject = copy;
                 if (c is Behaviour b)
                 {
-                    ((Behaviour)cc).m_enabled = b.m_enabled;
+                    ((Behaviour)componentCopy).m_enabled = b.m_enabled;
                 }
-                copy.m_components.Add(cc);
-                map[c] = cc;
+                copy.m_components.Add(componentCopy);
+                map[c] = componentCopy;
             }
             foreach (Transform child in source.transform.m_children)
             {

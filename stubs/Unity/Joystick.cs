@@ -50,8 +50,8 @@ public class Joystick : MonoBehaviour, IPointerDownHandler, IDragHandler, IPoint
 
     protected Vector2 ScreenPointToAnchoredPosition(Vector2 screenPosition)
     {
-        Vector2 parent = background.parent == null ? Vector2.zero : (Vector2)background.parent.position;
-        return screenPosition - parent;
+        Vector2 parentPosition = background.parent == null ? Vector2.zero : (Vector2)background.parent.position;
+        return screenPosition - parentPosition;
     }
 }
 
